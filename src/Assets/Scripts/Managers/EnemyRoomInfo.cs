@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnemyRoomInfo {
+	public bool dead;
+
+	public EnemyRoomInfo() {
+		dead = false;
+	}
+}

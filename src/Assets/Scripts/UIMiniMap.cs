@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class UIMiniMap : MonoBehaviour {
+
+	public GameObject miniMapPanel;
+	private UIRoot root;
+
+	public GameObject miniPlayer;
+	public GameObject miniAnvil;
+	private GameObject player; 
+
+	private Transform myTransform;
+
+	public UISprite room;
+
+	const int mapWidth = 10;
+	const int mapHeight = 10;
+
+	private bool drawMap;
+
+	private float cx;
+	private float cy;
+
+	private float spacing;
+
+	private Quaternion originRotate;
+
+	void Awake () {
+		myTransform = transform;
+		cx = myTransform.position.x;
+		cy = myTransform.position.y;
+
+		miniMapPanel.SetActive (false);
+		drawMap = false;
+		player = NGUITools.AddChild(miniMapPanel, miniPlayer);
+		player.SetActive (false);
+		root = NGUITools.FindInParents<UIRoot>(gameObject);
+		originRotate = miniMapPanel.transform.localRotation;
+		spacing = Screen.height * 0.06f * root.pixelSizeAdjustment;
+	}
+
+	public void MakeMinimap(float x, float y, int type){
+		GameObject mySprite = NGUITools.AddChild (miniMapPanel, room.gameObject);
+		mySprite.transform.localPosition = new Vector2 (cx + (x * spacing), cy +  (y * spacing));
+		
+	}
+
+	public void ToggleMap (){
+		if (!drawMap) {
+			miniMapPanel.SetActive(true);
+			player.SetActive (true);
+
+			drawMap = true;			
+		}
+		else {
+			miniMapPanel.SetActive(false);
+			player.SetActive (false);
+			drawMap = false;
+		}
+	}
+
+	public void SetMinimapPos(){
+		miniMapPanel.transform.localRotation = Quaternion.Euler (new Vector3 (60, 0, 45));
+	}
+
+	public void OriginMinimapPos(){
+		miniMapPanel.transform.localRotation = originRotate;
+	}
+
+	public void SetPlayerPos(Vector2 room){
+		OriginMinimapPos ();
+
+		player.transform.localPosition = new Vector3(cx + (room.x * spacing), cy + (room.y * spacing), 0);
+
+		SetMinimapPos ();
+	}
+}
