@@ -32,7 +32,8 @@ public class RewardBonusButton : MonoBehaviour {
 			}
 		} else {
 			GlobalGameData.instance.NextRoomAfterReward = true;
-			getCubePanel.ShowPanel(2, stageClearManager.Bonus, stageClearManager.GCubeBonus);
+			getCubePanel.SetBothCubeData(stageClearManager.Bonus, stageClearManager.GCubeBonus, true);
+			getCubePanel.ShowPanel(2, 0);
 		}
 	}
 

@@ -28,7 +28,8 @@ public class ShopFieldAdsButton : MonoBehaviour {
 			return;
 		}
 
-		getCubePanel.ShowPanel(1, 0, 5);
+		getCubePanel.SetGCubeData(5, true);
+		getCubePanel.ShowPanel(1, 1);
 		player.Stop();
 		gameManager.Pause();
 		gameUIManager.SetActiveAllUI(false);
