@@ -1,0 +1,34 @@
+// Stand-in for NGUI's widgets (UIRect, UIWidget, UIBasicSprite, UISprite, UILabel): they keep their values and draw nothing.
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour { }
+
+public class UIWidget : UIRect
+{
+    public Color color = new Color(1f, 1f, 1f, 1f);
+    public int width = 100;
+    public int height = 100;
+    public int depth;
+
+    public float alpha { get { return color.a; } set { color.a = value; } }
+}
+
+public abstract class UIBasicSprite : UIWidget
+{
+    float mFill = 1f;
+    public float fillAmount { get { return mFill; } set { mFill = value < 0f ? 0f : value > 1f ? 1f : value; } }
+}
+
+public class UISprite : UIBasicSprite
+{
+    public string spriteName;
+}
+
+public class UILabel : UIWidget
+{
+    string mText = "";
+    public int fontSize = 16;
+    public Font trueTypeFont;
+
+    public string text { get { return mText; } set { mText = value ?? ""; } }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// Drives the game as the host does: the scenes from src/Scenes, taps, waits.
+static class Play
+{
+	// A fresh engine with its own PlayerPrefs file; `prefs` writes saved values before the scene loads.
+	public static void Start(string scene = "opening", Action prefs = null)
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS", Path.GetTempFileName());
+		Engine.Reset();
+		if (prefs != null) prefs();
+		Scenes.RegisterAll();
+		SceneManager.LoadScene(scene);
+		Engine.Step();
+		Engine.Step();
+	}
+
+	public static void Tap(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) throw new InvalidOperationException("no active object " + name);
+		UICamera.Tap(go);
+		Engine.Step();
+	}
+
+	public static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
+
+	public static string Scene { get { return SceneManager.GetActiveScene().name; } }
+}

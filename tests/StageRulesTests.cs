@@ -1,0 +1,49 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class StageRulesTests
+{
+	// Every shipped room layout loads through LoadRoomInfo: its objects are the prefabs named by objectName,
+	// placed at the room position plus the saved offset, inside the 16x16 room.
+	[Fact]
+	public void RoomLayoutsPlaceNamedObjectsInsideTheRoom()
+	{
+		System.Environment.SetEnvironmentVariable("PLAYERPREFS", Path.GetTempFileName());
+		Engine.Reset();
+		new GameObject("pools").tag = "MemoryPoolManager";
+		GameObject prickle = new GameObject("Trap_Prickle");
+		prickle.AddComponent<Trap_Prickle>().objectName = "Trap_Prickle";
+		GameObject saw = new GameObject("SawBlade");
+		saw.AddComponent<SawBlade>().objectName = "SawBlade";
+		Engine.Prefab(prickle);
+		Engine.Prefab(saw);
+		LoadRoomInfo loader = new GameObject("loader").AddComponent<LoadRoomInfo>();
+		loader.objectPrefabs = new ObjectInfo[] { prickle.GetComponent<Trap_Prickle>(), saw.GetComponent<SawBlade>() };
+		Vector3 roomPos = new Vector3(60f, 0f, 30f);
+
+		foreach (string stage in new[] { "forest", "pyramid", "spaceship" })
+		{
+			for (int level = 1; level <= 2; level++)
+			{
+				loader.SetRoomListFromFile(stage, level);
+				for (int n = 0; n < 10; n++)
+				{
+					Transform room = new GameObject("room").transform;
+					room.position = roomPos;
+					loader.LoadRoomObjects(room);
+					Assert.True(room.childCount > 0, stage + "/" + level);
+					for (int i = 0; i < room.childCount; i++)
+					{
+						Transform child = room.GetChild(i);
+						Assert.StartsWith(child.GetComponent<ObjectInfo>().objectName, child.name);
+						Vector3 offset = child.position - roomPos;
+						Assert.InRange(offset.x, 1f, 15f);
+						Assert.InRange(offset.z, -15f, -1f);
+					}
+				}
+			}
+		}
+	}
+}
