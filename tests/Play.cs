@@ -26,6 +26,19 @@ static class Play
 		Engine.Step();
 	}
 
+	// A finger held on NAME at DX,DY pixels from its centre (the joystick), then lifted.
+	public static void Press(string name, float dx, float dy)
+	{
+		UICamera.Press(GameObject.Find(name), new Vector2(dx, dy));
+		Engine.Step();
+	}
+
+	public static void Release(string name)
+	{
+		UICamera.Release(GameObject.Find(name));
+		Engine.Step();
+	}
+
 	public static bool Active(string name) { return GameObject.Find(name) != null; }
 
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
