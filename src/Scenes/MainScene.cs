@@ -10,6 +10,8 @@ public static partial class MainScene {
 	static GameUIManager gameUIManager;
 	static MemoryPoolManager pools;
 	static GameObject player;
+	const int PlayerLayer = 8, EnemyLayer = 9, WallLayer = 10;	// 총알 colliderMask : 적 총알 = Player|Wall, 플레이어 총알/레이저 = Enemy|Wall (문, 함정, 아이템은 0)
+	static ShopGetCubePanel getCubePanel;	// StagePanels : 큐브 획득 창 (보너스, 램페이지, 광고 보상)
 
 	public static void Build() {
 		Scenes.Persistent();

@@ -53,6 +53,17 @@ public static class Scenes {
 		return go;
 	}
 
+	// 스크립트가 붙은 버튼 : click 이 그 스크립트의 메서드를 고른다 (예 : b => b.ClickButton)
+	public static T Button<T>(string name, GameObject parent, Func<T, EventDelegate.Callback> click, string key = null) where T : Component {
+		GameObject go = Sprite(name, parent).gameObject;
+		T script = go.AddComponent<T>();
+		EventDelegate.Add(go.AddComponent<UIButton>().onClick, click(script));
+		if (key != null) {
+			Label("Label", go, key);
+		}
+		return script;
+	}
+
 	// NGUI 루트 : 720 픽셀 높이, UI 카메라 포함
 	public static GameObject UIRoot() {
 		GameObject root = Obj("UI Root", null);

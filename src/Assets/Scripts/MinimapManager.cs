@@ -17,6 +17,7 @@ public class MinimapManager : MonoBehaviour {
 	private int nextDoorRoom = -1;
 	private int playerRoom = -1;
 	private bool isMapOn = false;
+	private bool mapEnabled = true;		// 미니맵 옵션 (OptionManager 3)
 
 	public bool IsMapOn
 	{
@@ -127,9 +128,23 @@ public class MinimapManager : MonoBehaviour {
 		rooms[roomIndex].GetComponent<UISprite>().color = clear ? clearColor : Color.white;
 	}
 
+	// 옵션을 바꾸면 바로 켜고 끔, 꺼져 있으면 OnMap 은 켜지 않음
+	public void EnableMap(bool enable)
+	{
+		mapEnabled = enable;
+		if (enable)
+		{
+			OnMap();
+		}
+		else
+		{
+			OffMap();
+		}
+	}
+
 	public void OnMap()
 	{
-		if (!isMapOn)
+		if (!isMapOn && mapEnabled)
 		{
 			miniMap.ToggleMap();
 			isMapOn = true;

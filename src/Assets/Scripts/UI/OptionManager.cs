@@ -3,6 +3,7 @@ using UnityEngine;
 // 옵션 설정 (0 : 음악, 1 : 효과음, 3 : 미니맵, 그 외 : 저장만 함)
 public class OptionManager : MonoBehaviour {
 	public OptionPanel optionPanel;
+	public MinimapManager minimapManager;	// main 씬에서만 : 미니맵 옵션을 바로 적용
 
 	private string dbEnableOption = "option-enable-";
 
@@ -40,6 +41,9 @@ public class OptionManager : MonoBehaviour {
 			break;
 		default:
 			PlayerPrefs.SetInt(dbEnableOption + type, enable ? 1 : 0);
+			if (type == 3 && minimapManager != null) {
+				minimapManager.EnableMap(enable);
+			}
 			break;
 		}
 	}

@@ -26,6 +26,7 @@ public class ShopGetCubePanel : MonoBehaviour {
 	void Awake () {
 		basicPanel = transform.FindChild("BasicPanel");
 		basicAdsLevel = basicPanel.FindChild("AdsLevelValue").GetComponent<UILabel>();
+		basicPanel.FindChild("GetCubeCloseButton").GetComponent<GetCubeCloseButton>().InitAwake();
 
 		mCubePanel = transform.FindChild("MCubePanel");
 		mCubeCube = mCubePanel.FindChild("inBg").FindChild("Cubes").FindChild("Value").FindChild("GoldCube").GetComponent<UILabel>();

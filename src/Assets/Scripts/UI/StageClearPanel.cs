@@ -27,6 +27,8 @@ public class StageClearPanel : MonoBehaviour {
 
 		nextStageButton = transform.FindChild("NextStage");
 		rewardButton = transform.FindChild("MoreBonus");
+		nextStageButton.GetComponent<NextStageButton>().InitAwake();
+		rewardButton.GetComponent<RewardBonusButton>().InitAwake();
 	}
 	
 	public void InitStart(){

@@ -42,7 +42,7 @@ public class LevelupIconButton : MonoBehaviour {
 
 	public void InitStart()
 	{
-		icon = GetComponentInChildren<UISprite>();
+		icon = GetComponentsInChildren<UISprite>(true)[0];
 		Init();
 		UpdateIconLabels();
 	}

@@ -232,6 +232,7 @@ public class LvDetailPanelOKButton : MonoBehaviour {
 			if (detailPanel.panelData.enableType)
 			{
 				SetEnable();
+				playerUpgradePanel.UpdateCubeValue();
 				detailPanel.gameObject.SetActive(false);
 			}
 			else

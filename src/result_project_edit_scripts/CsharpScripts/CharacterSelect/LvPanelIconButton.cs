@@ -36,8 +36,8 @@ public class LvPanelIconButton : MonoBehaviour {
 
 	public void InitStart()
 	{
-		icon = GetComponentInChildren<UISprite>();
-		toggleObjs = transform.parent.parent.gameObject.GetComponentsInChildren<UIToggleObject>();
+		icon = GetComponentsInChildren<UISprite>(true)[0];
+		toggleObjs = transform.parent.parent.gameObject.GetComponentsInChildren<UIToggleObject>(true);
 		Init();
 	}
 

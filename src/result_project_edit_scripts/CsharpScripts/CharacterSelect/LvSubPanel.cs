@@ -6,7 +6,7 @@ public class LvSubPanel : MonoBehaviour {
 
 	public void InitAwake(){
 		Transform subPanel = transform.FindChild("Grid-skill");
-		iconButtons = subPanel.GetComponentsInChildren<LevelupIconButton>();
+		iconButtons = subPanel.GetComponentsInChildren<LevelupIconButton>(true);
 		for (int i=0; i<iconButtons.Length; i++)
 		{
 			iconButtons[i].InitAwake();

@@ -61,7 +61,7 @@ public class Projectile : MonoBehaviour
 	private IEnumerator YouWillDie()
 	{
 		yield return new WaitForSeconds(lifetime);
-		mpManager.BulletPool.RemoveItem(gameObject);
+		memoryPool.RemoveItem(gameObject);
 	}
 
 	// 스피드 설정 

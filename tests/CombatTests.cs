@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Combat in scene main: the guns hit enemies, every enemy kind fights, kills and their drops, pick-ups (jobs 11, 19, 20, 22).
+[Collection("Engine")]
+public class CombatTests
+{
+	static MemoryPoolManager Pools { get { return GameObject.FindWithTag("MemoryPoolManager").GetComponent<MemoryPoolManager>(); } }
+	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
+	static Transform Player { get { return GameObject.FindWithTag("Player").transform; } }
+
+	static void StartStage(int stage, Action prefs = null)
+	{
+		Play.Start("main", () => {
+			PlayerPrefs.SetInt("game-stage", stage);
+			if (prefs != null) prefs();
+		});
+	}
+
+	static void Wait(float seconds, Func<bool> done = null)
+	{
+		for (float t = 0f; t < seconds && (done == null || !done()); t += 1f / 30f)
+		{
+			Engine.Step();
+		}
+	}
+
+	// an enemy out of its pool into room 0, as BossPyramid.CreateEnemies and EnemyPriest.MakeBats bring theirs
+	static Enemy Summon(string name, Vector3 offset)
+	{
+		MemoryPool pool = Pools.GetEnemyMemoryPool(name);
+		Enemy enemy = pool.NewItem().GetComponent<Enemy>();
+		enemy.transform.parent = Rooms.GetRoomTransform(0);
+		enemy.Move(Player.position + offset, Quaternion.identity, pool, -1, null, null);
+		return enemy;
+	}
+
+	// room 0's EnemyProvider (idle in the start room) given these enemies, as RoomManager gives the other rooms theirs
+	static void Provide(params string[] names)
+	{
+		EnemyProvider provider = Rooms.enemyProvider[0];
+		provider.Init(names.Length);
+		foreach (string name in names) provider.AddEnemy(name, 1, 0f);
+		provider.Enabled = true;
+		provider.Run();
+	}
+
+	static T[] Active<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
+	}
+
+	// the joystick toward a point on the ground (the camera looks 45 degrees round) until the player stands there
+	static void WalkTo(Vector3 target, Func<bool> there = null)
+	{
+		Vector3 stick = Quaternion.Euler(0f, -45f, 0f) * (target - Player.position);
+		Vector2 s = new Vector2(stick.x, stick.z).normalized * 50f;
+		Play.Press("UIJoystick", s.x, s.y);
+		Wait(3f, there ?? (() => { Vector3 d = target - Player.position; d.y = 0f; return d.magnitude < 0.3f; }));
+		Play.Release("UIJoystick");
+	}
+
+	[Theory]
+	[InlineData(0)]	// handgun
+	[InlineData(1)]	// shotgun
+	[InlineData(2)]	// autorifle
+	[InlineData(3)]	// flamethrower
+	[InlineData(4)]	// lasergun
+	[InlineData(5)]	// rocketlauncher
+	public void EachGunHitsTheNearestEnemyWhoseBarFallsWithADamageLabel(int gun)
+	{
+		StartStage(1, () => PlayerPrefs.SetInt("game-player-gun", gun));
+		Summon("BigFootRed", new Vector3(0f, 0f, 3f));
+		Wait(4f, () => Active<EnemyDamageLabel>().Length > 0);
+
+		EnemyEnergyBar bar = Assert.Single(Active<EnemyEnergyBar>());
+		Assert.InRange(bar.energyBar.width, 1, 99);
+		int damage = int.Parse(Active<EnemyDamageLabel>()[0].GetComponent<UILabel>().text);
+		Assert.InRange(damage, 1, 90);
+	}
+
+	[Fact]
+	public void EveryEnemyKindAttacksAndHurtsThePlayer()
+	{
+		string[] kinds = { "ZombieBlue", "SkeletonGray", "BigFootRed", "MagicianPupple", "FourEyesBlue", "PriestGray", "Bat",
+			"MummyGray", "AnubisGray", "AnubisBladeGray", "ArcherGray",
+			"RobotCuberOrange", "RobotBoxerOrange", "RobotTwinBladeOrange", "RobotTurretOrange", "RobotBomberOrange" };
+		StartStage(1);
+		Play.Press("UIJoystick", 0f, 0f);		// a finger on the stick : the player neither moves nor fires
+		Provide(kinds);
+
+		// attacking : the attack animation (its events hit, shoot, summon) or a shot of its own just out of the muzzle
+		var seen = new HashSet<string>();
+		Wait(8f, () => {
+			Component[] shots = Active<CircleBullet>().Concat<Component>(Active<MagicianBall>()).ToArray();
+			foreach (Enemy e in Active<Enemy>())
+			{
+				Animator animator = e.GetComponent<Animator>();
+				if (animator.GetBool("Attack") || shots.Any(s => (s.transform.position - e.transform.position).magnitude < 1f))
+					seen.Add(e.name);
+			}
+			return seen.Count == kinds.Length;
+		});
+
+		Assert.Equal(kinds.OrderBy(k => k), seen.OrderBy(k => k));
+		Assert.True(int.Parse(Play.Text("HPLabel")) < 100);
+	}
+
+	[Fact]
+	public void KilledEnemiesDropMCubesToThePlayerCountDownClearTheRoomAndGiveExp()
+	{
+		StartStage(1, () => {
+			foreach (string stat in new[] { "handgun-power-lev", "handgun-speed-lev", "player-power-lev" }) PlayerPrefs.SetInt(stat, 5);
+		});
+		Wait(1f);
+		int total = GlobalGameData.instance.TotalEnemyNum;
+		DoorCtrl door = Rooms.GetRoomTransform(0).GetComponentsInChildren<DoorCtrl>().First(d => !Rooms.IsEventRoom(d.NextRoom));
+		WalkTo(door.transform.position, () => Play.Active("Message/Next"));
+		Play.Tap("ActionButton");
+		UISprite tile = GameObject.Find("MiniMapPanel").transform.GetChild(door.NextRoom + 1).GetComponent<UISprite>();
+		bool cubesOut = false;
+		Wait(15f, () => (cubesOut |= Active<MCube>().Length > 0) && tile.color != Color.white);
+
+		int killed = GlobalGameData.instance.TotalKilledEnemy;
+		Assert.True(cubesOut);
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1f), tile.color);
+		Assert.Equal((total - killed).ToString(), Play.Text("EnemyNumLabel"));
+		Assert.True(PlayerPrefs.GetInt("Player Exp") > 0 || Play.Text("LevelLabel") != "1");
+		Wait(2f, () => Active<MCube>().Length == 0);
+		Assert.True(GlobalGameData.instance.MCube >= 3 * killed);
+	}
+
+	[Fact]
+	public void TheStagesLastKillShowsTheLevelClearNotice()
+	{
+		StartStage(1);
+		GlobalGameData.instance.TotalEnemyNum = 1;
+		Summon("ZombieBlue", new Vector3(0f, 0f, 3f));
+		Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == 1);
+
+		Assert.Equal("0", Play.Text("EnemyNumLabel"));
+		Assert.True(Play.Active("EventNotiPanel/LevelClear"));
+		Assert.Equal(30, PlayerPrefs.GetInt("Player Exp"));
+	}
+
+	[Fact]
+	public void PickUpsGiveGCubeHealthAndMCubeWithTheirLabels()
+	{
+		StartStage(1, () => PlayerPrefs.SetInt("game-player-hp", 50));
+		GameObject.FindWithTag("GameManager").GetComponent<GameManager>().SetBonusRate(100);
+		int gCube = GlobalGameData.instance.GCube;
+		var picked = new HashSet<string>();
+		for (int kill = 1; kill <= 4 && picked.Count < 2; kill++)
+		{
+			Summon("ZombieBlue", new Vector3(0f, 0f, 3f));
+			Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == kill);
+			Component item = Active<GCubeItem>().Concat<Component>(Active<HCubeItem>()).Single();
+			int hp = int.Parse(Play.Text("HPLabel"));
+			WalkTo(item.transform.position);
+			string[] labels = Active<EnemyDamageLabel>().Select(l => l.GetComponent<UILabel>().text).ToArray();
+			if (item is GCubeItem)
+			{
+				Assert.Equal(gCube + 1, GlobalGameData.instance.GCube);
+				Assert.Contains("+1", labels);
+				gCube++;
+			}
+			else
+			{
+				Assert.Equal(Math.Min(hp + 20, 100).ToString(), Play.Text("HPLabel"));
+				Assert.Contains("+20", labels);
+			}
+			picked.Add(item.GetType().Name);
+			Assert.False(item.gameObject.activeSelf);
+		}
+		Assert.Equal(2, picked.Count);
+		Wait(2f, () => Active<MCube>().Length == 0);
+		Assert.True(GlobalGameData.instance.MCube >= 6);	// 3 M.Cubes of value 1 a zombie
+	}
+}

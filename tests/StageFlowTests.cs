@@ -1,0 +1,250 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The stage's panels in scene main: death and resurrection, stage clear, bosses, rampage, portals, tutorial
+// (jobs 24-29, 36).
+[Collection("Engine")]
+public class StageFlowTests
+{
+	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
+	static GameObject Player { get { return GameObject.FindWithTag("Player"); } }
+
+	static void StartStage(int stage, Action prefs = null)
+	{
+		Play.Start("main", () => {
+			PlayerPrefs.SetInt("game-stage", stage);
+			if (prefs != null) prefs();
+		});
+	}
+
+	static void Wait(float seconds, Func<bool> done = null)
+	{
+		for (float t = 0f; t < seconds && (done == null || !done()); t += 1f / 30f)
+		{
+			Engine.Step();
+		}
+	}
+
+	// the player put down at pos (its triggers fire in the next physics step)
+	static void Teleport(Vector3 pos)
+	{
+		Player.transform.position = pos;
+		Wait(0.1f);
+	}
+
+	// the hit that an enemy or a trap would deal
+	static void Hit(GameObject target, float damage)
+	{
+		target.GetComponent<IDamagable>().TakeHit(damage, Vector3.zero, Vector3.zero);
+	}
+
+	static Transform Room(int index) { return Rooms.GetRoomTransform(index); }
+
+	[Fact]
+	public void DeathShowsGameOverThenTheResurrectionPanelWithoutResurrectOnStageZero()
+	{
+		StartStage(0, () => PlayerPrefs.SetInt("tutorial-enable", 0));
+		Hit(Player, 1000f);
+
+		Assert.True(Play.Active("GameOverImage"));
+		Assert.False(Play.Active("HUD"));
+		Wait(6f);
+		Assert.True(Play.Active("ResurrectionPanel/CantResurrectionPanel"));
+		Assert.False(Play.Active("ResurrectionPanel/ResurrectionPanel"));
+		Assert.Equal(1f, GameObject.Find("Curtain").GetComponent<UISprite>().alpha, 2);
+	}
+
+	[Fact]
+	public void ResurrectReloadsTheStageWithFullHealthOnceThenRetryStartsAtStageZero()
+	{
+		StartStage(1);
+		Hit(Player, 1000f);
+		Wait(6f);
+		Play.Tap("ResurrectButton");
+		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+
+		Assert.Equal("Forest 2/9", Play.Text("StageInfoLabel"));
+		Assert.Equal("100", Play.Text("HPLabel"));
+		Assert.False(GlobalGameData.instance.FirstDead);
+
+		Hit(Player, 1000f);
+		Wait(6f);
+		Assert.True(Play.Active("ResurrectionPanel/CantResurrectionPanel"));
+		Play.Tap("RetryButton");
+		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+		Assert.Equal("Forest 1/9", Play.Text("StageInfoLabel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("game-stage"));
+		Assert.True(GlobalGameData.instance.FirstDead);
+	}
+
+	[Fact]
+	public void KeyThenExitDoorShowsResultsAndMoreBonusGoesOnWithBothCubes()
+	{
+		StartStage(1);
+		Assert.False(Play.Active("NextKey"));
+		Teleport(Room(Rooms.StageKeyRoom).GetComponentInChildren<StageKey>().transform.position);
+		Assert.True(Play.Active("NextKey"));
+
+		Teleport(Room(Rooms.DoorToNext).GetComponentInChildren<DoorToNext>().transform.position);
+		Assert.True(Play.Active("Message/Go"));
+		Play.Tap("ActionButton");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal("0/" + GlobalGameData.instance.MaxEnemyNum, Play.Text("StageClearPanel/Values/killedEnemies"));
+		Assert.Equal("00:01", Play.Text("StageClearPanel/Values/clearTime"));
+		Assert.Equal("5000", Play.Text("StageClearPanel/Values/bonus"));	// 0 % killed, under a minute
+		Assert.False(Play.Active("StageClearPanel/Values/Boss"));
+		Assert.Equal(2, PlayerPrefs.GetInt("game-stage"));
+
+		Play.Tap("MoreBonus");
+		Assert.True(Play.Active("ShopGetCubePanel/BothCubePanel"));
+		Assert.Equal("5000", Play.Text("BothCubePanel/MBonus/Result"));
+		Assert.Equal("20", Play.Text("BothCubePanel/GBonus/Result"));
+		Play.Tap("GetCubeCloseButton");
+		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+		Assert.Equal("Forest 3/9", Play.Text("StageInfoLabel"));
+		Assert.Equal(5000, GlobalGameData.instance.MCube);
+		Assert.Equal(20, GlobalGameData.instance.GCube);
+	}
+
+	[Fact]
+	public void EachBossClearSavesItsPortalPaysItsBonusAndTheLastEndsTheGame()
+	{
+		string[] names = { "Dark Forest Guardian", "Pyramid Guardian", "Spaceship Guardian" };
+		string[] next = { "Pyramid 1/9", "Spaceship 1/9", null };
+		for (int boss = 0; boss < 3; boss++)
+		{
+			StartStage(boss * 9 + 8);
+			Play.Tap("TBGetKey");
+			Play.Tap("TBGoBoss");
+			Wait(1.5f);
+			Assert.True(Play.Active("BossEnergyBar"));
+			Assert.Equal(names[boss], Play.Text("BossEnergyBar/BossName"));
+
+			Boss bossScript = Room(Rooms.BossRoomIndex).GetComponentInChildren<Boss>();
+			bossScript.TakeHit(100000f, 0, Vector3.zero, Vector3.zero);
+			Wait(2.5f);
+			Assert.False(Play.Active("BossEnergyBar"));
+			Assert.Equal(bossScript.clearBonus.ToString(), Play.Text("StageClearPanel/Values/Boss"));
+			Assert.Equal(bossScript.clearBonus, GlobalGameData.instance.GCube);
+			Assert.Equal(boss < 2 ? 1 : 0, PlayerPrefs.GetInt(boss == 0 ? "clear-forest-boss" : boss == 1 ? "clear-pyramid-boss" : "none"));
+
+			Play.Tap("NextStage");
+			Wait(2f, () => Play.Scene != "main" && Play.Scene != "Loading" || Play.Active("HPLabel"));
+			if (next[boss] != null)
+			{
+				Assert.Equal(next[boss], Play.Text("StageInfoLabel"));
+			}
+			else
+			{
+				Assert.Equal("EndingAni", Play.Scene);
+			}
+		}
+	}
+
+	// the rampage chest starts a wave in its room with the doors locked; all killed -> reward chest -> G.Cube panel
+	[Fact]
+	public void RampageWaveKilledGivesTheRewardChestAndItsGCubes()
+	{
+		StartStage(1);
+		Transform room = Room(Rooms.RampageRoom);
+		Teleport(room.GetComponentInChildren<RampageChest>().transform.position);
+		Assert.True(Play.Active("Message/Take"));
+		Play.Tap("ActionButton");
+		Assert.True(GlobalGameData.instance.Rampage);
+
+		Wait(15f, () => {
+			foreach (Enemy e in room.GetComponentsInChildren<Enemy>())
+			{
+				e.TakeHit(100000f, 0, Vector3.zero, Vector3.zero);
+			}
+			return Play.Active("Message/Take");
+		});
+		Assert.True(room.GetComponentsInChildren<RampageChest>().Single().gameObject.activeSelf);
+		Play.Tap("ActionButton");
+		Assert.True(Play.Active("ShopGetCubePanel/GCubePanel"));
+		Assert.Equal(0f, Time.timeScale);
+		Play.Tap("GetCubeCloseButton");
+		Assert.False(GlobalGameData.instance.Rampage);
+		Assert.Equal(10, GlobalGameData.instance.GCube);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Play.Active("ShopGetCubePanel"));
+	}
+
+	[Fact]
+	public void DyingInARampageEndsTheWaveWithFullHealthAndNoGameOver()
+	{
+		StartStage(1);
+		Teleport(Room(Rooms.RampageRoom).GetComponentInChildren<RampageChest>().transform.position);
+		Play.Tap("ActionButton");
+		Hit(Player, 1000f);
+
+		Assert.False(GlobalGameData.instance.Rampage);
+		Assert.Equal("100", Play.Text("HPLabel"));
+		Assert.False(Play.Active("GameOverImage"));
+		Wait(6f);
+		Assert.False(Play.Active("ResurrectionPanel"));
+	}
+
+	// stage 0 : the portals of cleared bosses stand in room 0; yes pays 50 G.Cube or says there are not enough
+	[Fact]
+	public void StagePortalPaysFiftyGCubesAndGoesToItsStage()
+	{
+		StartStage(0, () => {
+			PlayerPrefs.SetInt("clear-forest-boss", 1);
+			PlayerPrefs.SetInt("tutorial-enable", 0);
+			PlayerPrefs.SetInt("Player Gold", 30);
+		});
+		Assert.True(Play.Active("PyramidPortal"));
+		Assert.False(Play.Active("SpaceshipPortal"));
+		Play.Press("UIJoystick", -50f, 0f);		// up-left on the screen : into the corner of the pyramid portal
+		Wait(3f);
+		Play.Release("UIJoystick");
+		Play.Tap("ActionButton");
+		Play.Tap("YesButton");
+		Assert.True(Play.Active("PortalPanel/error"));
+		Assert.Equal(30, GlobalGameData.instance.GCube);
+
+		Play.Tap("MoneyTestButton");		// +100
+		Play.Tap("YesButton");
+		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+		Assert.Equal("Pyramid 1/9", Play.Text("StageInfoLabel"));
+		Assert.Equal(80, GlobalGameData.instance.GCube);
+	}
+
+	// stage 0 : reach the two marks, then the player shoots the two dummies and the tutorial ends
+	[Fact]
+	public void TutorialMarksThenDummiesEndTheTutorial()
+	{
+		StartStage(0);
+		TutorialManager tutorial = GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>();
+		Assert.True(Play.Active("TutorialPanel"));
+		Assert.False(Play.Active("TutorialPanel/EnableButton/EnableMark"));
+		foreach (TargetPosition mark in Room(0).GetComponentsInChildren<TargetPosition>())
+		{
+			Teleport(mark.transform.position);
+		}
+		Assert.Equal(2, Room(0).GetComponentsInChildren<DummyEnemy>().Length);
+
+		Teleport(Rooms.GetRoomPos(0) + new Vector3(8f, 0f, -8f));
+		Wait(8f, () => !tutorial.IsPlaying);
+		Assert.False(tutorial.IsPlaying);
+		Assert.False(Play.Active("TutorialPanel"));
+		Assert.Empty(Room(0).GetComponentsInChildren<DummyEnemy>());
+	}
+
+	[Fact]
+	public void LeavingTheRoomEndsTheTutorial()
+	{
+		StartStage(0);
+		DoorCtrl door = Room(0).GetComponentsInChildren<DoorCtrl>().First();
+		Teleport(door.transform.position);
+		Play.Tap("ActionButton");
+		Wait(2f);
+
+		Assert.False(Play.Active("TutorialPanel"));
+		Assert.False(GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>().IsPlaying);
+		Assert.Empty(Room(0).GetComponentsInChildren<TargetPosition>());
+	}
+}

@@ -1,0 +1,195 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The stage world of scene main: map, moving, doors, level up, traps, minimap (jobs 9, 10, 18, 21, 23, 35).
+[Collection("Engine")]
+public class StageTests
+{
+	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
+	static Transform Player { get { return GameObject.FindWithTag("Player").transform; } }
+
+	// main at a stage (1 : forest 2, no tutorial)
+	static void StartStage(int stage, Action prefs = null)
+	{
+		Play.Start("main", () => {
+			PlayerPrefs.SetInt("game-stage", stage);
+			if (prefs != null) prefs();
+		});
+	}
+
+	static bool InRoom(Vector3 pos, int room)
+	{
+		Vector3 r = Rooms.GetRoomPos(room);
+		return pos.x >= r.x && pos.x <= r.x + 16f && pos.z <= r.z && pos.z >= r.z - 16f;
+	}
+
+	// joystick toward target (the camera looks 45 degrees round), until done or the time is up
+	static void Walk(Vector3 target, Func<bool> done, float seconds = 5f)
+	{
+		Vector3 d = target - Player.position;
+		float c = Mathf.Cos(45f * Mathf.Deg2Rad), s = Mathf.Sin(45f * Mathf.Deg2Rad);
+		Vector2 stick = new Vector2(d.x * c - d.z * s, d.x * s + d.z * c).normalized * 50f;
+		Play.Press("UIJoystick", stick.x, stick.y);
+		for (float t = 0f; t < seconds && !done(); t += Time.deltaTime)
+		{
+			Engine.Step();
+		}
+		Play.Release("UIJoystick");
+	}
+
+	static void Wait(float seconds, Func<bool> done = null)
+	{
+		for (float t = 0f; t < seconds && (done == null || !done()); t += 1f / 30f)
+		{
+			Engine.Step();
+		}
+	}
+
+	// through a door of the current room into a room that is not an event room
+	static DoorCtrl GoThroughDoor(int from)
+	{
+		DoorCtrl door = Rooms.GetRoomTransform(from).GetComponentsInChildren<DoorCtrl>()
+			.OrderBy(d => Rooms.IsEventRoom(d.NextRoom) ? 1 : 0).First();
+		Walk(door.transform.position, () => Play.Active("Message/Next"));
+		Play.Tap("ActionButton");
+		Wait(2f);
+		return door;
+	}
+
+	static GameObject[] EnemiesIn(int room)
+	{
+		return GameObject.FindGameObjectsWithTag("Enemy").Where(e => InRoom(e.transform.position, room)).ToArray();
+	}
+
+	[Fact]
+	public void StageMapBuildsTwentyRoomsWithEventRoomsPlayerAndHud()
+	{
+		StartStage(1);
+		Wait(1.5f);
+
+		GameObject[] rooms = GameObject.FindGameObjectsWithTag("Room");
+		Assert.Equal(21, rooms.Length);		// 20 rooms and the boss room
+		RoomManager roomManager = Rooms;
+		for (int i = 0; i < 20; i++)
+		{
+			Transform room = roomManager.GetRoomTransform(i);
+			Assert.Equal(2, room.GetComponentsInChildren<Transform>().Count(t => t.name == "forest-wall"));
+			Assert.Single(room.GetComponentsInChildren<Transform>(), t => t.name == "forest-ground");
+			Assert.NotEmpty(room.GetComponentsInChildren<DoorCtrl>());
+		}
+		Assert.NotNull(roomManager.GetRoomTransform(roomManager.DoorToNext).GetComponentInChildren<DoorToNext>());
+		Assert.NotNull(roomManager.GetRoomTransform(roomManager.StageKeyRoom).GetComponentInChildren<StageKey>());
+		Assert.NotNull(roomManager.GetRoomTransform(roomManager.RampageRoom).GetComponentInChildren<RampageChest>());
+		Assert.NotEmpty(roomManager.GetRoomTransform(0).GetComponentsInChildren<Trap_Prickle>());	// forest/1 layouts
+
+		Assert.True(InRoom(Player.position, 0));
+		Assert.Equal(roomManager.GetRoomPos(0) + new Vector3(7f, 3f, -9f), Camera.main.transform.position);
+		Assert.Equal("Forest 2", Play.Text("StageNameLabel"));
+		Assert.Equal("Forest 2/9", Play.Text("StageInfoLabel"));
+		Assert.Equal("2", Play.Text("StagePlayTimeLabel"));	// counts from 1 at the start, every second
+		Assert.Equal(21, GameObject.Find("MiniMapPanel").transform.childCount);	// player marker and 20 rooms
+		Assert.True(GameObject.Find("StageBGM0").GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
+	public void JoystickMovesThePlayerAndReleaseStopsIt()
+	{
+		StartStage(1);
+		Vector3 start = Player.position;
+
+		Play.Press("UIJoystick", 50f, 0f);		// right on the screen : +x, -z in the world
+		Wait(1f);
+		Vector3 moved = Player.position - start;
+		Assert.True(moved.x > 1.5f && moved.z < -1.5f, moved.ToString());
+		Assert.Equal(moved.x, -moved.z, 2);
+
+		Play.Release("UIJoystick");
+		Wait(0.1f);
+		Vector3 stopped = Player.position;
+		Wait(1f);
+		Assert.Equal(stopped, Player.position);
+	}
+
+	[Fact]
+	public void ActionButtonAtADoorTakesThePlayerToTheNextRoomWhoseEnemiesSpawn()
+	{
+		StartStage(1);
+		DoorCtrl door = GoThroughDoor(0);
+		int next = door.NextRoom;
+
+		Assert.True(InRoom(Player.position, next));
+		Assert.Equal(Rooms.GetRoomPos(next) + new Vector3(7f, 3f, -9f), Camera.main.transform.position);
+		Assert.False(Play.Active("Curtain") && GameObject.Find("Curtain").GetComponent<UISprite>().alpha > 0f);
+		Wait(5f, () => EnemiesIn(next).Length > 0);
+		Assert.NotEmpty(EnemiesIn(next));
+
+		// back to room 0 : the room left pauses, its enemies go back to the pool
+		DoorCtrl back = Rooms.GetRoomTransform(next).GetComponentsInChildren<DoorCtrl>().First(d => d.NextRoom == 0);
+		Walk(back.transform.position, () => Play.Active("Message/Next"));
+		Play.Tap("ActionButton");
+		Wait(2f);
+		Assert.True(InRoom(Player.position, 0));
+		Assert.Empty(EnemiesIn(next));
+	}
+
+	[Fact]
+	public void KillingPastTheExpTableLevelsUpWithMoreHealth()
+	{
+		StartStage(1, () => PlayerPrefs.SetInt("Player Exp", 199));	// 200 for level 2
+		GoThroughDoor(0);
+		Wait(30f, () => GlobalGameData.instance.TotalKilledEnemy > 0);
+
+		Assert.Equal("2", Play.Text("LevelLabel"));
+		Assert.Equal("120", Play.Text("HPLabel"));
+		Assert.Equal(120, PlayerPrefs.GetInt("PlayerHP"));
+		Assert.True(Play.Active("EventNotiPanel/LevelUp"));
+		Assert.Equal(300, PlayerPrefs.GetInt("Player NextExp"));
+		Assert.Equal(200 * PlayerPrefs.GetInt("Player Exp") / 300, GameObject.Find("ExpBar").GetComponent<UISprite>().width);
+	}
+
+	[Fact]
+	public void SawBladeAndSpikeTrapHurtThePlayer()
+	{
+		StartStage(1);		// room 0 : a saw blade going along x and a spike trap
+		Transform room = Rooms.GetRoomTransform(0);
+		Vector3 saw = room.GetComponentInChildren<SawBlade>().transform.position;
+		Walk(saw, () => (Player.position - saw).magnitude < 0.3f);
+		Wait(3f, () => Play.Text("HPLabel") != "100");
+		Assert.Equal("90", Play.Text("HPLabel"));
+
+		Vector3 spike = room.GetComponentInChildren<Trap_Prickle>().transform.position;
+		Walk(spike, () => (Player.position - spike).magnitude < 0.3f);
+		Wait(1f);
+		Assert.Equal("75", Play.Text("HPLabel"));
+	}
+
+	[Fact]
+	public void MinimapFollowsThePlayerMarksClearedRoomsAndHidesWithTheHudOrTheOption()
+	{
+		StartStage(1);
+		Transform panel = GameObject.Find("MiniMapPanel").transform;
+		Transform marker = panel.GetChild(0);
+		Vector3 room0Marker = marker.localPosition;
+		int next = GoThroughDoor(0).NextRoom;
+		UISprite tile = panel.GetChild(next + 1).GetComponent<UISprite>();
+		Assert.NotEqual(room0Marker, marker.localPosition);
+		Assert.Equal(tile.transform.localPosition.x, marker.localPosition.x, 3);
+		Assert.Equal(tile.transform.localPosition.y, marker.localPosition.y, 3);
+		Wait(15f, () => tile.color != Color.white);
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1f), tile.color);
+
+		Play.Tap("GameMenuButton");			// the HUD hides, the minimap with it
+		Assert.False(Play.Active("MiniMapPanel"));
+		Play.Tap("MinimapButton");
+		Play.Tap("CancelButton");
+		Assert.False(Play.Active("MiniMapPanel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("option-enable-3"));
+
+		Play.Tap("GameMenuButton");
+		Play.Tap("MinimapButton");
+		Play.Tap("CancelButton");
+		Assert.True(Play.Active("MiniMapPanel"));
+	}
+}
