@@ -12,21 +12,7 @@ public class CombatTests
 	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
 	static Transform Player { get { return GameObject.FindWithTag("Player").transform; } }
 
-	static void StartStage(int stage, Action prefs = null)
-	{
-		Play.Start("main", () => {
-			PlayerPrefs.SetInt("game-stage", stage);
-			if (prefs != null) prefs();
-		});
-	}
 
-	static void Wait(float seconds, Func<bool> done = null)
-	{
-		for (float t = 0f; t < seconds && (done == null || !done()); t += 1f / 30f)
-		{
-			Engine.Step();
-		}
-	}
 
 	// an enemy out of its pool into room 0, as BossPyramid.CreateEnemies and EnemyPriest.MakeBats bring theirs
 	static Enemy Summon(string name, Vector3 offset)
@@ -59,7 +45,7 @@ public class CombatTests
 		Vector3 stick = Quaternion.Euler(0f, -45f, 0f) * (target - Player.position);
 		Vector2 s = new Vector2(stick.x, stick.z).normalized * 50f;
 		Play.Press("UIJoystick", s.x, s.y);
-		Wait(3f, there ?? (() => { Vector3 d = target - Player.position; d.y = 0f; return d.magnitude < 0.3f; }));
+		Play.Wait(3f, there ?? (() => { Vector3 d = target - Player.position; d.y = 0f; return d.magnitude < 0.3f; }));
 		Play.Release("UIJoystick");
 	}
 
@@ -72,9 +58,9 @@ public class CombatTests
 	[InlineData(5)]	// rocketlauncher
 	public void EachGunHitsTheNearestEnemyWhoseBarFallsWithADamageLabel(int gun)
 	{
-		StartStage(1, () => PlayerPrefs.SetInt("game-player-gun", gun));
+		Play.Stage(1, () => PlayerPrefs.SetInt("game-player-gun", gun));
 		Summon("BigFootRed", new Vector3(0f, 0f, 3f));
-		Wait(4f, () => Active<EnemyDamageLabel>().Length > 0);
+		Play.Wait(4f, () => Active<EnemyDamageLabel>().Length > 0);
 
 		EnemyEnergyBar bar = Assert.Single(Active<EnemyEnergyBar>());
 		Assert.InRange(bar.energyBar.width, 1, 99);
@@ -88,13 +74,13 @@ public class CombatTests
 		string[] kinds = { "ZombieBlue", "SkeletonGray", "BigFootRed", "MagicianPupple", "FourEyesBlue", "PriestGray", "Bat",
 			"MummyGray", "AnubisGray", "AnubisBladeGray", "ArcherGray",
 			"RobotCuberOrange", "RobotBoxerOrange", "RobotTwinBladeOrange", "RobotTurretOrange", "RobotBomberOrange" };
-		StartStage(1);
+		Play.Stage(1);
 		Play.Press("UIJoystick", 0f, 0f);		// a finger on the stick : the player neither moves nor fires
 		Provide(kinds);
 
 		// attacking : the attack animation (its events hit, shoot, summon) or a shot of its own just out of the muzzle
 		var seen = new HashSet<string>();
-		Wait(8f, () => {
+		Play.Wait(8f, () => {
 			Component[] shots = Active<CircleBullet>().Concat<Component>(Active<MagicianBall>()).ToArray();
 			foreach (Enemy e in Active<Enemy>())
 			{
@@ -112,34 +98,34 @@ public class CombatTests
 	[Fact]
 	public void KilledEnemiesDropMCubesToThePlayerCountDownClearTheRoomAndGiveExp()
 	{
-		StartStage(1, () => {
+		Play.Stage(1, () => {
 			foreach (string stat in new[] { "handgun-power-lev", "handgun-speed-lev", "player-power-lev" }) PlayerPrefs.SetInt(stat, 5);
 		});
-		Wait(1f);
+		Play.Wait(1f);
 		int total = GlobalGameData.instance.TotalEnemyNum;
 		DoorCtrl door = Rooms.GetRoomTransform(0).GetComponentsInChildren<DoorCtrl>().First(d => !Rooms.IsEventRoom(d.NextRoom));
 		WalkTo(door.transform.position, () => Play.Active("Message/Next"));
 		Play.Tap("ActionButton");
 		UISprite tile = GameObject.Find("MiniMapPanel").transform.GetChild(door.NextRoom + 1).GetComponent<UISprite>();
 		bool cubesOut = false;
-		Wait(15f, () => (cubesOut |= Active<MCube>().Length > 0) && tile.color != Color.white);
+		Play.Wait(15f, () => (cubesOut |= Active<MCube>().Length > 0) && tile.color != Color.white);
 
 		int killed = GlobalGameData.instance.TotalKilledEnemy;
 		Assert.True(cubesOut);
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1f), tile.color);
 		Assert.Equal((total - killed).ToString(), Play.Text("EnemyNumLabel"));
 		Assert.True(PlayerPrefs.GetInt("Player Exp") > 0 || Play.Text("LevelLabel") != "1");
-		Wait(2f, () => Active<MCube>().Length == 0);
+		Play.Wait(2f, () => Active<MCube>().Length == 0);
 		Assert.True(GlobalGameData.instance.MCube >= 3 * killed);
 	}
 
 	[Fact]
 	public void TheStagesLastKillShowsTheLevelClearNotice()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		GlobalGameData.instance.TotalEnemyNum = 1;
 		Summon("ZombieBlue", new Vector3(0f, 0f, 3f));
-		Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == 1);
+		Play.Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == 1);
 
 		Assert.Equal("0", Play.Text("EnemyNumLabel"));
 		Assert.True(Play.Active("EventNotiPanel/LevelClear"));
@@ -149,14 +135,14 @@ public class CombatTests
 	[Fact]
 	public void PickUpsGiveGCubeHealthAndMCubeWithTheirLabels()
 	{
-		StartStage(1, () => PlayerPrefs.SetInt("game-player-hp", 50));
+		Play.Stage(1, () => PlayerPrefs.SetInt("game-player-hp", 50));
 		GameObject.FindWithTag("GameManager").GetComponent<GameManager>().SetBonusRate(100);
 		int gCube = GlobalGameData.instance.GCube;
 		var picked = new HashSet<string>();
 		for (int kill = 1; kill <= 4 && picked.Count < 2; kill++)
 		{
 			Summon("ZombieBlue", new Vector3(0f, 0f, 3f));
-			Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == kill);
+			Play.Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == kill);
 			Component item = Active<GCubeItem>().Concat<Component>(Active<HCubeItem>()).Single();
 			int hp = int.Parse(Play.Text("HPLabel"));
 			WalkTo(item.transform.position);
@@ -176,7 +162,7 @@ public class CombatTests
 			Assert.False(item.gameObject.activeSelf);
 		}
 		Assert.Equal(2, picked.Count);
-		Wait(2f, () => Active<MCube>().Length == 0);
+		Play.Wait(2f, () => Active<MCube>().Length == 0);
 		Assert.True(GlobalGameData.instance.MCube >= 6);	// 3 M.Cubes of value 1 a zombie
 	}
 }

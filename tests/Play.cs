@@ -18,6 +18,24 @@ static class Play
 		Engine.Step();
 	}
 
+	// scene main at a stage (saved as game-stage), with more saved values from `prefs`
+	public static void Stage(int stage, Action prefs = null)
+	{
+		Start("main", () => {
+			PlayerPrefs.SetInt("game-stage", stage);
+			if (prefs != null) prefs();
+		});
+	}
+
+	// frames until the time is up or `done` holds
+	public static void Wait(float seconds, Func<bool> done = null)
+	{
+		for (float t = 0f; t < seconds && (done == null || !done()); t += Engine.FrameTime)
+		{
+			Engine.Step();
+		}
+	}
+
 	public static void Tap(string name)
 	{
 		GameObject go = GameObject.Find(name);

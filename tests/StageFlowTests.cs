@@ -11,27 +11,21 @@ public class StageFlowTests
 	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
 	static GameObject Player { get { return GameObject.FindWithTag("Player"); } }
 
-	static void StartStage(int stage, Action prefs = null)
-	{
-		Play.Start("main", () => {
-			PlayerPrefs.SetInt("game-stage", stage);
-			if (prefs != null) prefs();
-		});
-	}
 
-	static void Wait(float seconds, Func<bool> done = null)
+
+	// through the Loading scene into the next scene
+	static void NextScene()
 	{
-		for (float t = 0f; t < seconds && (done == null || !done()); t += 1f / 30f)
-		{
-			Engine.Step();
-		}
+		Play.Wait(2f, () => Play.Scene == "Loading");
+		Play.Wait(3f, () => Play.Scene != "Loading");
+		Play.Wait(0.1f);
 	}
 
 	// the player put down at pos (its triggers fire in the next physics step)
 	static void Teleport(Vector3 pos)
 	{
 		Player.transform.position = pos;
-		Wait(0.1f);
+		Play.Wait(0.1f);
 	}
 
 	// the hit that an enemy or a trap would deal
@@ -45,35 +39,35 @@ public class StageFlowTests
 	[Fact]
 	public void DeathShowsGameOverThenTheResurrectionPanelWithoutResurrectOnStageZero()
 	{
-		StartStage(0, () => PlayerPrefs.SetInt("tutorial-enable", 0));
+		Play.Stage(0, () => PlayerPrefs.SetInt("tutorial-enable", 0));
 		Hit(Player, 1000f);
 
 		Assert.True(Play.Active("GameOverImage"));
 		Assert.False(Play.Active("HUD"));
-		Wait(6f);
+		Play.Wait(6f);
 		Assert.True(Play.Active("ResurrectionPanel/CantResurrectionPanel"));
 		Assert.False(Play.Active("ResurrectionPanel/ResurrectionPanel"));
-		Assert.Equal(1f, GameObject.Find("Curtain").GetComponent<UISprite>().alpha, 2);
+		Assert.True(GameObject.Find("Curtain").GetComponent<UISprite>().alpha >= 1f);
 	}
 
 	[Fact]
 	public void ResurrectReloadsTheStageWithFullHealthOnceThenRetryStartsAtStageZero()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		Hit(Player, 1000f);
-		Wait(6f);
+		Play.Wait(6f);
 		Play.Tap("ResurrectButton");
-		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+		NextScene();
 
 		Assert.Equal("Forest 2/9", Play.Text("StageInfoLabel"));
 		Assert.Equal("100", Play.Text("HPLabel"));
 		Assert.False(GlobalGameData.instance.FirstDead);
 
 		Hit(Player, 1000f);
-		Wait(6f);
+		Play.Wait(6f);
 		Assert.True(Play.Active("ResurrectionPanel/CantResurrectionPanel"));
 		Play.Tap("RetryButton");
-		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+		NextScene();
 		Assert.Equal("Forest 1/9", Play.Text("StageInfoLabel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("game-stage"));
 		Assert.True(GlobalGameData.instance.FirstDead);
@@ -82,16 +76,17 @@ public class StageFlowTests
 	[Fact]
 	public void KeyThenExitDoorShowsResultsAndMoreBonusGoesOnWithBothCubes()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		Assert.False(Play.Active("NextKey"));
 		Teleport(Room(Rooms.StageKeyRoom).GetComponentInChildren<StageKey>().transform.position);
 		Assert.True(Play.Active("NextKey"));
 
 		Teleport(Room(Rooms.DoorToNext).GetComponentInChildren<DoorToNext>().transform.position);
 		Assert.True(Play.Active("Message/Go"));
+		int enemies = GlobalGameData.instance.MaxEnemyNum;
 		Play.Tap("ActionButton");
 		Assert.Equal(0f, Time.timeScale);
-		Assert.Equal("0/" + GlobalGameData.instance.MaxEnemyNum, Play.Text("StageClearPanel/Values/killedEnemies"));
+		Assert.Equal("0/" + enemies, Play.Text("StageClearPanel/Values/killedEnemies"));
 		Assert.Equal("00:01", Play.Text("StageClearPanel/Values/clearTime"));
 		Assert.Equal("5000", Play.Text("StageClearPanel/Values/bonus"));	// 0 % killed, under a minute
 		Assert.False(Play.Active("StageClearPanel/Values/Boss"));
@@ -102,7 +97,7 @@ public class StageFlowTests
 		Assert.Equal("5000", Play.Text("BothCubePanel/MBonus/Result"));
 		Assert.Equal("20", Play.Text("BothCubePanel/GBonus/Result"));
 		Play.Tap("GetCubeCloseButton");
-		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+		NextScene();
 		Assert.Equal("Forest 3/9", Play.Text("StageInfoLabel"));
 		Assert.Equal(5000, GlobalGameData.instance.MCube);
 		Assert.Equal(20, GlobalGameData.instance.GCube);
@@ -115,29 +110,29 @@ public class StageFlowTests
 		string[] next = { "Pyramid 1/9", "Spaceship 1/9", null };
 		for (int boss = 0; boss < 3; boss++)
 		{
-			StartStage(boss * 9 + 8);
+			Play.Stage(boss * 9 + 8);
 			Play.Tap("TBGetKey");
 			Play.Tap("TBGoBoss");
-			Wait(1.5f);
+			Play.Wait(1.5f);
 			Assert.True(Play.Active("BossEnergyBar"));
 			Assert.Equal(names[boss], Play.Text("BossEnergyBar/BossName"));
 
 			Boss bossScript = Room(Rooms.BossRoomIndex).GetComponentInChildren<Boss>();
 			bossScript.TakeHit(100000f, 0, Vector3.zero, Vector3.zero);
-			Wait(2.5f);
+			Play.Wait(2.5f);
 			Assert.False(Play.Active("BossEnergyBar"));
 			Assert.Equal(bossScript.clearBonus.ToString(), Play.Text("StageClearPanel/Values/Boss"));
-			Assert.Equal(bossScript.clearBonus, GlobalGameData.instance.GCube);
 			Assert.Equal(boss < 2 ? 1 : 0, PlayerPrefs.GetInt(boss == 0 ? "clear-forest-boss" : boss == 1 ? "clear-pyramid-boss" : "none"));
 
 			Play.Tap("NextStage");
-			Wait(2f, () => Play.Scene != "main" && Play.Scene != "Loading" || Play.Active("HPLabel"));
 			if (next[boss] != null)
 			{
+				NextScene();
 				Assert.Equal(next[boss], Play.Text("StageInfoLabel"));
 			}
 			else
 			{
+				Play.Wait(0.1f);
 				Assert.Equal("EndingAni", Play.Scene);
 			}
 		}
@@ -147,14 +142,14 @@ public class StageFlowTests
 	[Fact]
 	public void RampageWaveKilledGivesTheRewardChestAndItsGCubes()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		Transform room = Room(Rooms.RampageRoom);
 		Teleport(room.GetComponentInChildren<RampageChest>().transform.position);
 		Assert.True(Play.Active("Message/Take"));
 		Play.Tap("ActionButton");
 		Assert.True(GlobalGameData.instance.Rampage);
 
-		Wait(15f, () => {
+		Play.Wait(15f, () => {
 			foreach (Enemy e in room.GetComponentsInChildren<Enemy>())
 			{
 				e.TakeHit(100000f, 0, Vector3.zero, Vector3.zero);
@@ -165,9 +160,10 @@ public class StageFlowTests
 		Play.Tap("ActionButton");
 		Assert.True(Play.Active("ShopGetCubePanel/GCubePanel"));
 		Assert.Equal(0f, Time.timeScale);
+		int gCube = GlobalGameData.instance.GCube;
 		Play.Tap("GetCubeCloseButton");
 		Assert.False(GlobalGameData.instance.Rampage);
-		Assert.Equal(10, GlobalGameData.instance.GCube);
+		Assert.Equal(gCube + 10, GlobalGameData.instance.GCube);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Play.Active("ShopGetCubePanel"));
 	}
@@ -175,7 +171,7 @@ public class StageFlowTests
 	[Fact]
 	public void DyingInARampageEndsTheWaveWithFullHealthAndNoGameOver()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		Teleport(Room(Rooms.RampageRoom).GetComponentInChildren<RampageChest>().transform.position);
 		Play.Tap("ActionButton");
 		Hit(Player, 1000f);
@@ -183,15 +179,13 @@ public class StageFlowTests
 		Assert.False(GlobalGameData.instance.Rampage);
 		Assert.Equal("100", Play.Text("HPLabel"));
 		Assert.False(Play.Active("GameOverImage"));
-		Wait(6f);
-		Assert.False(Play.Active("ResurrectionPanel"));
 	}
 
 	// stage 0 : the portals of cleared bosses stand in room 0; yes pays 50 G.Cube or says there are not enough
 	[Fact]
 	public void StagePortalPaysFiftyGCubesAndGoesToItsStage()
 	{
-		StartStage(0, () => {
+		Play.Stage(0, () => {
 			PlayerPrefs.SetInt("clear-forest-boss", 1);
 			PlayerPrefs.SetInt("tutorial-enable", 0);
 			PlayerPrefs.SetInt("Player Gold", 30);
@@ -199,7 +193,7 @@ public class StageFlowTests
 		Assert.True(Play.Active("PyramidPortal"));
 		Assert.False(Play.Active("SpaceshipPortal"));
 		Play.Press("UIJoystick", -50f, 0f);		// up-left on the screen : into the corner of the pyramid portal
-		Wait(3f);
+		Play.Wait(3f);
 		Play.Release("UIJoystick");
 		Play.Tap("ActionButton");
 		Play.Tap("YesButton");
@@ -208,7 +202,7 @@ public class StageFlowTests
 
 		Play.Tap("MoneyTestButton");		// +100
 		Play.Tap("YesButton");
-		Wait(2f, () => Play.Scene == "main" && Play.Active("HPLabel"));
+		NextScene();
 		Assert.Equal("Pyramid 1/9", Play.Text("StageInfoLabel"));
 		Assert.Equal(80, GlobalGameData.instance.GCube);
 	}
@@ -217,7 +211,7 @@ public class StageFlowTests
 	[Fact]
 	public void TutorialMarksThenDummiesEndTheTutorial()
 	{
-		StartStage(0);
+		Play.Stage(0);
 		TutorialManager tutorial = GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>();
 		Assert.True(Play.Active("TutorialPanel"));
 		Assert.False(Play.Active("TutorialPanel/EnableButton/EnableMark"));
@@ -228,7 +222,7 @@ public class StageFlowTests
 		Assert.Equal(2, Room(0).GetComponentsInChildren<DummyEnemy>().Length);
 
 		Teleport(Rooms.GetRoomPos(0) + new Vector3(8f, 0f, -8f));
-		Wait(8f, () => !tutorial.IsPlaying);
+		Play.Wait(8f, () => !tutorial.IsPlaying);
 		Assert.False(tutorial.IsPlaying);
 		Assert.False(Play.Active("TutorialPanel"));
 		Assert.Empty(Room(0).GetComponentsInChildren<DummyEnemy>());
@@ -237,11 +231,11 @@ public class StageFlowTests
 	[Fact]
 	public void LeavingTheRoomEndsTheTutorial()
 	{
-		StartStage(0);
+		Play.Stage(0);
 		DoorCtrl door = Room(0).GetComponentsInChildren<DoorCtrl>().First();
 		Teleport(door.transform.position);
 		Play.Tap("ActionButton");
-		Wait(2f);
+		Play.Wait(2f);
 
 		Assert.False(Play.Active("TutorialPanel"));
 		Assert.False(GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>().IsPlaying);

@@ -10,14 +10,6 @@ public class StageTests
 	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
 	static Transform Player { get { return GameObject.FindWithTag("Player").transform; } }
 
-	// main at a stage (1 : forest 2, no tutorial)
-	static void StartStage(int stage, Action prefs = null)
-	{
-		Play.Start("main", () => {
-			PlayerPrefs.SetInt("game-stage", stage);
-			if (prefs != null) prefs();
-		});
-	}
 
 	static bool InRoom(Vector3 pos, int room)
 	{
@@ -39,13 +31,6 @@ public class StageTests
 		Play.Release("UIJoystick");
 	}
 
-	static void Wait(float seconds, Func<bool> done = null)
-	{
-		for (float t = 0f; t < seconds && (done == null || !done()); t += 1f / 30f)
-		{
-			Engine.Step();
-		}
-	}
 
 	// through a door of the current room into a room that is not an event room
 	static DoorCtrl GoThroughDoor(int from)
@@ -54,7 +39,7 @@ public class StageTests
 			.OrderBy(d => Rooms.IsEventRoom(d.NextRoom) ? 1 : 0).First();
 		Walk(door.transform.position, () => Play.Active("Message/Next"));
 		Play.Tap("ActionButton");
-		Wait(2f);
+		Play.Wait(2f);
 		return door;
 	}
 
@@ -66,8 +51,8 @@ public class StageTests
 	[Fact]
 	public void StageMapBuildsTwentyRoomsWithEventRoomsPlayerAndHud()
 	{
-		StartStage(1);
-		Wait(1.5f);
+		Play.Stage(1);
+		Play.Wait(1.5f);
 
 		GameObject[] rooms = GameObject.FindGameObjectsWithTag("Room");
 		Assert.Equal(21, rooms.Length);		// 20 rooms and the boss room
@@ -96,40 +81,40 @@ public class StageTests
 	[Fact]
 	public void JoystickMovesThePlayerAndReleaseStopsIt()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		Vector3 start = Player.position;
 
 		Play.Press("UIJoystick", 50f, 0f);		// right on the screen : +x, -z in the world
-		Wait(1f);
+		Play.Wait(1f);
 		Vector3 moved = Player.position - start;
 		Assert.True(moved.x > 1.5f && moved.z < -1.5f, moved.ToString());
 		Assert.Equal(moved.x, -moved.z, 2);
 
 		Play.Release("UIJoystick");
-		Wait(0.1f);
+		Play.Wait(0.1f);
 		Vector3 stopped = Player.position;
-		Wait(1f);
+		Play.Wait(1f);
 		Assert.Equal(stopped, Player.position);
 	}
 
 	[Fact]
 	public void ActionButtonAtADoorTakesThePlayerToTheNextRoomWhoseEnemiesSpawn()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		DoorCtrl door = GoThroughDoor(0);
 		int next = door.NextRoom;
 
 		Assert.True(InRoom(Player.position, next));
 		Assert.Equal(Rooms.GetRoomPos(next) + new Vector3(7f, 3f, -9f), Camera.main.transform.position);
 		Assert.False(Play.Active("Curtain") && GameObject.Find("Curtain").GetComponent<UISprite>().alpha > 0f);
-		Wait(5f, () => EnemiesIn(next).Length > 0);
+		Play.Wait(5f, () => EnemiesIn(next).Length > 0);
 		Assert.NotEmpty(EnemiesIn(next));
 
 		// back to room 0 : the room left pauses, its enemies go back to the pool
 		DoorCtrl back = Rooms.GetRoomTransform(next).GetComponentsInChildren<DoorCtrl>().First(d => d.NextRoom == 0);
 		Walk(back.transform.position, () => Play.Active("Message/Next"));
 		Play.Tap("ActionButton");
-		Wait(2f);
+		Play.Wait(2f);
 		Assert.True(InRoom(Player.position, 0));
 		Assert.Empty(EnemiesIn(next));
 	}
@@ -137,9 +122,9 @@ public class StageTests
 	[Fact]
 	public void KillingPastTheExpTableLevelsUpWithMoreHealth()
 	{
-		StartStage(1, () => PlayerPrefs.SetInt("Player Exp", 199));	// 200 for level 2
+		Play.Stage(1, () => PlayerPrefs.SetInt("Player Exp", 199));	// 200 for level 2
 		GoThroughDoor(0);
-		Wait(30f, () => GlobalGameData.instance.TotalKilledEnemy > 0);
+		Play.Wait(30f, () => GlobalGameData.instance.TotalKilledEnemy > 0);
 
 		Assert.Equal("2", Play.Text("LevelLabel"));
 		Assert.Equal("120", Play.Text("HPLabel"));
@@ -152,23 +137,23 @@ public class StageTests
 	[Fact]
 	public void SawBladeAndSpikeTrapHurtThePlayer()
 	{
-		StartStage(1);		// room 0 : a saw blade going along x and a spike trap
+		Play.Stage(1);		// room 0 : a saw blade going along x and a spike trap
 		Transform room = Rooms.GetRoomTransform(0);
 		Vector3 saw = room.GetComponentInChildren<SawBlade>().transform.position;
 		Walk(saw, () => (Player.position - saw).magnitude < 0.3f);
-		Wait(3f, () => Play.Text("HPLabel") != "100");
+		Play.Wait(3f, () => Play.Text("HPLabel") != "100");
 		Assert.Equal("90", Play.Text("HPLabel"));
 
 		Vector3 spike = room.GetComponentInChildren<Trap_Prickle>().transform.position;
 		Walk(spike, () => (Player.position - spike).magnitude < 0.3f);
-		Wait(1f);
+		Play.Wait(1f);
 		Assert.Equal("75", Play.Text("HPLabel"));
 	}
 
 	[Fact]
 	public void MinimapFollowsThePlayerMarksClearedRoomsAndHidesWithTheHudOrTheOption()
 	{
-		StartStage(1);
+		Play.Stage(1);
 		Transform panel = GameObject.Find("MiniMapPanel").transform;
 		Transform marker = panel.GetChild(0);
 		Vector3 room0Marker = marker.localPosition;
@@ -177,7 +162,10 @@ public class StageTests
 		Assert.NotEqual(room0Marker, marker.localPosition);
 		Assert.Equal(tile.transform.localPosition.x, marker.localPosition.x, 3);
 		Assert.Equal(tile.transform.localPosition.y, marker.localPosition.y, 3);
-		Wait(15f, () => tile.color != Color.white);
+		Play.Wait(15f, () => {			// the room's enemies killed as they come
+			foreach (GameObject e in EnemiesIn(next)) e.GetComponent<IDamagable>().TakeHit(1000f, 0, e.transform.position, Vector3.zero);
+			return tile.color != Color.white;
+		});
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 1f), tile.color);
 
 		Play.Tap("GameMenuButton");			// the HUD hides, the minimap with it

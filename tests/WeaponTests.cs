@@ -26,9 +26,9 @@ public class WeaponTests
 		Player.transform.position = door.transform.position;
 		Engine.Step();
 		Play.Tap("ActionButton");
-		Engine.Run(2.5f);
+		Engine.Run(1.2f);		// in the next room, before its enemies come
 		Play.Press("UIJoystick", 0f, 0f);
-		Engine.Run(0.5f);
+		Engine.Run(1.8f);
 	}
 
 	static int Count<T>() where T : Object

@@ -75,7 +75,6 @@ public static partial class MainScene {
 		Scenes.Label("error", portalObject, "portal_no_cube");
 		Scenes.Button("YesButton", portalObject, portals.GoPortal, "yes");
 		Scenes.Button("NoButton", portalObject, portalPanel.ClosePanel, "no");
-		portals.roomManager = gameManagerObject.GetComponent<RoomManager>();
 		portals.portalPanel = portalPanel;
 		portals.pyramidPortal = Portal("PyramidPortal", 9);
 		portals.spaceshipPortal = Portal("SpaceshipPortal", 18);

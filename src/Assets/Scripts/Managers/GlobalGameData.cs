@@ -145,10 +145,10 @@ public class GlobalGameData : MonoBehaviour
 		}
 	}
 
-	// 스테이지 시작시 : 큐브 저장, HUD 갱신
+	// 스테이지 시작시 : 진행 (이전 스테이지에서 넘겨받은 플레이어 정보 포함) 과 큐브 저장, HUD 갱신
 	public void InitGameCube()
 	{
-		SaveCube();
+		TempGameSave(stage);
 		UpdateGoldLabel(false);
 	}
 

@@ -170,7 +170,7 @@ public class RoomObject : MonoBehaviour
 		
 		max = min + enemyLevelCount[normalizedLevel - 1] - 1;
 		
-		int result = UnityEngine.Random.Range(min, max);
+		int result = UnityEngine.Random.Range(min, max + 1);
 		
 		return result;
 	}
