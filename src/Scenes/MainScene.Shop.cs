@@ -175,15 +175,15 @@ public static partial class MainScene {
 
 		// 테스트 버튼 : 큐브 추가, 스탯 초기화, 열쇠, 보스 방, 일시 정지, HUD 켜고 끄기
 		GameObject testers = Scenes.Obj("TestButtons", uiRoot);
-		MoneyTestButton gMoney = Tester<MoneyTestButton>(testers, "MoneyTestButton", b => b.ClickedButton);
+		MoneyTestButton gMoney = Scenes.Button<MoneyTestButton>("MoneyTestButton", testers, b => b.ClickedButton);
 		gMoney.addMoney = 100;
 		gMoney.gcube = true;
-		Tester<MoneyTestButton>(testers, "MoneyTestButtonM", b => b.ClickedButton).addMoney = 1000;
-		Tester<ResetAllStatButton>(testers, "ResetAllStatButton", b => b.ClickedButton);
-		Tester<TBGetKey>(testers, "TBGetKey", b => b.ClickButton);
-		Tester<TBGoBoss>(testers, "TBGoBoss", b => b.ClickButton);
-		Tester<TBInvisiblePause>(testers, "TBInvisiblePause", b => b.ClickButton);
-		UIToggleButton hudToggle = Tester<UIToggleButton>(testers, "UIToggleButton", b => b.ClickButton);
+		Scenes.Button<MoneyTestButton>("MoneyTestButtonM", testers, b => b.ClickedButton).addMoney = 1000;
+		Scenes.Button<ResetAllStatButton>("ResetAllStatButton", testers, b => b.ClickedButton);
+		Scenes.Button<TBGetKey>("TBGetKey", testers, b => b.ClickButton);
+		Scenes.Button<TBGoBoss>("TBGoBoss", testers, b => b.ClickButton);
+		Scenes.Button<TBInvisiblePause>("TBInvisiblePause", testers, b => b.ClickButton);
+		UIToggleButton hudToggle = Scenes.Button<UIToggleButton>("UIToggleButton", testers, b => b.ClickButton);
 		hudToggle.ui = hud;
 		hudToggle.show = true;
 	}
@@ -257,12 +257,5 @@ public static partial class MainScene {
 		GameObject button = Scenes.Obj("Button", tile);
 		Scenes.Label("Label", button).text = cube.ToString();
 		Scenes.Sprite("item", button).spriteName = cubeType == 0 ? "mcube" : "gcube";
-	}
-
-	static T Tester<T>(GameObject parent, string name, System.Func<T, EventDelegate.Callback> click) where T : Component {
-		GameObject go = Scenes.Sprite(name, parent).gameObject;
-		T tester = go.AddComponent<T>();
-		EventDelegate.Add(go.AddComponent<UIButton>().onClick, click(tester));
-		return tester;
 	}
 }

@@ -9,18 +9,18 @@ public static partial class MainScene {
 		resurrection.AddComponent<ResurrectionPanel>();
 		GameObject can = Scenes.Obj("ResurrectionPanel", resurrection);
 		Scenes.Label("Label", can, "resurrection");
-		ScriptButton<ResurrectionButton>("ResurrectButton", can, "resurrect", b => b.ClickButton).type = 1;
-		ScriptButton<ResurrectionButton>("RetryButton", can, "retry", b => b.ClickButton).type = 0;
+		Scenes.Button<ResurrectionButton>("ResurrectButton", can, b => b.ClickButton, "resurrect").type = 1;
+		Scenes.Button<ResurrectionButton>("RetryButton", can, b => b.ClickButton, "retry").type = 0;
 		GameObject cant = Scenes.Obj("CantResurrectionPanel", resurrection);
 		Scenes.Label("Label", cant, "game_over");
-		ScriptButton<ResurrectionButton>("RetryButton", cant, "retry", b => b.ClickButton).type = 0;
+		Scenes.Button<ResurrectionButton>("RetryButton", cant, b => b.ClickButton, "retry").type = 0;
 
 		// 큐브 획득 창 : BasicPanel (광고 레벨, 닫기), M / G / Both 패널. 닫기 = 보상 지급 (GetCubeOKButton) + 닫기
 		GameObject cubePanel = Scenes.Obj("ShopGetCubePanel", uiRoot);
 		getCubePanel = cubePanel.AddComponent<ShopGetCubePanel>();
 		GameObject basic = Scenes.Obj("BasicPanel", cubePanel);
 		Scenes.Label("AdsLevelValue", basic);
-		GetCubeCloseButton close = ScriptButton<GetCubeCloseButton>("GetCubeCloseButton", basic, "ok", b => getCubePanel.GetCubeOKButton);
+		GetCubeCloseButton close = Scenes.Button<GetCubeCloseButton>("GetCubeCloseButton", basic, b => getCubePanel.GetCubeOKButton, "ok");
 		EventDelegate.Add(close.GetComponent<UIButton>().onClick, close.ClickButton);
 		foreach (string name in new[] { "MCubePanel", "GCubePanel", "BothCubePanel" }) {
 			GameObject panel = Scenes.Obj(name, cubePanel);
@@ -48,8 +48,8 @@ public static partial class MainScene {
 			Scenes.Label(name, titles, "clear_" + name);
 			Scenes.Label(name, values);
 		}
-		ScriptButton<NextStageButton>("NextStage", clearPanel, "next_stage", b => b.ClickButton);
-		ScriptButton<RewardBonusButton>("MoreBonus", clearPanel, "more_bonus", b => b.ClickButton).getCubePanel = getCubePanel;
+		Scenes.Button<NextStageButton>("NextStage", clearPanel, b => b.ClickButton, "next_stage");
+		Scenes.Button<RewardBonusButton>("MoreBonus", clearPanel, b => b.ClickButton, "more_bonus").getCubePanel = getCubePanel;
 
 		// 보스 에너지 바 (tag BossEnergy, 로드 때 켜져 있어야 함) : 이름은 Boss.type 순서
 		GameObject bossBar = Scenes.Obj("BossEnergyBar", uiRoot, "BossEnergy");
@@ -89,17 +89,8 @@ public static partial class MainScene {
 		GameObject tutorialObject = Scenes.Obj("TutorialPanel", uiRoot);
 		tutorial.tutorialPanel = tutorialObject.AddComponent<TutorialPanel>();
 		Scenes.Label("Label", tutorialObject, "tutorial");
-		GameObject enable = ScriptButton<TutorialEnableButton>("EnableButton", tutorialObject, "tutorial_off", b => tutorial.ToggleTutorial).gameObject;
+		GameObject enable = Scenes.Button<TutorialEnableButton>("EnableButton", tutorialObject, b => tutorial.ToggleTutorial, "tutorial_off").gameObject;
 		Scenes.Sprite("EnableMark", enable);
-	}
-
-	// 스크립트가 붙은 버튼 : NGUI onClick 에 click(스크립트) 연결
-	static T ScriptButton<T>(string name, GameObject parent, string key, System.Func<T, EventDelegate.Callback> click) where T : Component {
-		GameObject go = Scenes.Sprite(name, parent).gameObject;
-		T script = go.AddComponent<T>();
-		EventDelegate.Add(go.AddComponent<UIButton>().onClick, click(script));
-		Scenes.Label("Label", go, key);
-		return script;
 	}
 
 	static UILocalize Localize(string key, GameObject parent) {
