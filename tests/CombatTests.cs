@@ -9,17 +9,14 @@ using Xunit;
 public class CombatTests
 {
 	static MemoryPoolManager Pools { get { return GameObject.FindWithTag("MemoryPoolManager").GetComponent<MemoryPoolManager>(); } }
-	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
 	static Transform Player { get { return GameObject.FindWithTag("Player").transform; } }
-
-
 
 	// an enemy out of its pool into room 0, as BossPyramid.CreateEnemies and EnemyPriest.MakeBats bring theirs
 	static Enemy Summon(string name, Vector3 offset)
 	{
 		MemoryPool pool = Pools.GetEnemyMemoryPool(name);
 		Enemy enemy = pool.NewItem().GetComponent<Enemy>();
-		enemy.transform.parent = Rooms.GetRoomTransform(0);
+		enemy.transform.parent = Play.Rooms.GetRoomTransform(0);
 		enemy.Move(Player.position + offset, Quaternion.identity, pool, -1, null, null);
 		return enemy;
 	}
@@ -27,7 +24,7 @@ public class CombatTests
 	// room 0's EnemyProvider (idle in the start room) given these enemies, as RoomManager gives the other rooms theirs
 	static void Provide(params string[] names)
 	{
-		EnemyProvider provider = Rooms.enemyProvider[0];
+		EnemyProvider provider = Play.Rooms.enemyProvider[0];
 		provider.Init(names.Length);
 		foreach (string name in names) provider.AddEnemy(name, 1, 0f);
 		provider.Enabled = true;
@@ -37,16 +34,6 @@ public class CombatTests
 	static T[] Active<T>() where T : Component
 	{
 		return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-	}
-
-	// the joystick toward a point on the ground (the camera looks 45 degrees round) until the player stands there
-	static void WalkTo(Vector3 target, Func<bool> there = null)
-	{
-		Vector3 stick = Quaternion.Euler(0f, -45f, 0f) * (target - Player.position);
-		Vector2 s = new Vector2(stick.x, stick.z).normalized * 50f;
-		Play.Press("UIJoystick", s.x, s.y);
-		Play.Wait(3f, there ?? (() => { Vector3 d = target - Player.position; d.y = 0f; return d.magnitude < 0.3f; }));
-		Play.Release("UIJoystick");
 	}
 
 	[Theory]
@@ -103,8 +90,8 @@ public class CombatTests
 		});
 		Play.Wait(1f);
 		int total = GlobalGameData.instance.TotalEnemyNum;
-		DoorCtrl door = Rooms.GetRoomTransform(0).GetComponentsInChildren<DoorCtrl>().First(d => !Rooms.IsEventRoom(d.NextRoom));
-		WalkTo(door.transform.position, () => Play.Active("Message/Next"));
+		DoorCtrl door = Play.Rooms.GetRoomTransform(0).GetComponentsInChildren<DoorCtrl>().First(d => !Play.Rooms.IsEventRoom(d.NextRoom));
+		Play.Walk(door.transform.position, () => Play.Active("Message/Next"));
 		Play.Tap("ActionButton");
 		UISprite tile = GameObject.Find("MiniMapPanel").transform.GetChild(door.NextRoom + 1).GetComponent<UISprite>();
 		bool cubesOut = false;
@@ -145,7 +132,8 @@ public class CombatTests
 			Play.Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == kill);
 			Component item = Active<GCubeItem>().Concat<Component>(Active<HCubeItem>()).Single();
 			int hp = int.Parse(Play.Text("HPLabel"));
-			WalkTo(item.transform.position);
+			Vector3 at = item.transform.position;
+			Play.Walk(at, () => { Vector3 d = at - Player.position; d.y = 0f; return d.magnitude < 0.3f; });
 			string[] labels = Active<EnemyDamageLabel>().Select(l => l.GetComponent<UILabel>().text).ToArray();
 			if (item is GCubeItem)
 			{

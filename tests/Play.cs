@@ -57,6 +57,18 @@ static class Play
 		Engine.Step();
 	}
 
+	// the joystick toward a point on the ground (the camera looks 45 degrees round) until `done` or the time is up, then lifted
+	public static void Walk(Vector3 target, Func<bool> done, float seconds = 5f)
+	{
+		Vector3 d = Quaternion.Euler(0f, -45f, 0f) * (target - GameObject.FindWithTag("Player").transform.position);
+		Vector2 stick = new Vector2(d.x, d.z).normalized * 50f;
+		Press("UIJoystick", stick.x, stick.y);
+		Wait(seconds, done);
+		Release("UIJoystick");
+	}
+
+	public static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
+
 	public static bool Active(string name) { return GameObject.Find(name) != null; }
 
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }

@@ -11,7 +11,7 @@ public class ShopTests
 	[Fact]
 	public void GameMenuPausesOptionsAreSavedAndCloseResumes()
 	{
-		Play.Start("main", () => PlayerPrefs.SetInt("game-stage", 1));
+		Play.Stage(1);
 		Play.Tap("GameMenuButton");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Play.Active("OptionPanel"));
@@ -28,8 +28,7 @@ public class ShopTests
 	[Fact]
 	public void UpgradePanelUpgradesRefusesAtMaxOrWithoutCubesAndUnlocks()
 	{
-		Play.Start("main", () => {
-			PlayerPrefs.SetInt("game-stage", 1);
+		Play.Stage(1, () => {
 			PlayerPrefs.SetInt("Player MCube", 40);
 			PlayerPrefs.SetInt("Player Gold", 160);
 			PlayerPrefs.SetInt("player-speed-lev", 5);
@@ -84,7 +83,7 @@ public class ShopTests
 	[Fact]
 	public void BuyingCubesUnpaidCreditsNothingAndPaidCreditsWithThePostPurchasePanel()
 	{
-		Play.Start("main", () => PlayerPrefs.SetInt("game-stage", 1));
+		Play.Stage(1);
 		Play.Tap("UpgradePanelButton");
 		Play.Tap("ShopPurchaseButton");
 		Play.Tap("col_gcube_01");
@@ -112,7 +111,7 @@ public class ShopTests
 	[Fact]
 	public void RemoveAdsUnpaidChangesNothingAndPaidIsSavedAndMarkedPurchased()
 	{
-		Play.Start("main", () => PlayerPrefs.SetInt("game-stage", 1));
+		Play.Stage(1);
 		Play.Tap("UpgradePanelButton");
 		Play.Tap("ShopAdsButton");
 		Play.Tap("NoAdsInAppPanel/BuyButton");
@@ -136,7 +135,7 @@ public class ShopTests
 	[Fact]
 	public void FieldAdRewardShowsTheGCubePanelAndCreditsOnClose()
 	{
-		Play.Start("main", () => { PlayerPrefs.SetInt("game-stage", 1); PlayerPrefs.SetInt("Player Gold", 20); });
+		Play.Stage(1, () => PlayerPrefs.SetInt("Player Gold", 20));
 		Play.Tap("ShopFieldAdsButton");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("5", Play.Text("GCubePanel/Bonus/Result"));
@@ -150,7 +149,7 @@ public class ShopTests
 	[Fact]
 	public void ExchangeTurnsMCubesIntoGCubesAtTheShopRate()
 	{
-		Play.Start("main", () => { PlayerPrefs.SetInt("game-stage", 1); PlayerPrefs.SetInt("Player MCube", 1200); });
+		Play.Stage(1, () => PlayerPrefs.SetInt("Player MCube", 1200));
 		Play.Tap("UpgradePanelButton");
 		Play.Tap("ShopExchangeButton");
 		Assert.Equal("1000", Play.Text("ExchangePanel/MCubeValue"));
@@ -166,7 +165,7 @@ public class ShopTests
 	[Fact]
 	public void TesterButtonsAddMoneyGiveTheKeyGoToTheBossPauseResetAndToggleTheHud()
 	{
-		Play.Start("main", () => PlayerPrefs.SetInt("game-stage", 8));
+		Play.Stage(8);
 		Play.Tap("MoneyTestButton");
 		Play.Tap("MoneyTestButtonM");
 		Assert.Equal(100, Data.GCube);
@@ -176,7 +175,7 @@ public class ShopTests
 		Assert.True(Play.Active("NextKey"));
 		Play.Tap("TBGoBoss");
 		Engine.Run(3f);
-		RoomManager rooms = GameObject.FindWithTag("GameManager").GetComponent<RoomManager>();
+		RoomManager rooms = Play.Rooms;
 		Vector3 boss = rooms.GetRoomPos(rooms.BossRoomIndex), at = GameObject.FindWithTag("Player").transform.position;
 		Assert.True(Mathf.Abs(at.x - boss.x) < 20f && Mathf.Abs(at.z - boss.z) < 20f);
 

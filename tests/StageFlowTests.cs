@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,10 +7,7 @@ using Xunit;
 [Collection("Engine")]
 public class StageFlowTests
 {
-	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
 	static GameObject Player { get { return GameObject.FindWithTag("Player"); } }
-
-
 
 	// through the Loading scene into the next scene
 	static void NextScene()
@@ -34,7 +30,7 @@ public class StageFlowTests
 		target.GetComponent<IDamagable>().TakeHit(damage, Vector3.zero, Vector3.zero);
 	}
 
-	static Transform Room(int index) { return Rooms.GetRoomTransform(index); }
+	static Transform Room(int index) { return Play.Rooms.GetRoomTransform(index); }
 
 	[Fact]
 	public void DeathShowsGameOverThenTheResurrectionPanelWithoutResurrectOnStageZero()
@@ -78,10 +74,10 @@ public class StageFlowTests
 	{
 		Play.Stage(1);
 		Assert.False(Play.Active("NextKey"));
-		Teleport(Room(Rooms.StageKeyRoom).GetComponentInChildren<StageKey>().transform.position);
+		Teleport(Room(Play.Rooms.StageKeyRoom).GetComponentInChildren<StageKey>().transform.position);
 		Assert.True(Play.Active("NextKey"));
 
-		Teleport(Room(Rooms.DoorToNext).GetComponentInChildren<DoorToNext>().transform.position);
+		Teleport(Room(Play.Rooms.DoorToNext).GetComponentInChildren<DoorToNext>().transform.position);
 		Assert.True(Play.Active("Message/Go"));
 		int enemies = GlobalGameData.instance.MaxEnemyNum;
 		Play.Tap("ActionButton");
@@ -117,7 +113,7 @@ public class StageFlowTests
 			Assert.True(Play.Active("BossEnergyBar"));
 			Assert.Equal(names[boss], Play.Text("BossEnergyBar/BossName"));
 
-			Boss bossScript = Room(Rooms.BossRoomIndex).GetComponentInChildren<Boss>();
+			Boss bossScript = Room(Play.Rooms.BossRoomIndex).GetComponentInChildren<Boss>();
 			bossScript.TakeHit(100000f, 0, Vector3.zero, Vector3.zero);
 			Play.Wait(2.5f);
 			Assert.False(Play.Active("BossEnergyBar"));
@@ -143,7 +139,7 @@ public class StageFlowTests
 	public void RampageWaveKilledGivesTheRewardChestAndItsGCubes()
 	{
 		Play.Stage(1);
-		Transform room = Room(Rooms.RampageRoom);
+		Transform room = Room(Play.Rooms.RampageRoom);
 		Teleport(room.GetComponentInChildren<RampageChest>().transform.position);
 		Assert.True(Play.Active("Message/Take"));
 		Play.Tap("ActionButton");
@@ -172,7 +168,7 @@ public class StageFlowTests
 	public void DyingInARampageEndsTheWaveWithFullHealthAndNoGameOver()
 	{
 		Play.Stage(1);
-		Teleport(Room(Rooms.RampageRoom).GetComponentInChildren<RampageChest>().transform.position);
+		Teleport(Room(Play.Rooms.RampageRoom).GetComponentInChildren<RampageChest>().transform.position);
 		Play.Tap("ActionButton");
 		Hit(Player, 1000f);
 
@@ -221,7 +217,7 @@ public class StageFlowTests
 		}
 		Assert.Equal(2, Room(0).GetComponentsInChildren<DummyEnemy>().Length);
 
-		Teleport(Rooms.GetRoomPos(0) + new Vector3(8f, 0f, -8f));
+		Teleport(Play.Rooms.GetRoomPos(0) + new Vector3(8f, 0f, -8f));
 		Play.Wait(8f, () => !tutorial.IsPlaying);
 		Assert.False(tutorial.IsPlaying);
 		Assert.False(Play.Active("TutorialPanel"));

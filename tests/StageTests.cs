@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,37 +6,20 @@ using Xunit;
 [Collection("Engine")]
 public class StageTests
 {
-	static RoomManager Rooms { get { return GameObject.FindWithTag("GameManager").GetComponent<RoomManager>(); } }
 	static Transform Player { get { return GameObject.FindWithTag("Player").transform; } }
-
 
 	static bool InRoom(Vector3 pos, int room)
 	{
-		Vector3 r = Rooms.GetRoomPos(room);
+		Vector3 r = Play.Rooms.GetRoomPos(room);
 		return pos.x >= r.x && pos.x <= r.x + 16f && pos.z <= r.z && pos.z >= r.z - 16f;
 	}
-
-	// joystick toward target (the camera looks 45 degrees round), until done or the time is up
-	static void Walk(Vector3 target, Func<bool> done, float seconds = 5f)
-	{
-		Vector3 d = target - Player.position;
-		float c = Mathf.Cos(45f * Mathf.Deg2Rad), s = Mathf.Sin(45f * Mathf.Deg2Rad);
-		Vector2 stick = new Vector2(d.x * c - d.z * s, d.x * s + d.z * c).normalized * 50f;
-		Play.Press("UIJoystick", stick.x, stick.y);
-		for (float t = 0f; t < seconds && !done(); t += Time.deltaTime)
-		{
-			Engine.Step();
-		}
-		Play.Release("UIJoystick");
-	}
-
 
 	// through a door of the current room into a room that is not an event room
 	static DoorCtrl GoThroughDoor(int from)
 	{
-		DoorCtrl door = Rooms.GetRoomTransform(from).GetComponentsInChildren<DoorCtrl>()
-			.OrderBy(d => Rooms.IsEventRoom(d.NextRoom) ? 1 : 0).First();
-		Walk(door.transform.position, () => Play.Active("Message/Next"));
+		DoorCtrl door = Play.Rooms.GetRoomTransform(from).GetComponentsInChildren<DoorCtrl>()
+			.OrderBy(d => Play.Rooms.IsEventRoom(d.NextRoom) ? 1 : 0).First();
+		Play.Walk(door.transform.position, () => Play.Active("Message/Next"));
 		Play.Tap("ActionButton");
 		Play.Wait(2f);
 		return door;
@@ -56,7 +38,7 @@ public class StageTests
 
 		GameObject[] rooms = GameObject.FindGameObjectsWithTag("Room");
 		Assert.Equal(21, rooms.Length);		// 20 rooms and the boss room
-		RoomManager roomManager = Rooms;
+		RoomManager roomManager = Play.Rooms;
 		for (int i = 0; i < 20; i++)
 		{
 			Transform room = roomManager.GetRoomTransform(i);
@@ -105,14 +87,14 @@ public class StageTests
 		int next = door.NextRoom;
 
 		Assert.True(InRoom(Player.position, next));
-		Assert.Equal(Rooms.GetRoomPos(next) + new Vector3(7f, 3f, -9f), Camera.main.transform.position);
+		Assert.Equal(Play.Rooms.GetRoomPos(next) + new Vector3(7f, 3f, -9f), Camera.main.transform.position);
 		Assert.False(Play.Active("Curtain") && GameObject.Find("Curtain").GetComponent<UISprite>().alpha > 0f);
 		Play.Wait(5f, () => EnemiesIn(next).Length > 0);
 		Assert.NotEmpty(EnemiesIn(next));
 
 		// back to room 0 : the room left pauses, its enemies go back to the pool
-		DoorCtrl back = Rooms.GetRoomTransform(next).GetComponentsInChildren<DoorCtrl>().First(d => d.NextRoom == 0);
-		Walk(back.transform.position, () => Play.Active("Message/Next"));
+		DoorCtrl back = Play.Rooms.GetRoomTransform(next).GetComponentsInChildren<DoorCtrl>().First(d => d.NextRoom == 0);
+		Play.Walk(back.transform.position, () => Play.Active("Message/Next"));
 		Play.Tap("ActionButton");
 		Play.Wait(2f);
 		Assert.True(InRoom(Player.position, 0));
@@ -138,14 +120,14 @@ public class StageTests
 	public void SawBladeAndSpikeTrapHurtThePlayer()
 	{
 		Play.Stage(1);		// room 0 : a saw blade going along x and a spike trap
-		Transform room = Rooms.GetRoomTransform(0);
+		Transform room = Play.Rooms.GetRoomTransform(0);
 		Vector3 saw = room.GetComponentInChildren<SawBlade>().transform.position;
-		Walk(saw, () => (Player.position - saw).magnitude < 0.3f);
+		Play.Walk(saw, () => (Player.position - saw).magnitude < 0.3f);
 		Play.Wait(3f, () => Play.Text("HPLabel") != "100");
 		Assert.Equal("90", Play.Text("HPLabel"));
 
 		Vector3 spike = room.GetComponentInChildren<Trap_Prickle>().transform.position;
-		Walk(spike, () => (Player.position - spike).magnitude < 0.3f);
+		Play.Walk(spike, () => (Player.position - spike).magnitude < 0.3f);
 		Play.Wait(1f);
 		Assert.Equal("75", Play.Text("HPLabel"));
 	}

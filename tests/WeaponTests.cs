@@ -11,17 +11,14 @@ public class WeaponTests
 	// main at stage 1 (forest 2) with saved values, e.g. a weapon unlocked by its Level's saved enable flag
 	static void StartStage(params (string key, int value)[] prefs)
 	{
-		Play.Start("main", () => {
-			PlayerPrefs.SetInt("game-stage", 1);
-			foreach (var pref in prefs) PlayerPrefs.SetInt(pref.key, pref.value);
-		});
+		Play.Stage(1, () => { foreach (var pref in prefs) PlayerPrefs.SetInt(pref.key, pref.value); });
 		Engine.Run(1f);
 	}
 
 	// on a door of room 0 into a room with enemies, action, enemies come; the joystick held still keeps the gun quiet
 	static void EnterFightRoom()
 	{
-		RoomManager rooms = GameObject.FindWithTag("GameManager").GetComponent<RoomManager>();
+		RoomManager rooms = Play.Rooms;
 		DoorCtrl door = rooms.GetRoomTransform(0).GetComponentsInChildren<DoorCtrl>().First(d => !rooms.IsEventRoom(d.NextRoom));
 		Player.transform.position = door.transform.position;
 		Engine.Step();
@@ -69,7 +66,7 @@ public class WeaponTests
 		Engine.Step();
 		Play.Tap("ActionButton");
 		Play.Tap("NextStage");
-		for (int i = 0; i < 300 && !(Play.Scene == "main" && Play.Active("StageInfoLabel")); i++) Engine.Step();
+		Play.Wait(10f, () => Play.Scene == "main" && Play.Active("StageInfoLabel"));
 		Engine.Run(1f);
 		Assert.Equal(2, GlobalGameData.instance.Stage);
 		Assert.Equal(1, Player.GetComponent<GunController>().GetEquippedGun());
@@ -103,7 +100,7 @@ public class WeaponTests
 	{
 		StartStage();
 		EnterFightRoom();
-		for (int i = 0; i < 150 && !GameObject.FindGameObjectsWithTag("Enemy").Any(e => Vector3.Distance(e.transform.position, Player.transform.position) < 3f); i++) Engine.Step();
+		Play.Wait(5f, () => GameObject.FindGameObjectsWithTag("Enemy").Any(e => Vector3.Distance(e.transform.position, Player.transform.position) < 3f));
 
 		Play.Tap("NormalBombButton");			// on the nearest enemy, here one at the player
 		Assert.True(Play.Active("NormalBombButton/GaugeSprite"));

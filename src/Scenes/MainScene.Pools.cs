@@ -62,7 +62,10 @@ public static partial class MainScene {
 		Pool("bossDeadParticle", Fog("BossDeadParticle", 2f), 1);
 
 		// 줍는 것 : M.Cube (플레이어에게 날아감), G.Cube, H.Cube, 스테이지 열쇠
-		Pool("mCube", Item<MCube>("MCube", m => m.rotateSpeed = 180f), 60);
+		Pool("mCube", Item<MCube>("MCube", m => {
+			m.rotateSpeed = 180f;
+			m.gameObject.AddComponent<MeshRenderer>();		// 색 (Move 의 tint)
+		}), 60);
 		Pool("gCubeItem", Item<GCubeItem>("GCubeItem", g => g.value = 1), 5);
 		Pool("hCubeItem", Item<HCubeItem>("HCubeItem", h => h.value = 20), 5);
 		Pool("stageKey", Item<StageKey>("StageKey"), 1);
@@ -185,7 +188,6 @@ public static partial class MainScene {
 		Bomb bombScript = bomb.AddComponent<Bomb>();
 		bombScript.bombLight = Scenes.Add<Light>("BombLight", bomb);
 		bombScript.shahow = Scenes.Obj("Shadow", bomb);
-		bombScript.explosionParticle = Scenes.Add<ParticleSystem>("Explosion", bomb);
 		Pool("normalBomb", bomb, 3);
 		GameObject turret = Scenes.Obj("AutoTurret", null);
 		SubAutoTurret turretScript = turret.AddComponent<SubAutoTurret>();
@@ -282,7 +284,6 @@ public static partial class MainScene {
 	// 플레이어가 닿으면 줍는 것 : 트리거
 	static GameObject Item<T>(string name, Action<T> set = null) where T : MonoBehaviour {
 		GameObject go = Scenes.Obj(name, null);
-		go.AddComponent<MeshRenderer>();
 		Sphere(go, 0.4f, true);
 		T item = go.AddComponent<T>();
 		if (set != null) {
@@ -295,7 +296,7 @@ public static partial class MainScene {
 		GameObject go = Scenes.Obj(name, null);
 		go.AddComponent<CircleBullet>().lifeTime = 2f;
 		Sphere(go, 0.2f, true);
-		go.AddComponent<Rigidbody>().isKinematic = true;	// 벽 (Wall) 에 닿으면 사라진다
+		go.AddComponent<Rigidbody>();	// 벽 (Wall) 에 닿으면 사라진다
 		return go;
 	}
 
@@ -329,7 +330,7 @@ public static partial class MainScene {
 		GameObject go = Scenes.Obj(name, null, "Enemy");
 		go.layer = EnemyLayer;
 		go.AddComponent<CapsuleCollider>().center = new Vector3(0f, 1f, 0f);
-		go.AddComponent<Rigidbody>().useGravity = false;
+		go.AddComponent<Rigidbody>();
 		go.AddComponent<Animator>();
 		T e = go.AddComponent<T>();
 		e.meshRenderer = Scenes.Add<SkinnedMeshRenderer>("Body", go);
@@ -378,7 +379,7 @@ public static partial class MainScene {
 		body.center = new Vector3(0f, 1.5f, 0f);
 		body.radius = 1.2f;
 		body.height = 3f;
-		go.AddComponent<Rigidbody>().useGravity = false;
+		go.AddComponent<Rigidbody>();
 		go.AddComponent<Animator>();
 		T boss = go.AddComponent<T>();
 		boss.type = type;

@@ -16,10 +16,7 @@ public static partial class MainScene {
 		RandomMap map = gameManagerObject.GetComponent<RandomMap>();
 
 		// HUD 버튼 : 게임 메뉴 (옵션 패널), 업그레이드 패널, 필드 광고 (HUD 와 함께 꺼짐)
-		GameObject menuButton = Scenes.Sprite("GameMenuButton", hud).gameObject;
-		UIGameMenuBtn menu = menuButton.AddComponent<UIGameMenuBtn>();
-		menu.gameMenuPanel = map.optionManager.optionPanel.gameObject;
-		EventDelegate.Add(menuButton.AddComponent<UIButton>().onClick, menu.ClickButton);
+		Scenes.Button<UIGameMenuBtn>("GameMenuButton", hud, b => b.ClickButton).gameMenuPanel = map.optionManager.optionPanel.gameObject;
 
 		// 업그레이드 패널 (UpPanel) : UpgradePanel (배경, 탭, 탭 패널), 상세 패널 (DetailPanel), 상점 탭
 		GameObject upObject = Scenes.Obj("PlayerUpgradePanel", uiRoot, "UpPanel");
@@ -27,10 +24,7 @@ public static partial class MainScene {
 		upPanel.defaultColor = new Color(0.2f, 0.2f, 0.3f, 1f);
 		upPanel.mCubeValue = Scenes.Label("MCubeValue", upObject);
 		upPanel.gCubeValue = Scenes.Label("GCubeValue", upObject);
-		GameObject upgradeButton = Scenes.Sprite("UpgradePanelButton", hud).gameObject;
-		UpgradePanelButton openUpgrade = upgradeButton.AddComponent<UpgradePanelButton>();
-		openUpgrade.weaponCirclePanel = upObject;
-		EventDelegate.Add(upgradeButton.AddComponent<UIButton>().onClick, openUpgrade.ClickButton);
+		Scenes.Button<UpgradePanelButton>("UpgradePanelButton", hud, b => b.ClickButton).weaponCirclePanel = upObject;
 
 		GameObject upgrade = Scenes.Obj("UpgradePanel", upObject);
 		upgrade.AddComponent<UpgradePanel>();
@@ -61,19 +55,13 @@ public static partial class MainScene {
 		string[] tabNames = { "SkillTab", "MainWeaponTab", "SubWeaponTab" };
 		UIToggleObject[] tabGrids = { null, mainGrid, subGrid };
 		for (int i = 0; i < 3; i++) {
-			GameObject tab = Scenes.Sprite(tabNames[i], menuButtons).gameObject;
-			LvSelectPanelButton select = tab.AddComponent<LvSelectPanelButton>();
+			LvSelectPanelButton select = Scenes.Button<LvSelectPanelButton>(tabNames[i], menuButtons, b => b.ClickButton, "tab_" + i);
 			select.id = i;
 			select.subToggleObjs = tabGrids[i];
 			select.panelBg = bg;
 			select.color = new Color(0.2f + 0.2f * i, 0.2f, 0.3f, 1f);
-			EventDelegate.Add(tab.AddComponent<UIButton>().onClick, select.ClickButton);
-			Scenes.Label("Label", tab, "tab_" + i);
 		}
-		GameObject exit = Scenes.Button("UpgradeExitButton", upgrade, null, "close");
-		UIWeaponUpgradeExit exitScript = exit.AddComponent<UIWeaponUpgradeExit>();
-		exitScript.upgradePanel = upObject;
-		EventDelegate.Add(exit.GetComponent<UIButton>().onClick, exitScript.ClickButton);
+		Scenes.Button<UIWeaponUpgradeExit>("UpgradeExitButton", upgrade, b => b.ClickButton, "close").upgradePanel = upObject;
 
 		// 상세 패널 : 아이콘, 이름, 설명, 레벨, 비용, 메시지 (0 없음, 1 최대, 2 큐브 부족, 3 완료), OK, 닫기
 		GameObject detail = Scenes.Obj("LevelupSubPanel", upObject, "DetailPanel");
@@ -88,13 +76,11 @@ public static partial class MainScene {
 		messageToggle.ForceActive = true;
 		messageToggle.objs = new[] { Scenes.Obj("None", messages), Scenes.Label("Max", messages, "upgrade_max").gameObject,
 			Scenes.Label("NoCube", messages, "upgrade_no_cube").gameObject, Scenes.Label("Done", messages, "upgrade_done").gameObject };
-		GameObject ok = Scenes.Button("OKButton", detail, null, "ok");
-		LvDetailPanelOKButton okScript = ok.AddComponent<LvDetailPanelOKButton>();
+		LvDetailPanelOKButton okScript = Scenes.Button<LvDetailPanelOKButton>("OKButton", detail, b => b.ClickButton, "ok");
 		okScript.playerUpgradePanel = upPanel;
 		okScript.toggleObj = messageToggle;
 		okScript.mainPanelToggle = mainToggle;
 		okScript.subPanelToggle = subToggle;
-		EventDelegate.Add(ok.GetComponent<UIButton>().onClick, okScript.ClickButton);
 		Scenes.Button("CloseButton", detail, () => detail.SetActive(false), "close");
 
 		// 큐브 상점 : 구매 패널 (G.Cube 4, M.Cube 4, 확인 창), 교환 패널
@@ -160,18 +146,15 @@ public static partial class MainScene {
 		Scenes.Sprite("bgcolor", adsTile);
 
 		// 필드 광고 버튼 : 광고를 보면 G.Cube 보상 창 (StagePanels 의 ShopGetCubePanel)
-		GameObject adsButton = Scenes.Sprite("ShopFieldAdsButton", hud).gameObject;
-		ShopFieldAdsButton fieldAds = adsButton.AddComponent<ShopFieldAdsButton>();
+		ShopFieldAdsButton fieldAds = Scenes.Button<ShopFieldAdsButton>("ShopFieldAdsButton", hud, b => b.ClickButton);
 		fieldAds.getCubePanel = getCubePanel;
-		EventDelegate.Add(adsButton.AddComponent<UIButton>().onClick, fieldAds.ClickButton);
-		gameManager.adsTimerRemain = Scenes.Label("AdsTimer", adsButton);
+		gameManager.adsTimerRemain = Scenes.Label("AdsTimer", fieldAds.gameObject);
 
 		// 광고 오류 창 : 3 초 뒤 사라짐, 닫기 = 게임 계속
 		GameObject adsError = Scenes.Obj("AdsExceptionPanel", uiRoot);
 		adsError.AddComponent<AdsExceptionPanel>();
 		Scenes.Label("exceptionMsg", adsError);
-		GameObject adsClose = Scenes.Button("CloseButton", adsError, null, "close");
-		EventDelegate.Add(adsClose.GetComponent<UIButton>().onClick, adsClose.AddComponent<ShopCloseButton>().ClickButton);
+		Scenes.Button<ShopCloseButton>("CloseButton", adsError, b => b.ClickButton, "close");
 
 		// 테스트 버튼 : 큐브 추가, 스탯 초기화, 열쇠, 보스 방, 일시 정지, HUD 켜고 끄기
 		GameObject testers = Scenes.Obj("TestButtons", uiRoot);
@@ -201,8 +184,8 @@ public static partial class MainScene {
 		toggle.objs = new GameObject[items.Length];
 		UILocalize unlockDesc = Scenes.Label("UnlockDesc", panel, "unlock_desc").GetComponent<UILocalize>();
 		for (int i = 0; i < items.Length; i++) {
-			GameObject icon = Scenes.Sprite(items[i] + "Icon", grid).gameObject;
-			TItem button = icon.AddComponent<TItem>();
+			TItem button = Scenes.Button<TItem>(items[i] + "Icon", grid, b => b.ClickButton);
+			GameObject icon = button.gameObject;
 			button.id = i;
 			button.color = new Color(0.3f, 0.2f + 0.1f * i, 0.3f, 1f);
 			button.item = button.parent = items[i];
@@ -213,7 +196,6 @@ public static partial class MainScene {
 			button.panelBg = bg;
 			button.locale_item = Scenes.Label("Label", icon, items[i]).GetComponent<UILocalize>();
 			button.locale_desc = unlockDesc;
-			EventDelegate.Add(icon.AddComponent<UIButton>().onClick, button.ClickButton);
 			gridToggle.objs[i] = Scenes.Sprite("Selected", icon).gameObject;
 			itemButtons[i] = button;
 			toggle.objs[i] = StatPanel<TStat>(panel, items[i], panelType, stats(i));
@@ -228,8 +210,8 @@ public static partial class MainScene {
 		UILocalize title = Scenes.Label("Title", panel, item).GetComponent<UILocalize>();
 		GameObject grid = Scenes.Obj("Grid-skill", panel);
 		for (int i = 0; i < stats.Length; i++) {
-			GameObject icon = Scenes.Sprite(item + "-" + stats[i], grid).gameObject;
-			TStat button = icon.AddComponent<TStat>();
+			TStat button = Scenes.Button<TStat>(item + "-" + stats[i], grid, b => b.ClickButton);
+			GameObject icon = button.gameObject;
 			button.id = i;
 			button.color = new Color(0.2f, 0.3f, 0.2f + 0.1f * i, 1f);
 			button.item = item;
@@ -240,19 +222,17 @@ public static partial class MainScene {
 			button.locale_desc = Scenes.Label("Name", icon, "stat_" + stats[i]).GetComponent<UILocalize>();
 			button.levelLabel = Scenes.Label("Level", icon);
 			button.cubeLabel = Scenes.Label("Cube", icon);
-			EventDelegate.Add(icon.AddComponent<UIButton>().onClick, button.ClickButton);
 		}
 		return panel;
 	}
 
 	// 상품 하나 : Cost 라벨 (가격), Button/Label (큐브 수), Button/item (그림), 누르면 확인 창
 	static void PurchaseItem(GameObject grid, string productId, int cubeType, int cube, string cost, PurchaseConfirmPanel confirm) {
-		GameObject tile = Scenes.Sprite(productId, grid).gameObject;
-		PurchaseItem item = tile.AddComponent<PurchaseItem>();
+		PurchaseItem item = Scenes.Button<PurchaseItem>(productId, grid, b => b.OpenConfirmPanel);
+		GameObject tile = item.gameObject;
 		item.type = productId;
 		item.cubeType = cubeType;
 		item.confirmPanel = confirm;
-		EventDelegate.Add(tile.AddComponent<UIButton>().onClick, item.OpenConfirmPanel);
 		Scenes.Label("Cost", tile).text = cost;
 		GameObject button = Scenes.Obj("Button", tile);
 		Scenes.Label("Label", button).text = cube.ToString();

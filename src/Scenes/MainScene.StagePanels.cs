@@ -57,7 +57,7 @@ public static partial class MainScene {
 		Scenes.Sprite("EnergyBar", bossBar).width = 400;
 		Scenes.Label("BossName", bossBar);
 		GameObject names = Scenes.Obj("BossNames", bossBar);
-		bar.bossNames = new UILocalize[] { Localize("boss_forest", names), Localize("boss_pyramid", names), Localize("boss_spaceship", names) };
+		bar.bossNames = new UILocalize[] { Scenes.Localize("boss_forest", names), Scenes.Localize("boss_pyramid", names), Scenes.Localize("boss_spaceship", names) };
 		gameUIManager.bossEnergy = bossBar;
 
 		// 이벤트 알림 : 0 레벨 클리어, 1 레벨업
@@ -91,12 +91,6 @@ public static partial class MainScene {
 		Scenes.Label("Label", tutorialObject, "tutorial");
 		GameObject enable = Scenes.Button<TutorialEnableButton>("EnableButton", tutorialObject, b => tutorial.ToggleTutorial, "tutorial_off").gameObject;
 		Scenes.Sprite("EnableMark", enable);
-	}
-
-	static UILocalize Localize(string key, GameObject parent) {
-		UILocalize localize = Scenes.Add<UILocalize>(key, parent);
-		localize.key = key;
-		return localize;
 	}
 
 	static StagePortal Portal(string name, int targetStage) {

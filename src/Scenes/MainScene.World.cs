@@ -96,7 +96,7 @@ public static partial class MainScene {
 		player = Scenes.Obj("Player", null, "Player");
 		player.layer = PlayerLayer;
 		Player playerScript = player.AddComponent<Player>();
-		player.AddComponent<Rigidbody>().useGravity = false;
+		player.AddComponent<Rigidbody>();
 		player.AddComponent<CapsuleCollider>().center = new Vector3(0f, 1f, 0f);
 		PlayerHealth health = player.AddComponent<PlayerHealth>();
 		health.player = playerScript;
@@ -104,7 +104,7 @@ public static partial class MainScene {
 		health.playerMesh = Scenes.Obj("PlayerMesh", player);
 		player.AddComponent<PlayerStat>().playerHealth = health;
 		GameObject guns = Scenes.Obj("Guns", player);
-		player.AddComponent<GunController>().weaponHold = guns.transform;
+		player.AddComponent<GunController>();
 		Gun<Gun>(guns, "handgun", 1);
 		Gun<ShotGun>(guns, "shotgun", 3);
 		Gun<MachineGun>(guns, "autorifle", 1);
@@ -148,16 +148,7 @@ public static partial class MainScene {
 		Scenes.Obj("Rampage", null, "Rampage").AddComponent<RampageRoomManager>();
 
 		// 게임 안 옵션 (음악, 효과음, 미니맵) : 게임 메뉴 (Shop 부분) 에서 OptionPanel.ShowPanel 로 연다
-		GameObject optionObject = Scenes.Obj("OptionPanel", uiRoot);
-		OptionPanel optionPanel = optionObject.AddComponent<OptionPanel>();
-		GameObject optionButtons = Scenes.Obj("OptionButtons", optionObject);
-		OpeningScene.OptionButton(optionButtons, "MusicButton", 0, "option_music");
-		OpeningScene.OptionButton(optionButtons, "SfxButton", 1, "option_sfx");
-		OpeningScene.OptionButton(optionButtons, "MinimapButton", 3, "option_minimap");
-		GameObject cancel = Scenes.Button("CancelButton", optionObject, null, "close");
-		EventDelegate.Add(cancel.GetComponent<UIButton>().onClick, cancel.AddComponent<OptionCloseButton>().ClickButton);
-		OptionManager optionManager = Scenes.Obj("OptionManager", uiRoot).AddComponent<OptionManager>();
-		optionManager.optionPanel = optionPanel;
+		OptionManager optionManager = Scenes.Options(uiRoot, false);
 		optionManager.minimapManager = minimap;
 		map.optionManager = optionManager;
 
@@ -177,9 +168,8 @@ public static partial class MainScene {
 		GameObject stageNames = Scenes.Obj("StageNames", hud);
 		gameManager.stageNames = new UILocalize[3];
 		for (int i = 0; i < 3; i++) {
-			gameManager.stageNames[i] = Scenes.Label(areaNames[i], stageNames, "stage_" + areaNames[i]).GetComponent<UILocalize>();
+			gameManager.stageNames[i] = Scenes.Localize("stage_" + areaNames[i], stageNames);
 		}
-		stageNames.SetActive(false);
 		health.energyBar = Scenes.Sprite("HPBar", hud);
 		health.energyBar.width = 200;
 		health.energyValue = Scenes.Label("HPLabel", hud);

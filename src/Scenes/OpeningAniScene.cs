@@ -13,9 +13,6 @@ public static class OpeningAniScene {
 			Scenes.Label("Text", manager.images[i], "intro_" + (i + 1));
 		}
 
-		GameObject next = Scenes.Button("NextButton", root, null, "next");
-		NextImageButton nextImage = next.AddComponent<NextImageButton>();
-		nextImage.aniSceneManager = manager;
-		EventDelegate.Add(next.GetComponent<UIButton>().onClick, nextImage.ClickedButton);
+		Scenes.Button<NextImageButton>("NextButton", root, b => b.ClickedButton, "next").aniSceneManager = manager;
 	}
 }

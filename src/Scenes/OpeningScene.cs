@@ -16,30 +16,8 @@ public static class OpeningScene {
 		ani.startButton = Scenes.Button("StartButton", title, startGame.GameStart, "start");
 		ani.continueButton = Scenes.Button("ContinueButton", title, startGame.NextScene, "continue");
 
-		GameObject panel = Scenes.Obj("OptionPanel", root);
-		OptionPanel optionPanel = panel.AddComponent<OptionPanel>();
-		ani.optionButton = Scenes.Button("OptionButton", title, optionPanel.ShowPanel, "option");
-
-		GameObject buttons = Scenes.Obj("OptionButtons", panel);
-		OptionButton(buttons, "MusicButton", 0, "option_music");
-		OptionButton(buttons, "SfxButton", 1, "option_sfx");
-		OptionButton(buttons, "MinimapButton", 3, "option_minimap");
-		Scenes.Button("ResetButton", panel, startGame.GameReset, "option_reset");
-		GameObject cancel = Scenes.Button("CancelButton", panel, null, "close");
-		OptionCloseButton close = cancel.AddComponent<OptionCloseButton>();
-		close.openingScene = true;
-		EventDelegate.Add(cancel.GetComponent<UIButton>().onClick, close.ClickButton);
-
-		Scenes.Obj("OptionManager", root).AddComponent<OptionManager>().optionPanel = optionPanel;
-	}
-
-	// 옵션 토글 하나 : 켜짐 표시 EnableMark
-	public static void OptionButton(GameObject parent, string name, int type, string key) {
-		GameObject go = Scenes.Sprite(name, parent).gameObject;
-		OptionButton option = go.AddComponent<OptionButton>();
-		option.type = type;
-		EventDelegate.Add(go.AddComponent<UIButton>().onClick, option.ClickButton);
-		Scenes.Label("Label", go, key);
-		Scenes.Sprite("EnableMark", go);
+		OptionManager options = Scenes.Options(root, true);
+		ani.optionButton = Scenes.Button("OptionButton", title, options.optionPanel.ShowPanel, "option");
+		Scenes.Button("ResetButton", options.optionPanel.gameObject, startGame.GameReset, "option_reset");
 	}
 }

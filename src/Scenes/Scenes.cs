@@ -38,6 +38,13 @@ public static class Scenes {
 		return label;
 	}
 
+	// 글자 없이 키만 (스크립트가 key 를 읽어 Localization.Get 으로 쓴다)
+	public static UILocalize Localize(string key, GameObject parent) {
+		UILocalize localize = Add<UILocalize>(key, parent);
+		localize.key = key;
+		return localize;
+	}
+
 	public static UISprite Sprite(string name, GameObject parent) {
 		UISprite sprite = Add<UISprite>(name, parent);
 		sprite.spriteName = name;
@@ -62,6 +69,24 @@ public static class Scenes {
 			Label("Label", go, key);
 		}
 		return script;
+	}
+
+	// 옵션 창 (음악, 효과음, 미니맵 토글, 켜짐 표시 EnableMark, 닫기) 과 OptionManager : 타이틀과 게임 메뉴
+	public static OptionManager Options(GameObject root, bool openingScene) {
+		GameObject panel = Obj("OptionPanel", root);
+		OptionPanel optionPanel = panel.AddComponent<OptionPanel>();
+		GameObject buttons = Obj("OptionButtons", panel);
+		string[] names = { "Music", "Sfx", "Minimap" };
+		int[] types = { 0, 1, 3 };
+		for (int i = 0; i < names.Length; i++) {
+			OptionButton option = Button<OptionButton>(names[i] + "Button", buttons, b => b.ClickButton, "option_" + names[i].ToLower());
+			option.type = types[i];
+			Sprite("EnableMark", option.gameObject);
+		}
+		Button<OptionCloseButton>("CancelButton", panel, b => b.ClickButton, "close").openingScene = openingScene;
+		OptionManager manager = Obj("OptionManager", root).AddComponent<OptionManager>();
+		manager.optionPanel = optionPanel;
+		return manager;
 	}
 
 	// NGUI 루트 : 720 픽셀 높이, UI 카메라 포함

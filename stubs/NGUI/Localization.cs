@@ -20,8 +20,6 @@ public static class Localization
         }
     }
 
-    public static bool Exists(string key) { return Load() && mDictionary.ContainsKey(key); }
-
     public static string Get(string key)
     {
         string[] vals;

@@ -1,30 +1,20 @@
-// Stand-in for NGUI's NGUITools: adding children and finding a component in the parents.
+// Stand-in for NGUI's NGUITools: adding a prefab's copy as a child and finding a component in the parents.
 using UnityEngine;
 
 public static class NGUITools
 {
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject();
-        Attach(parent, go);
-        return go;
-    }
-
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-        Attach(parent, go);
+        if (parent != null)
+        {
+            Transform t = go.transform;
+            t.parent = parent.transform;
+            t.localPosition = Vector3.zero;
+            t.localRotation = Quaternion.identity;
+            t.localScale = new Vector3(1f, 1f, 1f);
+        }
         return go;
-    }
-
-    static void Attach(GameObject parent, GameObject go)
-    {
-        if (parent == null) return;
-        Transform t = go.transform;
-        t.parent = parent.transform;
-        t.localPosition = Vector3.zero;
-        t.localRotation = Quaternion.identity;
-        t.localScale = new Vector3(1f, 1f, 1f);
     }
 
     public static T FindInParents<T>(GameObject go) where T : Component

@@ -1,19 +1,14 @@
-// Stand-in for NGUI's UIButtonColor, UIButton and EventDelegate: a button runs its onClick delegates on OnClick while enabled.
+// Stand-in for NGUI's UIButton and EventDelegate: a button runs its onClick delegates on OnClick while enabled.
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIButtonColor : MonoBehaviour
-{
-    public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
-}
-
-public class UIButton : UIButtonColor
+public class UIButton : MonoBehaviour
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    protected virtual void OnClick()
+    void OnClick()
     {
-        if (isEnabled) EventDelegate.Execute(onClick);
+        if (enabled) EventDelegate.Execute(onClick);
     }
 }
 
@@ -22,9 +17,7 @@ public class EventDelegate
     public delegate void Callback();
     readonly Callback mCallback;
 
-    public EventDelegate(Callback callback) { mCallback = callback; }
-
-    public void Execute() { if (mCallback != null) mCallback(); }
+    EventDelegate(Callback callback) { mCallback = callback; }
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
@@ -36,7 +29,6 @@ public class EventDelegate
 
     public static void Execute(List<EventDelegate> list)
     {
-        if (list == null) return;
-        foreach (EventDelegate d in list.ToArray()) if (d != null) d.Execute();
+        foreach (EventDelegate d in list.ToArray()) d.mCallback();
     }
 }

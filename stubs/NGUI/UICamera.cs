@@ -7,7 +7,6 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public Vector2 pos;
-        public Vector2 delta;
         public GameObject pressed;
     }
 
@@ -65,9 +64,9 @@ public class UICamera : MonoBehaviour
     public static void Tap(GameObject go)
     {
         int id = Begin(go, Vector2.zero);
-        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", true);
+        go.SendMessage("OnPress", false);
+        go.SendMessage("OnClick");
         mTouches.Remove(id);
     }
 
@@ -75,7 +74,7 @@ public class UICamera : MonoBehaviour
     {
         Begin(go, offsetPixels);
         SetInputTouches();
-        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", true);
     }
 
     public static void Release(GameObject go)
@@ -85,7 +84,7 @@ public class UICamera : MonoBehaviour
             if (kv.Value.pressed != go) continue;
             currentTouchID = kv.Key;
             currentCamera = mainCamera;
-            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnPress", false);
             mTouches.Remove(kv.Key);
             SetInputTouches();
             return;

@@ -1,27 +1,20 @@
-// Stand-in for NGUI's widgets (UIRect, UIWidget, UIBasicSprite, UISprite, UILabel): they keep their values and draw nothing.
+// Stand-in for NGUI's widgets (UIWidget, UISprite, UILabel): they keep their values and draw nothing.
 using UnityEngine;
 
-public abstract class UIRect : MonoBehaviour { }
-
-public class UIWidget : UIRect
+public class UIWidget : MonoBehaviour
 {
     public Color color = new Color(1f, 1f, 1f, 1f);
     public int width = 100;
     public int height = 100;
-    public int depth;
 
     public float alpha { get { return color.a; } set { color.a = value; } }
 }
 
-public abstract class UIBasicSprite : UIWidget
+public class UISprite : UIWidget
 {
     float mFill = 1f;
-    public float fillAmount { get { return mFill; } set { mFill = value < 0f ? 0f : value > 1f ? 1f : value; } }
-}
-
-public class UISprite : UIBasicSprite
-{
     public string spriteName;
+    public float fillAmount { get { return mFill; } set { mFill = value < 0f ? 0f : value > 1f ? 1f : value; } }
 }
 
 public class UILabel : UIWidget

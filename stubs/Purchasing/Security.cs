@@ -18,20 +18,17 @@ namespace UnityEngine.Purchasing.Security
         string transactionID { get; }
     }
 
-    public enum GooglePurchaseState { Purchased, Cancelled, Refunded }
+    public enum GooglePurchaseState { Purchased }
 
     public class GooglePlayReceipt : IPurchaseReceipt
     {
         public string productID { get; private set; }
         public string transactionID { get; private set; }
-        public string packageName { get; private set; }
-        public string purchaseToken { get; private set; }
         public DateTime purchaseDate { get; private set; }
         public GooglePurchaseState purchaseState { get; private set; }
-        public GooglePlayReceipt(string productID, string transactionID, string packageName, string purchaseToken, DateTime purchaseTime, GooglePurchaseState purchaseState)
+        internal GooglePlayReceipt(string productID, string transactionID, DateTime purchaseTime, GooglePurchaseState purchaseState)
         {
-            this.productID = productID; this.transactionID = transactionID; this.packageName = packageName;
-            this.purchaseToken = purchaseToken; purchaseDate = purchaseTime; this.purchaseState = purchaseState;
+            this.productID = productID; this.transactionID = transactionID; purchaseDate = purchaseTime; this.purchaseState = purchaseState;
         }
     }
 
@@ -69,9 +66,8 @@ namespace UnityEngine.Purchasing.Security
                 var d = data.RootElement;
                 string packageName = d.GetProperty("packageName").GetString();
                 if (packageName != appBundleId) throw new IAPSecurityException("Invalid bundle id: " + packageName);
-                return new IPurchaseReceipt[] { new GooglePlayReceipt(d.GetProperty("productId").GetString(), d.GetProperty("orderId").GetString(), packageName,
-                    d.GetProperty("purchaseToken").GetString(), DateTimeOffset.FromUnixTimeMilliseconds(d.GetProperty("purchaseTime").GetInt64()).UtcDateTime,
-                    (GooglePurchaseState)d.GetProperty("purchaseState").GetInt32()) };
+                return new IPurchaseReceipt[] { new GooglePlayReceipt(d.GetProperty("productId").GetString(), d.GetProperty("orderId").GetString(),
+                    DateTimeOffset.FromUnixTimeMilliseconds(d.GetProperty("purchaseTime").GetInt64()).UtcDateTime, (GooglePurchaseState)d.GetProperty("purchaseState").GetInt32()) };
             }
             catch (Exception e) when (!(e is IAPSecurityException)) { throw new IAPSecurityException("Invalid receipt", e); }
         }

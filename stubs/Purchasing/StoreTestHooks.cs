@@ -25,7 +25,7 @@ namespace UnityEngine.Purchasing
             string orderId = "GPA.STANDIN-" + (++orders).ToString("D4");
             string json = JsonSerializer.Serialize(new Dictionary<string, object> {
                 { "orderId", orderId }, { "packageName", Application.bundleIdentifier }, { "productId", product.definition.storeSpecificId },
-                { "purchaseTime", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }, { "purchaseState", 0 }, { "purchaseToken", "token." + orderId } });
+                { "purchaseTime", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }, { "purchaseState", 0 } });
             string payload = JsonSerializer.Serialize(new Dictionary<string, string> { { "json", json }, { "signature", Sign(json) } });
             return JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", "GooglePlay" }, { "TransactionID", orderId }, { "Payload", payload } });
         }

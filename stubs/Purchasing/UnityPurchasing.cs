@@ -6,25 +6,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+    public enum ProductType { Consumable, NonConsumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum InitializationFailureReason { }
+    public enum PurchaseFailureReason { UserCancelled }
 
     public interface IPurchasingModule { }
-    public abstract class AbstractPurchasingModule : IPurchasingModule { }
 
-    public class StandardPurchasingModule : AbstractPurchasingModule
+    public class StandardPurchasingModule : IPurchasingModule
     {
-        static StandardPurchasingModule instance;
-        public static StandardPurchasingModule Instance() => instance ??= new StandardPurchasingModule();
+        public static StandardPurchasingModule Instance() => new StandardPurchasingModule();
     }
 
     public class IDs : IEnumerable
     {
         readonly Dictionary<string, string> byStore = new Dictionary<string, string>();
         public void Add(string id, params string[] stores) { foreach (var s in stores) byStore[s] = id; }
-        internal string Get(string store) => byStore.TryGetValue(store, out var id) ? id : null;
+        internal string Get(string store) => byStore[store];
         public IEnumerator GetEnumerator() => byStore.GetEnumerator();
     }
 
@@ -35,7 +33,7 @@ namespace UnityEngine.Purchasing
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            products.Add(new ProductDefinition(id, storeIDs?.Get("GooglePlay") ?? id, type));
+            products.Add(new ProductDefinition(id, storeIDs.Get("GooglePlay")));
             return this;
         }
     }
@@ -44,8 +42,7 @@ namespace UnityEngine.Purchasing
     {
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
-        public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
+        internal ProductDefinition(string id, string storeSpecificId) { this.id = id; this.storeSpecificId = storeSpecificId; }
     }
 
     public class Product
@@ -60,8 +57,7 @@ namespace UnityEngine.Purchasing
     {
         readonly List<Product> all;
         internal ProductCollection(List<Product> products) { all = products; }
-        public Product WithID(string id) => all.Find(p => p.definition.id == id) ?? all.Find(p => p.definition.storeSpecificId == id);
-        internal bool Contains(Product p) => all.Contains(p);
+        public Product WithID(string id) => all.Find(p => p.definition.id == id);
     }
 
     public class PurchaseEventArgs
@@ -105,7 +101,6 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
-            if (product == null || !products.Contains(product)) { listener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable); return; }
             if (!StoreTestHooks.TakeNextPaid()) { listener.OnPurchaseFailed(product, PurchaseFailureReason.UserCancelled); return; }
             product.receipt = StoreTestHooks.MakeReceipt(product);
             listener.ProcessPurchase(new PurchaseEventArgs(product));

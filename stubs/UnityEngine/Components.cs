@@ -15,7 +15,7 @@ namespace UnityEngine
                 foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
                 {
                     Camera c = go.GetComponent<Camera>();
-                    if (c != null && c.enabled && go.activeInHierarchy) return c;
+                    if (c != null && c.enabled) return c;
                 }
                 return null;
             }
@@ -106,7 +106,7 @@ namespace UnityEngine
         {
             int n = stubEvents.Count;
             if (timers.Length != n) { Array.Resize(ref timers, n); Array.Resize(ref fired, n); }
-            for (int i = 0; i < n && i < timers.Length; i++)
+            for (int i = 0; i < n; i++)
             {
                 if (!Live) return;
                 StubEvent e = stubEvents[i];
@@ -124,16 +124,8 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object
-    {
-    }
-
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f;
-        public bool loop;
-        public bool mute;
         bool playing;
 
         public bool isPlaying => playing;

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 1f / 30f;
 
-		internal class Invocation { public MonoBehaviour owner; public string name; public double at; public float rate; public bool cancelled; }
+		internal class Invocation { public MonoBehaviour owner; public string name; public double at; public bool cancelled; }
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -74,9 +74,8 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (i.cancelled || Time.now < i.at - 1e-5) continue;
-				if (i.owner.destroyed) { i.cancelled = true; continue; }
-				if (i.rate > 0f) i.at += i.rate; else i.cancelled = true;
-				Call(i.owner, i.name, null, false);
+				i.cancelled = true;
+				if (!i.owner.destroyed) Call(i.owner, i.name, null, false);
 			}
 			invokes.RemoveAll(i => i.cancelled);
 			foreach (Coroutine c in coroutines.ToArray())
@@ -267,7 +266,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, routine = routine, methodName = name };
+			var c = new Coroutine { owner = owner, methodName = name };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Resume(c);
@@ -417,8 +416,7 @@ namespace UnityEngine
 			}
 			Type type = v.GetType();
 			if (type.IsValueType || type == typeof(string) || depth > 7 || !Marked(type)) return v;
-			object copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
-			if (type.GetConstructor(Type.EmptyTypes) != null) copy = Activator.CreateInstance(type);
+			object copy = type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			CopyFields(v, copy, map, depth + 1);
 			return copy;
 		}

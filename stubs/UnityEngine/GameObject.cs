@@ -68,11 +68,10 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() { object c = GetComponent(typeof(T)); return c == null ? default(T) : (T)c; }
-		public Component GetComponent(Type type)
+		public T GetComponent<T>()
 		{
-			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			return null;
+			foreach (Component c in components) if (!c.destroyed && c is T t) return t;
+			return default(T);
 		}
 		public T[] GetComponents<T>()
 		{
@@ -105,21 +104,11 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, false); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, true); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, false); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, true); }
 		void SendMessage(string methodName, object value, bool hasArg)
 		{
 			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed) Engine.Call(mb, methodName, value, hasArg);
-		}
-		public void BroadcastMessage(string methodName) { Broadcast(methodName, null, false); }
-		public void BroadcastMessage(string methodName, object value) { Broadcast(methodName, value, true); }
-		void Broadcast(string methodName, object value, bool hasArg)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(methodName, value, hasArg);
-			foreach (Transform ch in _transform.children.ToArray()) ch.gameObject.Broadcast(methodName, value, hasArg);
 		}
 
 		public static GameObject Find(string name)
@@ -153,26 +142,18 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Component : Object
 	{
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go == null ? null : go._transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public override string name { get { return go == null ? base.name : go.name; } set { if (go == null) base.name = value; else go.name = value; } }
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -188,6 +169,5 @@ namespace UnityEngine
 				if (this is MonoBehaviour mb && go != null) Engine.UpdateState(mb);
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && go != null && go.activeInHierarchy; } }
 	}
 }

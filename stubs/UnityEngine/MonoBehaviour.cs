@@ -21,29 +21,15 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.methodName == methodName) c.done = true;
 		}
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in Engine.coroutines) if (c.owner == this && c.routine == routine) c.done = true;
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true; }
 
-		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, name = methodName, at = Time.now + time, rate = -1f }); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, name = methodName, at = Time.now + time, rate = repeatRate }); }
-		public void CancelInvoke() { foreach (var i in Engine.invokes) if (i.owner == this) i.cancelled = true; }
-		public void CancelInvoke(string methodName) { foreach (var i in Engine.invokes) if (i.owner == this && i.name == methodName) i.cancelled = true; }
-		public bool IsInvoking() { foreach (var i in Engine.invokes) if (i.owner == this && !i.cancelled) return true; return false; }
-		public bool IsInvoking(string methodName) { foreach (var i in Engine.invokes) if (i.owner == this && !i.cancelled && i.name == methodName) return true; return false; }
+		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, name = methodName, at = Time.now + time }); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
@@ -53,15 +39,15 @@ namespace UnityEngine
 		internal Coroutine() { }
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
+	public sealed class WaitForFixedUpdate { }
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal bool done;
 		public bool isDone { get { return done; } }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		string _name = "";
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return instanceId; }
 
 		static bool Dead(Object o) { return (object)o == null || o.destroyed; }
 		public static bool operator ==(Object a, Object b)

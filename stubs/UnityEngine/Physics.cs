@@ -4,32 +4,28 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+    public enum QueryTriggerInteraction { Collide = 2 }
 
     public struct LayerMask
     {
         int mask;
-        public int value { get { return mask; } set { mask = value; } }
         public static implicit operator int(LayerMask m) => m.mask;
         public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
     }
 
     public struct Ray
     {
-        Vector3 o, d;
-        public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
-        public Vector3 origin { get { return o; } set { o = value; } }
-        public Vector3 direction { get { return d; } set { d = value.normalized; } }
-        public Vector3 GetPoint(float distance) => o + d * distance;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 origin { get; }
+        public Vector3 direction { get; }
+        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct RaycastHit
     {
         internal Collider col;
         public Collider collider => col;
-        public Transform transform => col == null ? null : col.transform;
         public Vector3 point { get; set; }
-        public float distance { get; set; }
     }
 
     // A collider's shape in world space: sphere (a = 0), capsule (segment c-a..c+a) or oriented box.
@@ -119,11 +115,8 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool isKinematic;
-        public bool useGravity = true;
         public float mass = 1f;
 
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void MovePosition(Vector3 position) { transform.position = position; }
         public void AddForce(Vector3 force) { velocity += force / mass; }
         public void AddTorque(Vector3 torque) { }
@@ -131,7 +124,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
         public const int AllLayers = ~0;
 
         struct Pair : IEquatable<Pair>
@@ -149,35 +141,32 @@ namespace UnityEngine
             return Collider.all.FindAll(c => c.Live);
         }
 
-        static bool Accept(Collider c, int layerMask, QueryTriggerInteraction q)
-            => (layerMask & (1 << c.gameObject.layer)) != 0 && !(c.isTrigger && q == QueryTriggerInteraction.Ignore);
+        static bool Accept(Collider c, int layerMask) => (layerMask & (1 << c.gameObject.layer)) != 0;
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
-            int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
         {
             hitInfo = default;
             float best = maxDistance;
             bool found = false;
             foreach (Collider c in LiveColliders())
             {
-                if (!Accept(c, layerMask, queryTriggerInteraction)) continue;
+                if (!Accept(c, layerMask)) continue;
                 float t = RayShape(ray.origin, ray.direction, c.Shape());
                 if (t >= 0f && t <= best)
                 {
                     best = t; found = true;
-                    hitInfo = new RaycastHit { col = c, point = ray.GetPoint(t), distance = t };
+                    hitInfo = new RaycastHit { col = c, point = ray.GetPoint(t) };
                 }
             }
             return found;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers,
-            QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
         {
             var probe = new WShape { c = position, r = radius, bound = radius };
             var result = new List<Collider>();
             foreach (Collider c in LiveColliders())
-                if (Accept(c, layerMask, queryTriggerInteraction) && Overlap(probe, c.Shape())) result.Add(c);
+                if (Accept(c, layerMask) && Overlap(probe, c.Shape())) result.Add(c);
             return result.ToArray();
         }
 

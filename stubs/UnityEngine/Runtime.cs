@@ -15,11 +15,8 @@ namespace UnityEngine
 		static float scale = 1f;
 
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : frameDelta; } }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float time { get { return (float)now; } }
-		public static float unscaledTime { get { return (float)unscaled; } }
-		public static float realtimeSinceStartup { get { return (float)unscaled; } }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
 		public static int frameCount { get; internal set; }
 
@@ -52,29 +49,17 @@ namespace UnityEngine
 				}
 			}
 		}
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				while (true)
-				{
-					float x = Range(-1f, 1f), y = Range(-1f, 1f);
-					if (x * x + y * y <= 1f) return new Vector2(x, y);
-				}
-			}
-		}
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
 
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Spanish = 34, Unknown = 42 }
+	public enum SystemLanguage { English = 10, Korean = 23 }
 
 	public static class Application
 	{
@@ -84,8 +69,6 @@ namespace UnityEngine
 		{
 			get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ko") ? SystemLanguage.Korean : SystemLanguage.English; }
 		}
-		public static int targetFrameRate { get; set; } = -1;
-		public static void Quit() { Engine.Quit(); }
 	}
 
 	public static class Screen
@@ -97,7 +80,6 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	public static class Input
@@ -105,10 +87,10 @@ namespace UnityEngine
 		static Touch[] current = new Touch[0];
 		public static int touchCount { get { return current.Length; } }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
-		public static void SetTouches(params Vector2[] positions)
+		internal static void SetTouches(params Vector2[] positions)
 		{
 			current = new Touch[positions.Length];
-			for (int i = 0; i < positions.Length; i++) current[i] = new Touch { position = positions[i], fingerId = i };
+			for (int i = 0; i < positions.Length; i++) current[i] = new Touch { position = positions[i] };
 		}
 	}
 
@@ -125,26 +107,14 @@ namespace UnityEngine
 			foreach (string line in File.ReadAllLines(FilePath))
 			{
 				string[] p = line.Split('\t');
-				if (p.Length == 3) prefs[Unescape(p[0])] = new KeyValuePair<string, string>(p[1], Unescape(p[2]));
+				if (p.Length == 3) prefs[p[0]] = new KeyValuePair<string, string>(p[1], p[2]);
 			}
 		}
-		public static void Save()
+		static void Save()
 		{
 			var sb = new StringBuilder();
-			foreach (var e in prefs) sb.Append(Escape(e.Key)).Append('\t').Append(e.Value.Key).Append('\t').Append(Escape(e.Value.Value)).Append('\n');
+			foreach (var e in prefs) sb.Append(e.Key).Append('\t').Append(e.Value.Key).Append('\t').Append(e.Value.Value).Append('\n');
 			File.WriteAllText(FilePath, sb.ToString());
-		}
-		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
-		static string Unescape(string s)
-		{
-			var sb = new StringBuilder();
-			for (int i = 0; i < s.Length; i++)
-			{
-				if (s[i] != '\\' || i + 1 == s.Length) { sb.Append(s[i]); continue; }
-				char c = s[++i];
-				sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c);
-			}
-			return sb.ToString();
 		}
 		static void Set(string key, string type, string value) { prefs[key] = new KeyValuePair<string, string>(type, value); Save(); }
 		static string Get(string key, string type)
@@ -154,7 +124,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (prefs.Remove(key)) Save(); }
 		public static void DeleteAll() { prefs.Clear(); Save(); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v = Get(key, "int"); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
@@ -162,9 +131,6 @@ namespace UnityEngine
 		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { string v = Get(key, "float"); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
 		public static void SetFloat(string key, float value) { Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Get(key, "string") ?? defaultValue; }
-		public static void SetString(string key, string value) { Set(key, "string", value ?? ""); }
 	}
 
 	public static class Resources

@@ -7,21 +7,20 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
 	}
 
 	public static class SceneManager
 	{
-		static readonly Dictionary<string, KeyValuePair<int, Action>> byName = new Dictionary<string, KeyValuePair<int, Action>>();
+		static readonly Dictionary<string, Action> byName = new Dictionary<string, Action>();
 		static readonly Dictionary<int, string> byIndex = new Dictionary<int, string>();
-		static Scene active = new Scene { name = "", buildIndex = -1 };
+		static Scene active = new Scene { name = "" };
 		static string pending;
 		static int pendingFrame;
 		static AsyncOperation pendingOp;
 
 		public static void Register(string name, int buildIndex, Action build)
 		{
-			byName[name] = new KeyValuePair<int, Action>(buildIndex, build);
+			byName[name] = build;
 			byIndex[buildIndex] = name;
 		}
 
@@ -30,7 +29,6 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName) { Queue(sceneName, Engine.inFrame ? Time.frameCount : Time.frameCount + 1); }
 		public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex)); }
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return Queue(sceneName, Time.frameCount + 1); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameOf(sceneBuildIndex)); }
 
 		static string NameOf(int index)
 		{
@@ -58,10 +56,9 @@ namespace UnityEngine.SceneManagement
 			foreach (GameObject go in Engine.objects.ToArray())
 				if (!go.destroyed && !go.isPrefab && go.transform.parent == null && !go.dontDestroy) Object.Destroy(go);
 			Engine.FlushDestroy();
-			var entry = byName[name];
-			active = new Scene { name = name, buildIndex = entry.Key };
+			active = new Scene { name = name };
 			Engine.building = true;
-			try { entry.Value(); }
+			try { byName[name](); }
 			catch (Exception e) { Engine.LogException(e); }
 			finally { Engine.AfterBuild(); }
 			op.done = true;
@@ -69,7 +66,7 @@ namespace UnityEngine.SceneManagement
 
 		internal static void Reset()
 		{
-			active = new Scene { name = "", buildIndex = -1 };
+			active = new Scene { name = "" };
 			pending = null;
 			pendingOp = null;
 		}

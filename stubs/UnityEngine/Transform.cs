@@ -25,30 +25,24 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
-		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
+		// Setting the parent keeps the world position, rotation and scale, as in Unity.
+		public Transform parent
 		{
-			if (p == parentT) return;
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			if (parentT != null) parentT.children.Remove(this);
-			parentT = p;
-			if (p != null) p.children.Add(this);
-			if (worldPositionStays)
+			get { return parentT; }
+			set
 			{
+				if (value == parentT) return;
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				if (parentT != null) parentT.children.Remove(this);
+				parentT = value;
+				if (value != null) value.children.Add(this);
 				position = pos;
 				rotation = rot;
-				Vector3 ps = p == null ? new Vector3(1f, 1f, 1f) : p.lossyScale;
+				Vector3 ps = value == null ? new Vector3(1f, 1f, 1f) : value.lossyScale;
 				ls = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+				Engine.Refresh(gameObject);
 			}
-			Engine.Refresh(gameObject);
-		}
-		public void SetAsLastSibling()
-		{
-			if (parentT == null) return;
-			parentT.children.Remove(this);
-			parentT.children.Add(this);
 		}
 
 		public Transform Find(string n)
@@ -68,7 +62,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -77,8 +70,8 @@ namespace UnityEngine
 		}
 		public Quaternion rotation
 		{
-			get { return parentT == null ? lr : Mul(parentT.rotation, lr); }
-			set { lr = parentT == null ? value : Mul(Inv(parentT.rotation), value); }
+			get { return parentT == null ? lr : parentT.rotation * lr; }
+			set { lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
@@ -91,55 +84,25 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 forward { get { return Rot(rotation, new Vector3(0f, 0f, 1f)); } }
-		public Vector3 right { get { return Rot(rotation, new Vector3(1f, 0f, 0f)); } }
-		public Vector3 up { get { return Rot(rotation, new Vector3(0f, 1f, 0f)); } }
+		public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
+		public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
+		public Vector3 up { get { return rotation * new Vector3(0f, 1f, 0f); } }
 
-		public void Translate(Vector3 translation) { position = position + Rot(rotation, translation); }
-		public void Rotate(Vector3 axis, float angle) { lr = Norm(Mul(lr, Quaternion.AngleAxis(angle, axis))); }
-		public void Rotate(Vector3 eulerAngles) { lr = Norm(Mul(lr, Quaternion.Euler(eulerAngles))); }
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 d = worldPosition - position;
-			if (d.x * d.x + d.y * d.y + d.z * d.z > 1e-10f) rotation = Quaternion.LookRotation(d);
-		}
+		public void Translate(Vector3 translation) { position = position + rotation * translation; }
+		public void Rotate(Vector3 axis, float angle) { lr = Quaternion.Normalized(lr * Quaternion.AngleAxis(angle, axis)); }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
-			Vector3 v = Rot(lr, new Vector3(p.x * ls.x, p.y * ls.y, p.z * ls.z)) + lp;
+			Vector3 v = lr * new Vector3(p.x * ls.x, p.y * ls.y, p.z * ls.z) + lp;
 			return parentT == null ? v : parentT.TransformPoint(v);
 		}
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			Vector3 v = Rot(Inv(lr), (parentT == null ? p : parentT.InverseTransformPoint(p)) - lp);
+			Vector3 v = Quaternion.Inverse(lr) * ((parentT == null ? p : parentT.InverseTransformPoint(p)) - lp);
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 		}
 
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-		static Quaternion Inv(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-		static Quaternion Norm(Quaternion q)
-		{
-			float m = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-			return m < 1e-6f ? new Quaternion(0f, 0f, 0f, 1f) : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
-		}
-		static Quaternion Mul(Quaternion a, Quaternion b)
-		{
-			return new Quaternion(
-				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-		}
-		static Vector3 Rot(Quaternion q, Vector3 v)
-		{
-			float x = q.x * 2f, y = q.y * 2f, z = q.z * 2f;
-			float xx = q.x * x, yy = q.y * y, zz = q.z * z, xy = q.x * y, xz = q.x * z, yz = q.y * z;
-			float wx = q.w * x, wy = q.w * y, wz = q.w * z;
-			return new Vector3(
-				(1f - (yy + zz)) * v.x + (xy - wz) * v.y + (xz + wy) * v.z,
-				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
-				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
-		}
 	}
 
 	public sealed class RectTransform : Transform

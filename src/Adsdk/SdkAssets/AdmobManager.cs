@@ -1,8 +1,8 @@
+// Stands in for the AdMob ad service: there is no ad network here, so ads are always loaded
+// and a shown ad counts as watched to the end (the callback gets forceClosed = false).
 using UnityEngine;
 using System.Collections;
 
-// Stands in for the AdMob ad service: there is no ad network here, so ads are always loaded
-// and a shown ad counts as watched to the end (the callback gets forceClosed = false).
 public class AdmobManager : MonoBehaviour
 {
 	public static AdmobManager instance = null;

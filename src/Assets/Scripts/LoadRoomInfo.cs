@@ -30,30 +30,19 @@ public class LoadRoomInfo : MonoBehaviour
 
 		foreach (string line in ReadLines(roomInfoPath + "room_list"))
 		{
-			roomList.Add(line.EndsWith(".txt") ? line.Substring(0, line.Length - 4) : line);
+			roomList.Add(System.IO.Path.GetFileNameWithoutExtension(line));
 		}
 	}
 
 	// 랜덤으로 고른 배치 파일의 오브젝트를 방에 생성
 	public void LoadRoomObjects(Transform room)
 	{
-		if (roomList.Count == 0)
-		{
-			return;
-		}
-
 		string fileName = roomList[Random.Range(0, roomList.Count)];
 
 		foreach (string line in ReadLines(roomInfoPath + fileName))
 		{
 			Dictionary<string, object> dicInfo = Json.Read(line);
 			ObjectInfo prefab = FindObjectInfo((string)dicInfo["objectName"]);
-			if (prefab == null)
-			{
-				Debug.Log("LoadRoomInfo] unknown object : " + dicInfo["objectName"]);
-				continue;
-			}
-
 			GameObject o = Instantiate(prefab.gameObject) as GameObject;
 			o.transform.parent = room;
 			o.GetComponent<IObjectInfo>().SetInfo(dicInfo, room.position);
@@ -105,26 +94,16 @@ public class LoadRoomInfo : MonoBehaviour
 		return null;
 	}
 
-	// TextAsset 의 빈 줄이 아닌 줄 (에디터에서 저장한 UTF-16 파일의 BOM 제거)
+	// TextAsset 의 줄들
 	private List<string> ReadLines(string fileName)
 	{
 		List<string> lines = new List<string>();
 		TextAsset textAsset = Resources.Load(fileName, typeof(TextAsset)) as TextAsset;
-		if (textAsset == null)
-		{
-			Debug.Log("LoadRoomInfo] no file : " + fileName);
-			return lines;
-		}
-
-		System.IO.StringReader sr = new System.IO.StringReader(textAsset.text.TrimStart('\uFEFF'));
+		System.IO.StringReader sr = new System.IO.StringReader(textAsset.text);
 		string line;
 		while ((line = sr.ReadLine()) != null)
 		{
-			line = line.Trim('\uFEFF', ' ', '\t', '\r');
-			if (line.Length > 0)
-			{
-				lines.Add(line);
-			}
+			lines.Add(line);
 		}
 		return lines;
 	}

@@ -3,16 +3,14 @@ using UnityEngine;
 // 스테이지 열쇠 (MemoryPoolManager.StageKeyPool). 주우면 다음 스테이지 문을 열 수 있음
 public class StageKey : MonoBehaviour {
 	private PlayerStat playerStat;
-	private MemoryPoolManager mpManager;
 	private Transform myTransform;
 	private MemoryPool myMemoryPool;
 
 	void Awake()
 	{
 		playerStat = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerStat>();
-		mpManager = GameObject.FindGameObjectWithTag("MemoryPoolManager").GetComponent<MemoryPoolManager>();
 		myTransform = transform;
-		myMemoryPool = mpManager.StageKeyPool;
+		myMemoryPool = GameObject.FindGameObjectWithTag("MemoryPoolManager").GetComponent<MemoryPoolManager>().StageKeyPool;
 	}
 
 	public void Move(Vector3 pos)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 // 씬이 바뀌어도 유지되는 게임 데이터 (스테이지, 큐브, 플레이어 정보, 광고 상태)
 // 진행 정보는 PlayerPrefs 에 저장됨
@@ -161,13 +160,10 @@ public class GlobalGameData : MonoBehaviour
 		}
 
 		GameManager gameManager = gameManagerObject.GetComponent<GameManager>();
-		if (gameManager != null)
+		gameManager.UpdateGold(gCube);
+		if (effect)
 		{
-			gameManager.UpdateGold(gCube);
-			if (effect)
-			{
-				gameManager.GetCubeEffect();
-			}
+			gameManager.GetCubeEffect();
 		}
 	}
 	#endregion

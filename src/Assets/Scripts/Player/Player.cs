@@ -169,7 +169,6 @@ public class Player : MonoBehaviour
 		canControl = false;
 		moveVelocity = Vector3.zero;
 		dashEndTime = 0;
-		myRigidbody.velocity = Vector3.zero;
 		joystick.Reset();
 		StopFire();
 	}

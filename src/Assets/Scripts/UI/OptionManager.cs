@@ -24,10 +24,7 @@ public class OptionManager : MonoBehaviour {
 		case 1:
 			return AudioManager.instance.IsEnabledSfx;
 		default:
-			if (PlayerPrefs.HasKey(dbEnableOption + type)) {
-				return PlayerPrefs.GetInt(dbEnableOption + type) == 1;
-			}
-			return true;
+			return PlayerPrefs.GetInt(dbEnableOption + type, 1) == 1;
 		}
 	}
 

@@ -28,15 +28,9 @@ public class LevelupIconButton : MonoBehaviour {
 		levelupSubPanelObj = GameObject.FindGameObjectWithTag("DetailPanel");
 		levelupSubPanel = levelupSubPanelObj.GetComponent<LevelupSubPanel>();
 
-		// 탭 안의 LvSubPanel 순서, LvSubPanel 의 Grid-skill 안의 아이콘 순서 (탭 패널, LvSubPanel 과 같은 순서)
+		// 탭(LvSubPanel 의 부모) 안의 LvSubPanel 순서, LvSubPanel 의 Grid-skill 안의 아이콘 순서 (탭 패널, LvSubPanel 과 같은 순서)
 		LvSubPanel subPanel = NGUITools.FindInParents<LvSubPanel>(gameObject);
-		Transform tab = subPanel.transform.parent;
-		while (tab.GetComponent<LvPlayerSkillPanel>() == null && tab.GetComponent<LvMainWeaponPanel>() == null
-		       && tab.GetComponent<LvSubWeaponPanel>() == null)
-		{
-			tab = tab.parent;
-		}
-		itemNum = System.Array.IndexOf(tab.GetComponentsInChildren<LvSubPanel>(true), subPanel);
+		itemNum = System.Array.IndexOf(subPanel.transform.parent.GetComponentsInChildren<LvSubPanel>(true), subPanel);
 		typeNum = System.Array.IndexOf(subPanel.transform.FindChild("Grid-skill").GetComponentsInChildren<LevelupIconButton>(true), this);
 	}
 
