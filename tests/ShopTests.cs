@@ -187,6 +187,8 @@ public class ShopTests
 		Play.Tap("ResetAllStatButton");
 		Assert.Equal("0", Play.Text("GoldLabel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Player Level"));
+		Play.Tap("MoneyTestButton");
+		Assert.Equal(100, Data.GCube);
 
 		Play.Tap("UIToggleButton");
 		Assert.False(Play.Active("HUD"));

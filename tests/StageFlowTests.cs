@@ -130,6 +130,7 @@ public class StageFlowTests
 			{
 				Play.Wait(0.1f);
 				Assert.Equal("EndingAni", Play.Scene);
+				Assert.Equal(26, PlayerPrefs.GetInt("game-stage"));
 			}
 		}
 	}

@@ -48,13 +48,17 @@ public class StartTests
 	}
 
 	[Fact]
-	public void EraseSavedDataHidesContinueAtTheNextTitle()
+	public void EraseSavedDataStartsAfreshAndHidesContinueAtTheNextTitle()
 	{
-		Play.Start("opening", () => PlayerPrefs.SetInt("game-stage", 2));
+		Play.Start("opening", () => { PlayerPrefs.SetInt("game-stage", 2); PlayerPrefs.SetInt("Player Gold", 500); PlayerPrefs.SetInt("Player MCube", 900); });
 		Engine.Run(3f);
 		Play.Tap("OptionButton");
 		Play.Tap("ResetButton");
 		Assert.False(PlayerPrefs.HasKey("game-stage"));
+		Play.Tap("CancelButton");
+		Play.Tap("StartButton");
+		Assert.Equal(0, GlobalGameData.instance.GCube + GlobalGameData.instance.MCube);
+		Assert.Equal(0, PlayerPrefs.GetInt("Player Gold") + PlayerPrefs.GetInt("Player MCube"));
 
 		Engine.Reset();
 		Scenes.RegisterAll();
@@ -122,9 +126,7 @@ public class StartTests
 	[Fact]
 	public void EndingShowsTheDialogueThenTheClearPanelThenTheTitle()
 	{
-		Play.Start("EndingAni", () => PlayerPrefs.SetInt("game-stage", 26));
-		GlobalGameData.instance.TotalPlayTime = 754;
-		GlobalGameData.instance.TotalKilledEnemy = 321;
+		Play.Start("EndingAni", () => { PlayerPrefs.SetInt("game-stage", 26); PlayerPrefs.SetInt("game-total-play-time", 754); PlayerPrefs.SetInt("game-total-killed-enemy", 321); });
 		Engine.Run(3f);
 		Assert.True(Play.Active("DadDiag1"));
 		Assert.False(Play.Active("GameClearPanel"));
@@ -134,6 +136,6 @@ public class StartTests
 		Play.Tap("OKButton");
 		Engine.Step();
 		Assert.Equal("opening", Play.Scene);
-		Assert.Equal(0, PlayerPrefs.GetInt("game-stage"));
+		Assert.Equal(0, PlayerPrefs.GetInt("game-stage") + PlayerPrefs.GetInt("game-total-play-time") + PlayerPrefs.GetInt("game-total-killed-enemy"));
 	}
 }

@@ -10,6 +10,7 @@ public AudioSource startGameSound;
 
 	public void GameStart()
 	{
+		GlobalGameData.instance.Reset();
 		GlobalGameData.instance.savedPlayerData.HP = 0;
 		GlobalGameData.instance.Stage = 0;
 		GlobalGameData.instance.TempGameSave(0);
@@ -19,6 +20,7 @@ public AudioSource startGameSound;
 	public void GameReset()
 	{
 		PlayerPrefs.DeleteAll();
+		GlobalGameData.instance.TempGameLoad();
 	}
 	
 	IEnumerator PlaySound()

@@ -135,6 +135,7 @@ public class PlayerStat : MonoBehaviour
 		
 		PlayerPrefs.SetInt("Player Gold", 0);
 		gameManager.UpdateGold (0);
+		GlobalGameData.instance.AddGCube(-GlobalGameData.instance.GCube, false);
 	}
 	
 	public int GetObtainedKey()

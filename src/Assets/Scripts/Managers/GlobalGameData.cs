@@ -17,6 +17,8 @@ public class GlobalGameData : MonoBehaviour
 	private string dbShieldEnergy = "game-player-shield-energy";
 	private string dbGCube = "Player Gold";		// G.Cube = HUD 의 Gold
 	private string dbMCube = "Player MCube";
+	private string dbPlayTime = "game-total-play-time";
+	private string dbKilledEnemy = "game-total-killed-enemy";
 	private string dbNoAds = "no-interstitial-ads";
 
 	private int stage;
@@ -89,8 +91,6 @@ public class GlobalGameData : MonoBehaviour
 		AdsLevel = 1;
 
 		TempGameLoad();
-		gCube = PlayerPrefs.GetInt(dbGCube);
-		mCube = PlayerPrefs.GetInt(dbMCube);
 		InitNoAds();
 	}
 
@@ -104,6 +104,8 @@ public class GlobalGameData : MonoBehaviour
 		PlayerPrefs.SetInt(dbEquippedGun, savedPlayerData.EquippedGun);
 		PlayerPrefs.SetInt(dbShieldOn, savedPlayerData.shieldOn ? 1 : 0);
 		PlayerPrefs.SetFloat(dbShieldEnergy, savedPlayerData.shieldEnergy);
+		PlayerPrefs.SetInt(dbPlayTime, TotalPlayTime);
+		PlayerPrefs.SetInt(dbKilledEnemy, TotalKilledEnemy);
 		SaveCube();
 	}
 
@@ -114,6 +116,10 @@ public class GlobalGameData : MonoBehaviour
 		savedPlayerData.EquippedGun = PlayerPrefs.GetInt(dbEquippedGun);
 		savedPlayerData.shieldOn = PlayerPrefs.GetInt(dbShieldOn) == 1;
 		savedPlayerData.shieldEnergy = PlayerPrefs.GetFloat(dbShieldEnergy);
+		TotalPlayTime = PlayerPrefs.GetInt(dbPlayTime);
+		TotalKilledEnemy = PlayerPrefs.GetInt(dbKilledEnemy);
+		gCube = PlayerPrefs.GetInt(dbGCube);
+		mCube = PlayerPrefs.GetInt(dbMCube);
 	}
 
 	void SaveCube()
@@ -182,10 +188,10 @@ public class GlobalGameData : MonoBehaviour
 	#endregion
 
 	#region Game Flow
-	// 다음 스테이지로 : 진행 저장
+	// 다음 스테이지로 : 진행 저장 (마지막 보스 뒤에는 없는 스테이지를 저장하지 않음, 엔딩이 0 을 저장)
 	public void ToNextLevel()
 	{
-		TempGameSave(stage + 1);
+		TempGameSave(IsLastBoss ? stage : stage + 1);
 	}
 
 	// 같은 스테이지를 다시 시작 (부활)
