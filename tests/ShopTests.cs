@@ -80,6 +80,28 @@ public class ShopTests
 		Assert.False(Play.Active("PlayerUpgradePanel"));
 	}
 
+	// the anvil in the start room: its arrow on walking onto it, the action opens the upgrade panel as the button does
+	[Fact]
+	public void AnvilInTheStartRoomOpensTheUpgradePanel()
+	{
+		Play.Stage(1, () => PlayerPrefs.SetInt("Player MCube", 40));
+		Vector3 anvil = GameObject.Find("Anvil").transform.position;
+		Assert.True((anvil - Play.Rooms.GetRoomPos(Play.Rooms.AnvilRoom)).magnitude < 20f);
+		Play.Walk(anvil, () => Play.Active("AnvilArrow"));
+		Play.Tap("ActionButton");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(Play.Active("HUD"));
+		Assert.Equal("40", Play.Text("PlayerUpgradePanel/MCubeValue"));
+		Play.Tap("player-power");
+		Play.Tap("LevelupSubPanel/OKButton");
+		Assert.Equal(1, PlayerPrefs.GetInt("player-power-lev"));
+		Play.Tap("LevelupSubPanel/CloseButton");
+		Play.Tap("UpgradeExitButton");
+		Assert.Equal(1f, Time.timeScale);
+		Play.Walk(anvil + new Vector3(5f, 0f, 5f), () => !Play.Active("AnvilArrow"));
+		Assert.False(Play.Active("AnvilArrow"));
+	}
+
 	[Fact]
 	public void BuyingCubesUnpaidCreditsNothingAndPaidCreditsWithThePostPurchasePanel()
 	{

@@ -24,7 +24,15 @@ public static partial class MainScene {
 		upPanel.defaultColor = new Color(0.2f, 0.2f, 0.3f, 1f);
 		upPanel.mCubeValue = Scenes.Label("MCubeValue", upObject);
 		upPanel.gCubeValue = Scenes.Label("GCubeValue", upObject);
-		Scenes.Button<UpgradePanelButton>("UpgradePanelButton", hud, b => b.ClickButton).weaponCirclePanel = upObject;
+		UpgradePanelButton upgradeButton = Scenes.Button<UpgradePanelButton>("UpgradePanelButton", hud, b => b.ClickButton);
+		upgradeButton.weaponCirclePanel = upObject;
+
+		// 대장간 : 시작 방 (RoomManager.AnvilRoom) 구석의 트리거와 액션 화살표, 액션 = 업그레이드 버튼
+		Anvil anvil = Trigger(Scenes.Obj("Anvil", null), new Vector3(2f, 2f, 2f)).AddComponent<Anvil>();
+		anvil.upgradePanelButton = upgradeButton;
+		Scenes.Obj("AnvilArrow", anvil.gameObject, "AnvilArrow").transform.localPosition = new Vector3(0f, 3f, 0f);
+		anvil.transform.position = new Vector3(1.5f, 0f, -14.5f);
+		map.anvil = anvil.gameObject;
 
 		GameObject upgrade = Scenes.Obj("UpgradePanel", upObject);
 		upgrade.AddComponent<UpgradePanel>();

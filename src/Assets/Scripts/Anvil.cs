@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class Anvil : MonoBehaviour, IActionControl {
 	private GameObject upgradePanel;
+	public UpgradePanelButton upgradePanelButton;	// 액션은 HUD 의 업그레이드 버튼처럼 창을 연다 (일시 정지, HUD 끔, ShowPanel)
     private GameObject actionArrow;
     private ActionController actionController;
 
@@ -49,9 +50,9 @@ public class Anvil : MonoBehaviour, IActionControl {
 
     public void Action()
     {
-        if (upgradePanel != null)
+        if (upgradePanelButton != null)
         {
-            upgradePanel.SetActive(true);
+            upgradePanelButton.ClickButton();
         }
     }
 }

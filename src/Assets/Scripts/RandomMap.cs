@@ -27,6 +27,7 @@ public class RandomMap : MonoBehaviour {
 
 	public Camera mainCamera;
 	public GameObject player;
+	public GameObject anvil;			// 대장간 : 씬 위치 = AnvilRoom 방 안의 위치
 	public LoadRoomInfo loadRoomObjects;		// 방 생성 정보 로딩
 	public RoomManager roomManager;	
 	public MinimapManager minimapManager;
@@ -534,6 +535,7 @@ public class RandomMap : MonoBehaviour {
 
 		mainCamera.transform.position = room0Pos + cameraPos;
 		player.transform.position = room0Pos + playerPos;
+		anvil.transform.position = roomManager.GetRoomPos(roomManager.AnvilRoom) + anvil.transform.position;
 		roomManager.SetRoomActive(0, true);
 
 		// 미니맵에 아이템 설정
