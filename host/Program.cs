@@ -9,6 +9,7 @@ static class Program
 {
 	static void Main()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;		// LANG picks only the game's language: numbers read the same
 		Scenes.RegisterAll();
 		SceneManager.LoadScene(0);
 		Engine.Step();

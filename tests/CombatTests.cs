@@ -106,17 +106,66 @@ public class CombatTests
 		Assert.True(GlobalGameData.instance.MCube >= 3 * killed);
 	}
 
+	// every room visited (the nearest unvisited one through the doors) until the game's count of the stage's enemies is 0
 	[Fact]
-	public void TheStagesLastKillShowsTheLevelClearNotice()
+	public void ClearingEveryRoomShowsTheLevelClearNotice()
 	{
-		Play.Stage(1);
-		GlobalGameData.instance.TotalEnemyNum = 1;
-		Summon("ZombieBlue", new Vector3(0f, 0f, 3f));
-		Play.Wait(6f, () => GlobalGameData.instance.TotalKilledEnemy == 1);
+		Play.Stage(1, () => {
+			PlayerPrefs.SetInt("PlayerHP", 100000);
+			PlayerPrefs.SetInt("game-player-hp", 100000);
+			foreach (string stat in new[] { "handgun-power-lev", "handgun-speed-lev", "player-power-lev", "player-speed-lev" }) PlayerPrefs.SetInt(stat, 5);
+		});
+		RoomManager rooms = Play.Rooms;
+		var visited = new HashSet<int> { 0 };
+		for (int room = 0; GlobalGameData.instance.TotalEnemyNum > 0 && visited.Count < 20; visited.Add(room))
+		{
+			var cameBy = new Dictionary<int, DoorCtrl> { { room, null } };
+			var queue = new Queue<int>(new[] { room });
+			int target = room;
+			while (visited.Contains(target = queue.Dequeue()))
+				foreach (DoorCtrl d in rooms.GetRoomTransform(target).GetComponentsInChildren<DoorCtrl>())
+					if (!cameBy.ContainsKey(d.NextRoom)) { cameBy[d.NextRoom] = d; queue.Enqueue(d.NextRoom); }
+			var path = new List<DoorCtrl>();
+			for (int r = target; r != room; r = cameBy[r].CurrRoom) path.Insert(0, cameBy[r]);
+			foreach (DoorCtrl door in path)
+			{
+				Play.Walk(door.transform.position, () => Play.Active("Message/Next"));
+				Play.Tap("ActionButton");
+				Play.Wait(2f);
+				room = door.NextRoom;
+			}
+			UISprite tile = GameObject.Find("MiniMapPanel").transform.GetChild(room + 1).GetComponent<UISprite>();
+			Play.Wait(rooms.IsEventRoom(room) ? 0f : 60f, () => tile.color != Color.white);
+		}
 
 		Assert.Equal("0", Play.Text("EnemyNumLabel"));
 		Assert.True(Play.Active("EventNotiPanel/LevelClear"));
-		Assert.Equal(30, PlayerPrefs.GetInt("Player Exp"));
+	}
+
+	// priests and archers walking about stay inside the room's walls, and the player's fire reaches every one of them
+	[Fact]
+	public void EnemiesStayInsideTheWallsWhereThePlayerAimsAtThem()
+	{
+		Play.Stage(1, () => {
+			foreach (string stat in new[] { "handgun-power-lev", "handgun-speed-lev", "player-power-lev" }) PlayerPrefs.SetInt(stat, 5);
+		});
+		Play.Press("UIJoystick", 0f, 0f);
+		Provide("PriestGray", "ArcherGray", "PriestGray", "ArcherGray", "PriestGray", "ArcherGray");
+		Vector3 room = Play.Rooms.GetRoomPos(0);
+		for (int i = 0; i < 5; i++)
+		{
+			Play.Wait(2f);
+			foreach (Enemy e in Active<Enemy>())
+			{
+				Vector3 p = e.transform.position - room;
+				Assert.True(p.x > -0.7f && p.x < 16.7f && p.z < 0.7f && p.z > -16.7f, e.name + " at " + p);
+			}
+		}
+		foreach (Enemy bat in Active<Enemy>().Where(e => e.imbat)) bat.TakeHit(1000f, 0, bat.transform.position, Vector3.zero);	// on the player, out of its aim
+		Play.Release("UIJoystick");
+		Play.Wait(30f, () => Active<EnemyPriest>().Length + Active<EnemyArcher>().Length == 0);
+		Assert.Empty(Active<EnemyPriest>());
+		Assert.Empty(Active<EnemyArcher>());
 	}
 
 	[Fact]

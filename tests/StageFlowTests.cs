@@ -112,6 +112,7 @@ public class StageFlowTests
 			Play.Wait(1.5f);
 			Assert.True(Play.Active("BossEnergyBar"));
 			Assert.Equal(names[boss], Play.Text("BossEnergyBar/BossName"));
+			Assert.True(GameObject.Find("BossBGM" + boss).GetComponent<AudioSource>().isPlaying);
 
 			Boss bossScript = Room(Play.Rooms.BossRoomIndex).GetComponentInChildren<Boss>();
 			bossScript.TakeHit(100000f, 0, Vector3.zero, Vector3.zero);
@@ -125,6 +126,7 @@ public class StageFlowTests
 			{
 				NextScene();
 				Assert.Equal(next[boss], Play.Text("StageInfoLabel"));
+				Assert.False(GameObject.Find("BossBGM" + boss).GetComponent<AudioSource>().isPlaying);
 			}
 			else
 			{
@@ -189,9 +191,8 @@ public class StageFlowTests
 		});
 		Assert.True(Play.Active("PyramidPortal"));
 		Assert.False(Play.Active("SpaceshipPortal"));
-		Play.Press("UIJoystick", -50f, 0f);		// up-left on the screen : into the corner of the pyramid portal
-		Play.Wait(3f);
-		Play.Release("UIJoystick");
+		Vector3 portal = GameObject.Find("PyramidPortal").transform.position;
+		Play.Walk(portal, () => (Player.transform.position - portal).magnitude < 0.3f);
 		Play.Tap("ActionButton");
 		Play.Tap("YesButton");
 		Assert.True(Play.Active("PortalPanel/error"));
@@ -226,9 +227,11 @@ public class StageFlowTests
 	}
 
 	[Fact]
-	public void LeavingTheRoomEndsTheTutorial()
+	public void LeavingTheRoomEndsTheTutorialAlsoWhenSwitchedOff()
 	{
 		Play.Stage(0);
+		Play.Tap("EnableButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("tutorial-enable"));
 		DoorCtrl door = Room(0).GetComponentsInChildren<DoorCtrl>().First();
 		Teleport(door.transform.position);
 		Play.Tap("ActionButton");

@@ -92,10 +92,12 @@ public class StageTests
 		Play.Wait(5f, () => EnemiesIn(next).Length > 0);
 		Assert.NotEmpty(EnemiesIn(next));
 
-		// back to room 0 : the room left pauses, its enemies go back to the pool
+		// back to room 0 : the room left pauses, its enemies go back to the pool (also when the weapon circle closes on the way)
 		DoorCtrl back = Play.Rooms.GetRoomTransform(next).GetComponentsInChildren<DoorCtrl>().First(d => d.NextRoom == 0);
 		Play.Walk(back.transform.position, () => Play.Active("Message/Next"));
 		Play.Tap("ActionButton");
+		Play.Tap("WeaponCircleButton");
+		Play.Tap("WeaponCircleConfirmButton");
 		Play.Wait(2f);
 		Assert.True(InRoom(Player.position, 0));
 		Assert.Empty(EnemiesIn(next));

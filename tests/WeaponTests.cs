@@ -152,6 +152,24 @@ public class WeaponTests
 		Assert.InRange(GameObject.Find("AutoTurretButton/GaugeSprite").GetComponent<UISprite>().fillAmount, 0.65f, 0.75f);	// 3 s of 10
 	}
 
+	// highest levels: 3 charges lasting 21 s, one back every 10 s; 3 helpers for 14 s every 10 s
+	[Fact]
+	public void AtTheHighestLevelsEveryPaidChargePlacesItsTurretAndHelpers()
+	{
+		StartStage(("turret-enable", 1), ("turret-objNum-lev", 5), ("turret-duration-lev", 5), ("turret-cooltime-lev", 5),
+			("minif-enable", 1), ("minif-objNum-lev", 5), ("minif-duration-lev", 5), ("minif-cooltime-lev", 5));
+		Play.Press("UIJoystick", 0f, 0f);
+		for (int i = 0; i < 3; i++) Play.Tap("AutoTurretButton");
+		Play.Tap("MiniHelperButton");
+		Engine.Run(10.2f);
+		Play.Tap("AutoTurretButton");
+		Play.Tap("MiniHelperButton");
+		Assert.Equal(6, Count<SubMiniHelper>());
+		Engine.Run(10f);
+		Play.Tap("AutoTurretButton");
+		Assert.Equal(5, Count<SubAutoTurret>());
+	}
+
 	[Fact]
 	public void MiniHelpersCircleThePlayerAndFire()
 	{

@@ -200,12 +200,12 @@ public static partial class MainScene {
 		turretScript.rotateSpeed = 10f;
 		turretScript.shotInterval = 0.2f;
 		turretScript.duration = 1f;
-		Pool("autoTurret", turret, 3);
+		Pool("autoTurret", turret, 5);		// 최고 레벨 : 충전 3 개 + 수명 21 초 (1 + 20) 동안 쿨타임 10 초마다 하나 더
 		GameObject helper = Scenes.Obj("MiniHelper", null);
 		SubMiniHelper helperScript = helper.AddComponent<SubMiniHelper>();
 		helperScript.projectileSpawn = At("ProjectileSpawn", helper, 0f, 1f, 1.5f);
 		helperScript.shotInterval = 0.3f;
-		Pool("miniHelper", helper, 3);
+		Pool("miniHelper", helper, 6);		// 최고 레벨 : 3 개씩, 수명 14 초 동안 쿨타임 10 초 뒤에 한 번 더
 
 		// 튜토리얼 : 목표 위치, 더미 적
 		Pool("tutorialPosObj", Item<TargetPosition>("TargetPosition"), 3);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's physics: colliders, Rigidbody, Physics queries and trigger messages (no collision response).
+// Stand-in for UnityEngine's physics: colliders, Rigidbody, Physics queries and trigger messages; MovePosition stops at walls (no other collision response).
 using System;
 using System.Collections.Generic;
 
@@ -117,7 +117,18 @@ namespace UnityEngine
         public bool isKinematic;
         public float mass = 1f;
 
-        public void MovePosition(Vector3 position) { transform.position = position; }
+        // As Unity's physics stops a body at a wall: the move goes no further into a solid collider that doesn't move
+        // than the body already was; tried whole, then along x or z alone (sliding along the wall), else the body stays.
+        public void MovePosition(Vector3 position)
+        {
+            Vector3 from = transform.position;
+            foreach (Vector3 p in new[] { position, new Vector3(position.x, position.y, from.z), new Vector3(from.x, position.y, position.z) })
+            {
+                transform.position = p;
+                if (!Physics.Blocked(this, from - p)) return;
+            }
+            transform.position = from;
+        }
         public void AddForce(Vector3 force) { velocity += force / mass; }
         public void AddTorque(Vector3 torque) { }
     }
@@ -168,6 +179,28 @@ namespace UnityEngine
             foreach (Collider c in LiveColliders())
                 if (Accept(c, layerMask) && Overlap(probe, c.Shape())) result.Add(c);
             return result.ToArray();
+        }
+
+        // Does one of the body's solid colliders overlap a solid collider without a Rigidbody that it didn't overlap
+        // before the last move (back = old position - new)? Bounds first, as in Simulate.
+        internal static bool Blocked(Rigidbody body, Vector3 back)
+        {
+            foreach (Collider own in Collider.all)
+            {
+                if (own.isTrigger || !own.Live || own.attachedRigidbody != body) continue;
+                WShape s = own.Shape();
+                foreach (Collider c in Collider.all)
+                {
+                    if (c.isTrigger || !c.Live) continue;
+                    WShape w = c.Shape();
+                    float rr = s.bound + w.bound;
+                    if ((s.c - w.c).sqrMagnitude > rr * rr || c.attachedRigidbody != null || !Overlap(s, w)) continue;
+                    WShape before = s;
+                    before.c += back;
+                    if (!Overlap(before, w)) return true;
+                }
+            }
+            return false;
         }
 
         // Called by the player loop after every FixedUpdate pass: moves rigidbodies, then sends trigger messages.

@@ -109,7 +109,6 @@ public class DoorArrow : MonoBehaviour, IActionControl {
         }
 
         playerScript.PlayerChangeRoomStatus();
-        playerScript.StopCurrRoom();
 
         if (isBossDoor)
         {
@@ -144,6 +143,7 @@ public class DoorArrow : MonoBehaviour, IActionControl {
             return;
         }
 
+        playerScript.StopCurrRoom();
         StartCoroutine("CloseTheCurtain");
     }
 

@@ -136,11 +136,11 @@ public class TutorialManager : MonoBehaviour {
 		tutorialPanel.gameObject.SetActive(false);
 	}
 
-	// TutorialPanel 의 EnableButton OnClick : 튜토리얼 켜기 / 끄기
+	// TutorialPanel 의 EnableButton OnClick : 다음 스테이지부터 튜토리얼 켜기 / 끄기 (진행 중인 튜토리얼은 방을 나가면 끝남)
 	public void ToggleTutorial()
 	{
-		isEnabledTutorial = !isEnabledTutorial;
-		PlayerPrefs.SetInt(dbEnableTutorial, isEnabledTutorial ? 1 : 0);
-		tutorialPanel.SetDisableMark(!isEnabledTutorial);
+		bool enable = PlayerPrefs.GetInt(dbEnableTutorial, 1) != 1;
+		PlayerPrefs.SetInt(dbEnableTutorial, enable ? 1 : 0);
+		tutorialPanel.SetDisableMark(!enable);
 	}
 }

@@ -9,12 +9,12 @@ using System.Collections;
 public class Player : MonoBehaviour
 {
 	private const float RoomSize = 16f;
+	private const float WallFace = 0.7f;		// the walls' inner faces stand this far outside the 16 x 16 room
 
 	public UIJoystick joystick;
 	public float speed = 5f;
 	public float dashSpeed = 20f;
 	public float dashTime = 0.15f;
-	public float roomMargin = 0.5f;			// no walls collide: the player is kept inside the room
 	public float bombDistance = 3f;			// bomb in front of the player when no enemy is there
 
 	private Transform myTransform;
@@ -29,7 +29,6 @@ public class Player : MonoBehaviour
 	private bool isDead = false;
 	private bool firing = false;
 	private int currRoom = 0;
-	private bool roomStopped = false;
 
 	void Awake()
 	{
@@ -108,15 +107,11 @@ public class Player : MonoBehaviour
 
 		if (velocity != Vector3.zero)
 		{
-			Vector3 roomPos = roomManager.GetCurrRoomPos();
-			Vector3 next = myTransform.position + velocity * Time.fixedDeltaTime;
-			next.x = Mathf.Clamp(next.x, roomPos.x + roomMargin, roomPos.x + RoomSize - roomMargin);
-			next.z = Mathf.Clamp(next.z, roomPos.z - RoomSize + roomMargin, roomPos.z - roomMargin);
-			myRigidbody.MovePosition(next);
+			myRigidbody.MovePosition(myTransform.position + velocity * Time.fixedDeltaTime);
 		}
 	}
 
-	// nearest active enemy inside the current room
+	// nearest active enemy inside the current room's walls
 	private Transform FindNearestEnemy()
 	{
 		Vector3 roomPos = roomManager.GetCurrRoomPos();
@@ -127,7 +122,7 @@ public class Player : MonoBehaviour
 		for (int i = 0; i < enemies.Length; i++)
 		{
 			Vector3 pos = enemies[i].transform.position;
-			if (pos.x < roomPos.x || pos.x > roomPos.x + RoomSize || pos.z > roomPos.z || pos.z < roomPos.z - RoomSize)
+			if (pos.x < roomPos.x - WallFace || pos.x > roomPos.x + RoomSize + WallFace || pos.z > roomPos.z + WallFace || pos.z < roomPos.z - RoomSize - WallFace)
 			{
 				continue;
 			}
@@ -180,12 +175,6 @@ public class Player : MonoBehaviour
 			return;
 		}
 
-		// the door did not lead anywhere (no key): the room goes on
-		if (roomStopped)
-		{
-			StartNextRoom(currRoom);
-		}
-
 		canControl = true;
 	}
 
@@ -198,19 +187,27 @@ public class Player : MonoBehaviour
 	{
 		roomManager.StopEnemyProvider(currRoom);
 		roomManager.SetRoomActive(currRoom, false);
-		roomStopped = true;
 	}
 
 	public void StartNextRoom(int nextRoom)
 	{
 		currRoom = nextRoom;
-		roomStopped = false;
 		roomManager.SetRoomActive(nextRoom, true);
 		roomManager.StartEnemyProvider(nextRoom);
 
 		if (nextRoom == roomManager.BossRoomIndex)
 		{
 			AudioManager.instance.PlayBossBGM(GlobalGameData.instance.BossIndex);
+		}
+	}
+
+	// the boss music that StartNextRoom began ends with the boss stage
+	void OnDestroy()
+	{
+		if (AudioManager.instance.IsBossStage)
+		{
+			AudioManager.instance.StopBossBGM();
+			AudioManager.instance.IsBossStage = false;
 		}
 	}
 
