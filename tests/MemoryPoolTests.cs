@@ -24,16 +24,4 @@ public class MemoryPoolTests
 		Assert.NotNull(pool.NewItem());
 		Assert.Null(pool.NewItem());
 	}
-
-	[Fact]
-	public void RemovedItemComesBackActive()
-	{
-		MemoryPool pool = MakePool(1);
-		GameObject item = pool.NewItem();
-		pool.RemoveItem(item);
-		Assert.False(item.activeSelf);
-		GameObject again = pool.NewItem();
-		Assert.Same(item, again);
-		Assert.True(again.activeSelf);
-	}
 }

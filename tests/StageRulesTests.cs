@@ -23,25 +23,22 @@ public class StageRulesTests
 		loader.objectPrefabs = new ObjectInfo[] { prickle.GetComponent<Trap_Prickle>(), saw.GetComponent<SawBlade>() };
 		Vector3 roomPos = new Vector3(60f, 0f, 30f);
 
-		foreach (string stage in new[] { "forest", "pyramid", "spaceship" })
+		for (int level = 1; level <= 2; level++)		// the pyramid and spaceship room files are the same as the forest's
 		{
-			for (int level = 1; level <= 2; level++)
+			loader.SetRoomListFromFile("forest", level);
+			for (int n = 0; n < 10; n++)
 			{
-				loader.SetRoomListFromFile(stage, level);
-				for (int n = 0; n < 10; n++)
+				Transform room = new GameObject("room").transform;
+				room.position = roomPos;
+				loader.LoadRoomObjects(room);
+				Assert.True(room.childCount > 0, "forest/" + level);
+				for (int i = 0; i < room.childCount; i++)
 				{
-					Transform room = new GameObject("room").transform;
-					room.position = roomPos;
-					loader.LoadRoomObjects(room);
-					Assert.True(room.childCount > 0, stage + "/" + level);
-					for (int i = 0; i < room.childCount; i++)
-					{
-						Transform child = room.GetChild(i);
-						Assert.StartsWith(child.GetComponent<ObjectInfo>().objectName, child.name);
-						Vector3 offset = child.position - roomPos;
-						Assert.InRange(offset.x, 1f, 15f);
-						Assert.InRange(offset.z, -15f, -1f);
-					}
+					Transform child = room.GetChild(i);
+					Assert.StartsWith(child.GetComponent<ObjectInfo>().objectName, child.name);
+					Vector3 offset = child.position - roomPos;
+					Assert.InRange(offset.x, 1f, 15f);
+					Assert.InRange(offset.z, -15f, -1f);
 				}
 			}
 		}

@@ -46,24 +46,9 @@ public class AdmobManager : MonoBehaviour
 		afterAds(false);
 	}
 
-	// 0 : 스테이지 클리어 보상, 1 : 부활
+	// 0 : 스테이지 클리어 보상, 1 : 부활 (부르는 StageClearManager.ShowRewardAds / ShowResurrectionAds 를 부르는 곳이 없음)
 	public void ShowAds(int type)
 	{
-		StageClearManager stageClearManager = GameObject.FindGameObjectWithTag("StageClear").GetComponent<StageClearManager>();
-		switch (type)
-		{
-		case 0:
-			ShowAds(new AfterAdsAction(delegate(bool forceClosed) {
-				stageClearManager.UpdateGetCubePanel(!forceClosed);
-				stageClearManager.ShowGetCubePanel();
-			}));
-			break;
-		case 1:
-			ShowAds(new AfterAdsAction(delegate(bool forceClosed) {
-				stageClearManager.Resurrection(!forceClosed);
-			}));
-			break;
-		}
 	}
 
 	// 전면 광고 : 광고 제거 구매시 건너뜀

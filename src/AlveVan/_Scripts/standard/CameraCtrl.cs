@@ -1,46 +1,10 @@
 using UnityEngine;
 using System.Collections;
 
-// follows the player's moves and shakes; a position set from outside (RandomMap, DoorArrow: the view of a room)
-// is kept as the new base, and a jump of the player (moved to another room) is not followed
+// shakes the camera around the position that RandomMap and DoorArrow set (the view of a room)
 public class CameraCtrl : MonoBehaviour
 {
-	public float jumpDistance = 3f;
-
-	private Transform myTransform;
-	private Transform playerTransform;
-	private Vector3 lastPlayerPos;
-	private Vector3 basePos;
-	private Vector3 lastPos;
-	private Vector3 shakeOffset;
 	private bool shaking = false;
-
-	void Start()
-	{
-		myTransform = transform;
-		playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
-		lastPlayerPos = playerTransform.position;
-		basePos = myTransform.position;
-		lastPos = basePos;
-	}
-
-	void LateUpdate()
-	{
-		if (myTransform.position != lastPos)
-		{
-			basePos = myTransform.position;
-		}
-
-		Vector3 delta = playerTransform.position - lastPlayerPos;
-		if (delta.magnitude < jumpDistance)
-		{
-			basePos += delta;
-		}
-		lastPlayerPos = playerTransform.position;
-
-		myTransform.position = basePos + shakeOffset;
-		lastPos = myTransform.position;
-	}
 
 	// shake by amount for duration seconds, count times; ignored while shaking
 	public void Vibrate(float amount, float duration, int count)
@@ -65,16 +29,19 @@ public class CameraCtrl : MonoBehaviour
 	IEnumerator Shake(float amount, float duration, int count)
 	{
 		shaking = true;
+		Vector3 offset = Vector3.zero;
 		for (int i = 0; i < count; i++)
 		{
 			float endTime = Time.time + duration;
 			while (Time.time < endTime)
 			{
-				shakeOffset = Random.insideUnitSphere * amount;
+				Vector3 next = Random.insideUnitSphere * amount;
+				transform.position += next - offset;
+				offset = next;
 				yield return null;
 			}
 		}
-		shakeOffset = Vector3.zero;
+		transform.position -= offset;
 		shaking = false;
 	}
 }
