@@ -82,6 +82,40 @@ public class CombatTests
 		Assert.True(int.Parse(Play.Text("HPLabel")) < 100);
 	}
 
+	// with every energy bar in use the enemies still come, walk and die, only without a bar
+	[Fact]
+	public void EnemiesComeWalkAndDieAlsoWhenNoEnergyBarIsFree()
+	{
+		Play.Stage(1);
+		Play.Press("UIJoystick", 0f, 0f);
+		while (Pools.EnemyEnergyBarPool.NewItem() != null) { }
+		Provide("PriestGray", "ArcherGray", "ZombieBlue");
+		Play.Wait(4f, () => Active<Enemy>().Count(e => e.meshRenderer.enabled) == 3);
+		Enemy[] enemies = Active<Enemy>().Where(e => !e.imbat).ToArray();
+		Assert.Equal(3, enemies.Count(e => e.meshRenderer.enabled));
+
+		Transform priest = enemies.OfType<EnemyPriest>().Single().transform;
+		Vector3 from = priest.position;
+		Play.Wait(0.5f);
+		Assert.True((priest.position - from).magnitude > 0.1f);
+		foreach (Enemy e in enemies) e.TakeHit(100000f, 0, e.transform.position, Vector3.zero);
+		Assert.All(enemies, e => Assert.False(e.gameObject.activeSelf));
+	}
+
+	// an arrow that hits nothing goes back to its pool when its life is over
+	[Fact]
+	public void AnArrowThatHitsNothingGoesBackToItsPool()
+	{
+		Play.Stage(1);
+		MemoryPool arrows = Pools.archerArrowPool;
+		GameObject arrow = arrows.NewItem();
+		arrow.GetComponent<ArcherArrow>().Move(Player.position + Vector3.up * 3f, Quaternion.Euler(-90f, 0f, 0f), 10f, arrows);	// upward
+		Play.Wait(2.5f);
+		Assert.True(arrow.activeSelf);
+		Play.Wait(1f);
+		Assert.False(arrow.activeSelf);
+	}
+
 	[Fact]
 	public void KilledEnemiesDropMCubesToThePlayerCountDownClearTheRoomAndGiveExp()
 	{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -135,6 +136,56 @@ public class StageFlowTests
 				Assert.Equal(26, PlayerPrefs.GetInt("game-stage"));
 			}
 		}
+	}
+
+	// the boss of a boss stage in its room, the player holding the stick (no fire)
+	static Boss EnterBossRoom(int stage)
+	{
+		Play.Stage(stage, () => {
+			PlayerPrefs.SetInt("PlayerHP", 100000);
+			PlayerPrefs.SetInt("game-player-hp", 100000);
+		});
+		Play.Tap("TBGetKey");
+		Play.Tap("TBGoBoss");
+		Play.Press("UIJoystick", 0f, 0f);
+		Play.Wait(1.5f);
+		return Room(Play.Rooms.BossRoomIndex).GetComponentInChildren<Boss>();
+	}
+
+	// the forest guardian's second phase follows its bursts with a volley from every other muzzle; a phase change ends
+	// the pyramid guardian's pending next attack with the old phase; the dead spaceship guardian stays where it died
+	[Fact]
+	public void BossPhasesKeepTheirOwnAttacksAndEndWithTheBoss()
+	{
+		Boss forest = EnterBossRoom(8);
+		forest.TakeHit(600f, 0, Vector3.zero, Vector3.zero);		// a third of 1500 : phase 2
+		Transform muzzles = forest.transform.Find("Muzzles");
+		Play.Wait(3f);		// 1 s, then 5 bursts 0.3 s apart
+		var before = new HashSet<CircleBullet>(Object.FindObjectsOfType(typeof(CircleBullet)).Cast<CircleBullet>());
+		var fromMuzzle = new List<int>();
+		Play.Wait(4f, () => {
+			var now = new HashSet<CircleBullet>(Object.FindObjectsOfType(typeof(CircleBullet)).Cast<CircleBullet>());
+			foreach (CircleBullet b in now.Except(before))
+				fromMuzzle.Add(Enumerable.Range(0, muzzles.childCount).OrderBy(i => (muzzles.GetChild(i).position - b.transform.position).magnitude).First());
+			before = now;
+			return false;
+		});
+		Assert.NotEmpty(fromMuzzle);
+		Assert.All(fromMuzzle, i => Assert.Equal(0, i % 2));
+
+		Boss pyramid = EnterBossRoom(17);
+		Animator animator = pyramid.GetComponent<Animator>();
+		Play.Wait(2f, () => animator.GetBool("walk"));
+		Play.Wait(1.5f);
+		pyramid.TakeHit(700f, 0, Vector3.zero, Vector3.zero);		// a third of 2000 : phase 2 walks again for 3 s after 0.5 s
+		Play.Wait(3f);
+		Assert.True(animator.GetBool("walk"));
+
+		Boss spaceship = EnterBossRoom(26);		// 1 s, then a 2 s attack before the dash
+		spaceship.TakeHit(100000f, 0, Vector3.zero, Vector3.zero);
+		Vector3 at = spaceship.transform.position;
+		Play.Wait(1.9f);
+		Assert.Equal(at, spaceship.transform.position);
 	}
 
 	// the rampage chest starts a wave in its room with the doors locked; all killed -> reward chest -> G.Cube panel

@@ -36,7 +36,7 @@ public class SawBlade : ObjectInfo, IObjectControl {
 
 	void MoveX() {
 		Vector3 nextPos = myTransform.position;
-		nextPos.x += moveSpeed * Time.timeScale;
+		nextPos.x += moveSpeed * Time.deltaTime;
 		myTransform.position = nextPos;
 
 		if (myTransform.position.x <= startPos.x + posFrom || myTransform.position.x >= startPos.x + posTo) {
@@ -47,7 +47,7 @@ public class SawBlade : ObjectInfo, IObjectControl {
 
 	void MoveZ() {
 		Vector3 nextPos = myTransform.position;
-		nextPos.z += moveSpeed * Time.timeScale;
+		nextPos.z += moveSpeed * Time.deltaTime;
 		myTransform.position = nextPos;
 		
 		if (myTransform.position.z <= startPos.z + posFrom || myTransform.position.z >= startPos.z + posTo) {

@@ -92,6 +92,7 @@ public class EnemyMiniBomb : MonoBehaviour, IObjectControl
 
             if(distance < attackDistance)
             {
+                StopCoroutine("FindTarget");
                 StartCoroutine("BurstTheBomb");
                 yield break;
             }

@@ -29,12 +29,11 @@ public class EnemyPriest : Enemy
         {
             energyBar = newEnergyBar.GetComponent<EnemyEnergyBar>();
             energyBar.Move(myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+            newEnergyBar.SetActive(false);
         }
-        
-        newEnergyBar.SetActive(false);
 
         myTransform.position = pos;
-        energyBar.Move(myTransform.position);
+        if (newEnergyBar != null) energyBar.Move(myTransform.position);
         targetPos = playerTransform.position;
         meshRenderer.enabled = false;
         active = false;
@@ -80,7 +79,7 @@ public class EnemyPriest : Enemy
 
             nextPos.y = myTransform.position.y;
             myRigidbody.MovePosition(nextPos);
-            energyBar.Move(myTransform.position);
+            if (newEnergyBar != null) energyBar.Move(myTransform.position);
 
             LookTarget(targetPos);
             accuDist += speed * Time.fixedDeltaTime;

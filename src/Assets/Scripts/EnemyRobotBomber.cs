@@ -24,12 +24,12 @@ public class EnemyRobotBomber : Enemy
         {
             energyBar = newEnergyBar.GetComponent<EnemyEnergyBar>();
             energyBar.Move(myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+            newEnergyBar.SetActive(false);
         }
-        newEnergyBar.SetActive(false);
 
         speed = walkSpeed;
         myTransform.position = pos;
-        energyBar.Move(myTransform.position);
+        if (newEnergyBar != null) energyBar.Move(myTransform.position);
         meshRenderer.enabled = false;
         active = false;
         CreateParticle();
@@ -106,7 +106,7 @@ public class EnemyRobotBomber : Enemy
             nextPos.y = myTransform.position.y;
 
             myRigidbody.MovePosition(nextPos);
-            energyBar.Move(myTransform.position);
+            if (newEnergyBar != null) energyBar.Move(myTransform.position);
             LookTarget(playerTransform.position);
             yield return new WaitForFixedUpdate();
         }

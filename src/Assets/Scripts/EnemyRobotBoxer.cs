@@ -27,12 +27,12 @@ public class EnemyRobotBoxer : Enemy
         {
             energyBar = newEnergyBar.GetComponent<EnemyEnergyBar>();
             energyBar.Move(myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+            newEnergyBar.SetActive(false);
         }
-        newEnergyBar.SetActive(false);
 
         speed = walkSpeed;
         myTransform.position = pos;
-        energyBar.Move(myTransform.position);
+        if (newEnergyBar != null) energyBar.Move(myTransform.position);
         meshRenderer.enabled = false;
         active = false;
         CreateParticle();
@@ -103,7 +103,7 @@ public class EnemyRobotBoxer : Enemy
             nextPos = Vector3.MoveTowards(myTransform.position, playerTransform.position, speed * Time.fixedDeltaTime);
             nextPos.y = myTransform.position.y;
             myRigidbody.MovePosition(nextPos);
-            energyBar.Move(myTransform.position);
+            if (newEnergyBar != null) energyBar.Move(myTransform.position);
             LookTarget(playerTransform.position);
 
             if(attack == false)
@@ -153,5 +153,7 @@ public class EnemyRobotBoxer : Enemy
         speed = walkSpeed;
         animator.SetBool("Attack", false);
         attack = false;
+        StopCoroutine("CheckForRunState");
+        StartCoroutine("CheckForRunState");
     }
 }

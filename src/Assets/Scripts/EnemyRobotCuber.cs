@@ -49,13 +49,13 @@ public class EnemyRobotCuber : Enemy
         {
             energyBar = newEnergyBar.GetComponent<EnemyEnergyBar>();
             energyBar.Move(myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+            newEnergyBar.SetActive(false);
         }
-        newEnergyBar.SetActive(false);
 
         originSpeed = walkSpeed;
         speed = walkSpeed;
         myTransform.position = pos;
-        energyBar.Move(myTransform.position);
+        if (newEnergyBar != null) energyBar.Move(myTransform.position);
         meshRenderer.enabled = false;
         active = false;
         CreateParticle();
@@ -93,7 +93,7 @@ public class EnemyRobotCuber : Enemy
         int index = Random.Range(0, 4);
         myTransform.position = roomPos + targetArea[index].GetRandomPos(); 
 
-        energyBar.Move(myTransform.position);
+        if (newEnergyBar != null) energyBar.Move(myTransform.position);
     }
 
     void CreateDummyCuber()
@@ -129,7 +129,7 @@ public class EnemyRobotCuber : Enemy
 
             nextPos.y = myTransform.position.y;
             myRigidbody.MovePosition(nextPos);   
-            energyBar.Move(myTransform.position);
+            if (newEnergyBar != null) energyBar.Move(myTransform.position);
             LookTarget(playerTransform.position);
 
             yield return new WaitForFixedUpdate();

@@ -45,7 +45,7 @@ public class EnemyRobotCuberDummy : MonoBehaviour
         while(alpha < 1)
         {
             alpha += Time.deltaTime * fadeSpeed;
-            myRenderer.material.color = Color.Lerp(color, Color.clear, 1f - alpha);
+            myRenderer.material.color = Color.Lerp(color, Color.clear, alpha);
             yield return null;
         }
 

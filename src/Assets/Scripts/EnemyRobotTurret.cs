@@ -28,11 +28,11 @@ public class EnemyRobotTurret : Enemy
         {
             energyBar = newEnergyBar.GetComponent<EnemyEnergyBar>();
             energyBar.Move(myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+            newEnergyBar.SetActive(false);
         }
-        newEnergyBar.SetActive(false);
 
         myTransform.position = pos;
-        energyBar.Move(myTransform.position);
+        if (newEnergyBar != null) energyBar.Move(myTransform.position);
         meshTop.enabled = false;
         meshBottom.enabled = false;
         active = false;

@@ -45,6 +45,7 @@ public class FourEyesBeam : MonoBehaviour, IObjectControl
         myTransform.rotation = rot;
 
         StartCoroutine("MoveForward");
+        StartCoroutine("IWillBeDead");
     }
 
     IEnumerator IWillBeDead()

@@ -62,6 +62,7 @@ public class ArcherArrow : MonoBehaviour, IObjectControl {
         this.damage = damage;
 
         StartCoroutine("MoveForward");
+        StartCoroutine("IWillBeDead");
     }
 
     IEnumerator IWillBeDead()

@@ -178,7 +178,7 @@ public class Enemy : LivingEntity, IObjectControl
 
         myRigidbody.MovePosition(nextPos);        
 
-        energyBar.Move(myTransform.position);
+        if (newEnergyBar != null) energyBar.Move(myTransform.position);
     }
 
     void RotateEnemy()
@@ -231,7 +231,7 @@ public class Enemy : LivingEntity, IObjectControl
         if(!startGetDamage)
         {
             startGetDamage = true;
-            newEnergyBar.SetActive(true);
+            if (newEnergyBar != null) newEnergyBar.SetActive(true);
         }
 
         damage = CalculateDamage(damage, critRate);
@@ -249,7 +249,7 @@ public class Enemy : LivingEntity, IObjectControl
 
         base.TakeHit(damage, hitPoint, hitDirection);
         
-        energyBar.GetDamage(health);
+        if (newEnergyBar != null) energyBar.GetDamage(health);
 
         TakeHitAction();
                 
@@ -276,7 +276,7 @@ public class Enemy : LivingEntity, IObjectControl
     public void StartObject()
     {
         active = true;
-        if(startGetDamage)
+        if(startGetDamage && newEnergyBar != null)
         {
             newEnergyBar.SetActive(true);
         }

@@ -75,8 +75,8 @@ public class BossDarkForest : Boss {
 
             float percent = 0;
             float phaseSpeed = 1 / phase2Interval;
-            while (percent < 0) {
-                percent += phaseSpeed * Time.deltaTime;
+            while (percent < 1) {
+                percent += phaseSpeed * phase2AttackInterval;
                 for (int i=0; i<muzzles.childCount; i+=2) {
                     GameObject circleBulletOrangeObj = mpManager.circleBulletOrangePool.NewItem ();
                     if (circleBulletOrangeObj != null) {
@@ -124,8 +124,8 @@ public class BossDarkForest : Boss {
             
             float percent = 0;
             float phaseSpeed = 1 / phase2Interval;
-            while (percent < 0) {
-                percent += phaseSpeed * Time.deltaTime;
+            while (percent < 1) {
+                percent += phaseSpeed * phase2AttackInterval;
                 for (int i=0; i<muzzles.childCount; i+=2) {
                     GameObject circleBulletOrangeObj = mpManager.circleBulletOrangePool.NewItem ();
                     if (circleBulletOrangeObj != null) {

@@ -120,7 +120,7 @@ public class BossPyramid : Boss {
         animator.SetBool("walk", true);
         StartCoroutine("Walk");
         StartCoroutine("RollingAttack");
-        StartCoroutine(StopAndNext(duration));
+        StartCoroutine("StopAndNext", duration);
     }
 
     void RunDashAttack() {
@@ -132,7 +132,7 @@ public class BossPyramid : Boss {
         animator.SetBool("chest", true);
         StartCoroutine("LookPlayer");
         StartCoroutine("ChestAttack");
-        StartCoroutine(StopAndNext(duration));
+        StartCoroutine("StopAndNext", duration);
     }
 
     void RunCallEnemy() {
@@ -241,6 +241,7 @@ public class BossPyramid : Boss {
     void ResetAllAttack() {
         animator.SetBool("walk", false);
         animator.SetBool("chest", false);
+        animator.SetBool("attack", false);
         
         StopCoroutine("Walk");
         StopCoroutine("RollingAttack");
@@ -248,6 +249,7 @@ public class BossPyramid : Boss {
         StopCoroutine("LookPlayer");
         StopCoroutine("MuzzleRotation");
         StopCoroutine("DashAttack");
+        StopCoroutine("StopAndNext");
 
         attackType = 0;
     }

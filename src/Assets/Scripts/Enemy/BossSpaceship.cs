@@ -164,6 +164,7 @@ public class BossSpaceship : Boss {
     // duration만큼 대기하다가 Dash() 실행
     IEnumerator StopAndDash(float duration, string coroutine) {
         yield return new WaitForSeconds (duration);
+        if (isDead()) yield break;
         if (coroutine.Equals ("RollingAttack")) {
             animator.SetBool("BAttack", false);
             StopCoroutine("BAttack");

@@ -27,15 +27,14 @@ public class EnemyAnubis : Enemy
 		{
 			energyBar = newEnergyBar.GetComponent<EnemyEnergyBar> ();
 			energyBar.Move (myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+			newEnergyBar.SetActive (false);
 		}
-		
-		newEnergyBar.SetActive (false);
 		
 		originSpeed = walkSpeed;
 		speed = walkSpeed;
 		
 		myTransform.position = pos;
-		energyBar.Move (myTransform.position);
+		if (newEnergyBar != null) energyBar.Move (myTransform.position);
 		meshRenderer.enabled = false;
 		
 		active = false;
@@ -96,7 +95,7 @@ public class EnemyAnubis : Enemy
 			nextPos.y = myTransform.position.y;
 			myRigidbody.MovePosition (nextPos);
 
-			energyBar.Move (myTransform.position);
+			if (newEnergyBar != null) energyBar.Move (myTransform.position);
             
             LookTarget(playerTransform.position);
 

@@ -34,9 +34,8 @@ public class EnemyAnubisBlade : Enemy
 		{
 			energyBar = newEnergyBar.GetComponent<EnemyEnergyBar> ();
 			energyBar.Move (myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+			newEnergyBar.SetActive (false);
 		}
-		
-		newEnergyBar.SetActive (false);
 
 		trailRenderer.gameObject.SetActive(false);
 
@@ -44,7 +43,7 @@ public class EnemyAnubisBlade : Enemy
 		speed = walkSpeed;
 		
 		myTransform.position = pos;
-		energyBar.Move (myTransform.position);
+		if (newEnergyBar != null) energyBar.Move (myTransform.position);
 		meshRenderer.enabled = false;
 		
 		active = false;
@@ -114,7 +113,7 @@ public class EnemyAnubisBlade : Enemy
 			nextPos.y = myTransform.position.y;
 			myRigidbody.MovePosition (nextPos);
 
-			energyBar.Move (myTransform.position);
+			if (newEnergyBar != null) energyBar.Move (myTransform.position);
             
 			LookTarget (playerTransform.position);
 

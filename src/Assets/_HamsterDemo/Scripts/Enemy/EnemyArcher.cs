@@ -32,13 +32,13 @@ public class EnemyArcher : Enemy
 		{
 			energyBar = newEnergyBar.GetComponent<EnemyEnergyBar> ();
 			energyBar.Move (myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+			newEnergyBar.SetActive (false);
 		}
 
-		newEnergyBar.SetActive (false);
 		muzzleTransform = muzzle.transform;
 		myTransform.position = pos;
 
-		energyBar.Move (myTransform.position);
+		if (newEnergyBar != null) energyBar.Move (myTransform.position);
 		
 		targetPos = playerTransform.position;
 		
@@ -80,7 +80,7 @@ public class EnemyArcher : Enemy
 		float accuDist = 0;
 		animator.SetBool ("Attack", false);
 		float playerDist = Vector3.Distance (playerTransform.position, myTransform.position);
-		if (playerDist > attackableDist)
+		if (playerDist < attackableDist)
 		{
 			StartCoroutine ("AttackPlayer");
 			yield break;
@@ -92,7 +92,7 @@ public class EnemyArcher : Enemy
 			nextPos.y = myTransform.position.y;
 			myRigidbody.MovePosition (nextPos);
 
-			energyBar.Move (myTransform.position);
+			if (newEnergyBar != null) energyBar.Move (myTransform.position);
 
 			LookTarget (targetPos);
 
@@ -100,7 +100,7 @@ public class EnemyArcher : Enemy
 			if (accuDist > distance)
 			{
 				playerDist = Vector3.Distance (playerTransform.position, myTransform.position);
-				if (playerDist > attackableDist)
+				if (playerDist < attackableDist)
 				{
 					StartCoroutine ("AttackPlayer");
 				}

@@ -35,13 +35,12 @@ public class EnemyFourEyes : Enemy
 		{
 			energyBar = newEnergyBar.GetComponent<EnemyEnergyBar> ();
 			energyBar.Move (myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+			newEnergyBar.SetActive (false);
 		}
-
-		newEnergyBar.SetActive (false);
 
 		myTransform.position = pos;
 
-		energyBar.Move (myTransform.position);
+		if (newEnergyBar != null) energyBar.Move (myTransform.position);
 
 		meshRenderer.enabled = false;
 		active = false;

@@ -58,9 +58,8 @@ public class EnemyMagician : Enemy
 		{
 			energyBar = newEnergyBar.GetComponent<EnemyEnergyBar> ();
 			energyBar.Move (myTransform.position, mpManager.EnemyEnergyBarPool, (float)health);
+			newEnergyBar.SetActive (false);
 		}
-
-		newEnergyBar.SetActive (false);
 
 		meshRenderer.enabled = false;
 		active = false;
@@ -73,7 +72,7 @@ public class EnemyMagician : Enemy
 		int posIndex = Random.Range (0, 4);
 		myTransform.position = roomPos + targetArea[posIndex].GetRandomPos();
 
-		energyBar.Move (myTransform.position);
+		if (newEnergyBar != null) energyBar.Move (myTransform.position);
 		CreateParticle ();
 
 		yield return new WaitForSeconds(duration);
@@ -127,7 +126,7 @@ public class EnemyMagician : Enemy
             int posIndex = Random.Range(0, 4);
 			myTransform.position = roomPos + targetArea[posIndex].GetRandomPos();
 
-			energyBar.Move (myTransform.position); 
+			if (newEnergyBar != null) energyBar.Move (myTransform.position); 
 		}
 	}
 }
