@@ -20,6 +20,8 @@ static class Program
 			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			Console.WriteLine("> " + line.Trim());
+			int words = w[0] == "press" ? 4 : w[0] == "tap" || w[0] == "release" || w[0] == "wait" || w[0] == "where" ? 2 : 1;
+			if (w.Length < words) { Console.WriteLine(w[0] + " needs " + (words - 1) + (words == 2 ? " word" : " words")); continue; }
 			GameObject go = w.Length > 1 && w[0] != "wait" ? GameObject.Find(w[1]) : null;
 			switch (w[0])
 			{

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -42,5 +43,16 @@ public class StageRulesTests
 				}
 			}
 		}
+	}
+
+	// the rooms farthest from the start (room 19 of 20, as RoomManager.InitEnemyProvider asks) can bring the highest enemy level
+	[Fact]
+	public void TheFarthestRoomsCanBringTheHighestEnemyLevel()
+	{
+		Play.Stage(1);
+		RoomObject stage = Play.Rooms.roomObjects[1];
+		var levels = new System.Collections.Generic.HashSet<int>();
+		for (int i = 0; i < 200; i++) levels.Add(stage.enemy[stage.GetEnemy(19, 2)].level);
+		Assert.Equal(new[] { 2, 3 }, levels.OrderBy(l => l));
 	}
 }

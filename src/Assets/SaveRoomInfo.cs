@@ -45,9 +45,9 @@ public class SaveRoomInfo : MonoBehaviour {
 
 		roomObjects = (GameObject[])FindObjectsOfType(typeof(GameObject));
 		IObjectInfo objectInfo;
-		string strSettingTime = System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString()
-						+ System.DateTime.Now.Day.ToString() + System.DateTime.Now.Hour.ToString()
-						+ System.DateTime.Now.Minute.ToString() + System.DateTime.Now.Second.ToString();
+		string strSettingTime = System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString("00")
+						+ System.DateTime.Now.Day.ToString("00") + System.DateTime.Now.Hour.ToString("00")
+						+ System.DateTime.Now.Minute.ToString("00") + System.DateTime.Now.Second.ToString("00");
 		Debug.Log ( "Date : " + strSettingTime );
 		roomObjectsFileName = "room_objects_" + strSettingTime + ".txt";
 		SaveRoomListFile();

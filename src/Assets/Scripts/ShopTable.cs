@@ -8,7 +8,7 @@ public class ShopTable : MonoBehaviour
         get { return totalItemSlot; }
     }
 
-    private Transform[] slot;   //슬롯의 transform 정보가 들어있음
+    public Transform[] slot;   //슬롯의 transform 정보가 들어있음
     private Transform myTransform;
     private FieldShopManager shopManager;
     private FieldShopPanel shopPanel;

@@ -18,6 +18,7 @@ public class AdsExceptionPanel : MonoBehaviour {
 	public void Show(string msg){
 		exceptionMsg.text = msg;
 		gameObject.SetActive (true);
+		StopCoroutine ("RunExceptionPanel");
 		StartCoroutine ("RunExceptionPanel");
 	}
 

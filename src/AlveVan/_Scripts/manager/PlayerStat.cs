@@ -122,11 +122,14 @@ public class PlayerStat : MonoBehaviour
 	// for test
 	public void ResetAllStat()
 	{
+		exp = 0;
+		nextExp = 1000;
 		PlayerPrefs.SetInt("Player Exp",0);
 		PlayerPrefs.SetInt("Player NextExp",1000);
 		gameManager.UpdateExp(0, 1000);
 		
 		
+		level = 1;
 		PlayerPrefs.SetInt("Player Level",1);
 		gameManager.UpdateLevel(1);
 		

@@ -345,7 +345,7 @@ public class PlayerHealth : LivingEntity
 	
 	public void RestoreHealth(float health)
 	{
-		SetHealth(this.health + health);
+		SetHealth(Mathf.Min(this.health + health, startingHealth));
 	}
 	
 	public float GetShieldHealth()

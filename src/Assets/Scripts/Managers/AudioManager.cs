@@ -125,7 +125,6 @@ public class AudioManager : MonoBehaviour {
 	}
 
 	public void StopFlameThrower() {
-		if (!enableSfx) return;
 		flameThrower.Stop();
 	}
 
@@ -135,7 +134,6 @@ public class AudioManager : MonoBehaviour {
 	}
 
 	public void StopLaserGun() {
-		if (!enableSfx) return;
 		laserGun.Stop();
 	}
 
@@ -228,6 +226,7 @@ public class AudioManager : MonoBehaviour {
 		IsBossStage = true;
 		bossBgmIndex = index;
 		StageBgm[prevArea].Stop();
+		musicIsPlaying = false;
 		BossBgm[index].Play();
 	}
 	
@@ -259,8 +258,10 @@ public class AudioManager : MonoBehaviour {
 		if (!enableMusic) return;
 		if (index < 0 || index >= StageBgm.Length) return;
 		
+		StageBgm[prevArea].Stop();
 		prevArea = index;
 		StageBgm[index].Play();
+		musicIsPlaying = true;
 	}
 	
 	public void StopStageBGM() {

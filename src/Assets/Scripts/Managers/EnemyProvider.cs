@@ -272,6 +272,7 @@ public class EnemyProvider : MonoBehaviour {
 				rampageEnemies--;
 
 				if (rampageEnemies == 0 && finishSpawn) {
+					roomClear = true;
 					rampageManager.StopRampage(true);
 				}
 			}

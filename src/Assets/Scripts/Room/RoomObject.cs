@@ -150,7 +150,7 @@ public class RoomObject : MonoBehaviour
 		if (max > UpperBoundRoomLevel)
 			max = UpperBoundRoomLevel;
 		
-		int selected = UnityEngine.Random.Range(min, max);
+		int selected = UnityEngine.Random.Range(min, max + 1);
 		
 		return selected;
 	}

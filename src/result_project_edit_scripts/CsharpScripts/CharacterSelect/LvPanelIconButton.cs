@@ -48,7 +48,10 @@ public class LvPanelIconButton : MonoBehaviour {
 
 	void SetCommonData()
 	{
-		panelData = gameObject.AddComponent<LevelupPanelData>();
+		if (panelData == null)
+		{
+			panelData = gameObject.AddComponent<LevelupPanelData>();
+		}
 		panelData.color = color;
 		panelData.spriteName = icon.spriteName;
 		panelData.item = Localization.Get(locale_item.key);
