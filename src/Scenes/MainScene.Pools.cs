@@ -177,7 +177,7 @@ public static partial class MainScene {
 			e.walkSpeed = 1.2f;
 			e.bombType = i;
 			e.bulletSpeed = 4f;
-			e.shotIntervel = 3f;
+			e.shotInterval = 3f;
 			Events(e, "Attack", "BackToNormal", 0.5f, null, 0f);
 		});
 
@@ -187,7 +187,7 @@ public static partial class MainScene {
 		Sphere(bomb, 3f, true).enabled = false;
 		Bomb bombScript = bomb.AddComponent<Bomb>();
 		bombScript.bombLight = Scenes.Add<Light>("BombLight", bomb);
-		bombScript.shahow = Scenes.Obj("Shadow", bomb);
+		bombScript.shadow = Scenes.Obj("Shadow", bomb);
 		Pool("normalBomb", bomb, 3);
 		GameObject turret = Scenes.Obj("AutoTurret", null);
 		SubAutoTurret turretScript = turret.AddComponent<SubAutoTurret>();

@@ -47,7 +47,7 @@ public class DoorArrow : MonoBehaviour, IActionControl {
     private Vector3 nextPlayerPos;
     private Vector3 nextCameraPos;
 
-    private Vector3 camaraPosOffset = new Vector3(7f, 3f, -9f);
+    private Vector3 cameraPosOffset = new Vector3(7f, 3f, -9f);
     
 
     void Awake()
@@ -132,7 +132,7 @@ public class DoorArrow : MonoBehaviour, IActionControl {
             //global position = current room position + next door offset
             Vector3 nextRoomPos = roomManager.GetRoomPos(currDoor.NextRoom);
 
-            nextCameraPos = nextRoomPos + camaraPosOffset;
+            nextCameraPos = nextRoomPos + cameraPosOffset;
             nextPlayerPos = nextRoomPos + nextDoorPos[currDoor.Type];
         }
         else

@@ -7,7 +7,7 @@ public class EnemyRobotBomber : Enemy
     public float walkSpeed = 3f;
     public int bombType;
     public float bulletSpeed = 5f;
-    public float shotIntervel = 2f;
+    public float shotInterval = 2f;
 
     public override void Move(Vector3 pos, Quaternion rot, MemoryPool memoryPool, int index, EnemyRoomInfo[] enemyInfo, EnemyProvider enemyProvider)
     {
@@ -92,8 +92,8 @@ public class EnemyRobotBomber : Enemy
 
         if(newObject != null)
         {
-            FogParticle newfogParticle = newObject.GetComponent<FogParticle>();
-            newfogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
+            FogParticle newFogParticle = newObject.GetComponent<FogParticle>();
+            newFogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
         }
     }
 
@@ -118,7 +118,7 @@ public class EnemyRobotBomber : Enemy
         {
             animator.SetBool("Attack", true);
             CreateMiniBomb(bombType);
-            yield return new WaitForSeconds(shotIntervel);
+            yield return new WaitForSeconds(shotInterval);
         }
     }
 

@@ -60,8 +60,8 @@ public class EnemyRobotBoxer : Enemy
 
         if(newObject != null)
         {
-            FogParticle newfogParticle = newObject.GetComponent<FogParticle>();
-            newfogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
+            FogParticle newFogParticle = newObject.GetComponent<FogParticle>();
+            newFogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
         }
     }
 

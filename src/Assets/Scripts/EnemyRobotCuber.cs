@@ -13,7 +13,7 @@ public class EnemyRobotCuber : Enemy
     public float targetDist = 1f;
     public float bulletSpeed = 1f;
     public int teleportRate = 50;
-    public float shotIntervel = 2f;
+    public float shotInterval = 2f;
     public float burstInterval = 0.2f;
     Vector3 roomPos;
 
@@ -83,8 +83,8 @@ public class EnemyRobotCuber : Enemy
 
         if(newObject != null)
         {
-            FogParticle newfogParticle = newObject.GetComponent<FogParticle>();
-            newfogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
+            FogParticle newFogParticle = newObject.GetComponent<FogParticle>();
+            newFogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
         }
     }
 
@@ -168,7 +168,7 @@ public class EnemyRobotCuber : Enemy
         while(true)
         {
             animator.SetBool("Attack", true);
-            yield return new WaitForSeconds(shotIntervel);
+            yield return new WaitForSeconds(shotInterval);
         }
     }
 

@@ -10,7 +10,7 @@ public class EnemyRobotTurret : Enemy
     public MeshRenderer meshTop;
     public MeshRenderer meshBottom;
     public float bulletSpeed = 1f;
-    public float shotIntervel = 2f;
+    public float shotInterval = 2f;
     public float burstShotInterval = 0.3f;
 
     public override void Move(Vector3 pos, Quaternion rot, MemoryPool memoryPool, int index, EnemyRoomInfo[] enemyInfo, EnemyProvider enemyProvider)
@@ -62,8 +62,8 @@ public class EnemyRobotTurret : Enemy
 
         if(newObject != null)
         {
-            FogParticle newfogParticle = newObject.GetComponent<FogParticle>();
-            newfogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
+            FogParticle newFogParticle = newObject.GetComponent<FogParticle>();
+            newFogParticle.Move(myTransform.position, mpManager.robotCreateParticlePool);
         }
     }
 
@@ -100,7 +100,7 @@ public class EnemyRobotTurret : Enemy
                 yield return new WaitForSeconds(burstShotInterval);
             }
 
-            yield return new WaitForSeconds(shotIntervel);
+            yield return new WaitForSeconds(shotInterval);
         }
     }
 

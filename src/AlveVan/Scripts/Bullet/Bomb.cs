@@ -12,7 +12,7 @@ public class Bomb : MonoBehaviour
 	private MemoryPool memoryPool;
 	private Transform myTransform;
 	private MeshRenderer bombMesh;
-    public GameObject shahow;
+    public GameObject shadow;
 	private CameraCtrl cameraCtrl;
 	
 	private VectorLine laser;
@@ -66,7 +66,7 @@ public class Bomb : MonoBehaviour
 		myTransform.position = pos;
 		SetWeaponData();
         bombMesh.enabled = true;
-        shahow.gameObject.SetActive(true);
+        shadow.gameObject.SetActive(true);
         sphereCollider.enabled = false;
 		bombLight.gameObject.SetActive(false);
 				
@@ -114,7 +114,7 @@ public class Bomb : MonoBehaviour
 	{	
 		laser.active = false;
 		bombMesh.enabled = false;
-        shahow.gameObject.SetActive(false);
+        shadow.gameObject.SetActive(false);
 		cameraCtrl.BombVibration();
 		
 		yield return new WaitForSeconds(1.5f);	//RemoveItem, after explosion effect

@@ -6,8 +6,8 @@ public class LaserGun : Gun
 {
 	public LayerMask colliderMask;
 	public float shotInterval = 100f;
-	public float laserTickness = 5;
-	public float shadowTickness = 3;
+	public float laserThickness = 5;
+	public float shadowThickness = 3;
 		
 	private Transform myTransform;
 		
@@ -30,23 +30,23 @@ public class LaserGun : Gun
 		sPoints.Add(Vector2.zero);
 		sPoints.Add(Vector2.zero);
 		
-		SetLineTickness();
-		laserLine = new VectorLine("test", points, laserTickness);
+		SetLineThickness();
+		laserLine = new VectorLine("test", points, laserThickness);
 		laserLine.color = Color.yellow;
 		
-		laserShadowLine = new VectorLine("line shadow", sPoints, shadowTickness);
+		laserShadowLine = new VectorLine("line shadow", sPoints, shadowThickness);
 		laserShadowLine.color = new Color(0f,0f,0f,0.2f);
 	}
 	
-	private void SetLineTickness()
+	private void SetLineThickness()
 	{
 		//because vectrosity pixel is screen scale.
 		float oriHeight = 720;
 		float nowHeight = Screen.height;
 		float ratio = nowHeight / oriHeight; // 1.5 or 0.8, 1 
 		
-		laserTickness *= ratio;
-		shadowTickness *= ratio;
+		laserThickness *= ratio;
+		shadowThickness *= ratio;
 	}
 	
 	public override void Shoot()

@@ -124,19 +124,19 @@ public class EnemyProvider : MonoBehaviour {
 		float x = Random.Range(-4.0f, 4.0f);
 		float z = Random.Range(-4.0f, 4.0f);
 		Vector3 norspawnpos = new Vector3(origPos.x + x + 8, 0.0f, origPos.z + z - 8);
-		MemoryPool memeoryPool = mpManager.GetEnemyMemoryPool(name);
-		GameObject gObject = memeoryPool.NewItem();
+		MemoryPool memoryPool = mpManager.GetEnemyMemoryPool(name);
+		GameObject gObject = memoryPool.NewItem();
 
 		if (gObject != null) {
 			Enemy enemy = gObject.GetComponent<Enemy>();
 			gObject.transform.parent = roomTransform;
 
 			if (enemy.magicianTeleport) {
-				enemy.Move(origPos, Quaternion.identity, memeoryPool, index, enemyInfo, this);
+				enemy.Move(origPos, Quaternion.identity, memoryPool, index, enemyInfo, this);
 			} else if(enemy.robotTeleport) {
-				enemy.Move(norspawnpos, origPos, Quaternion.identity, memeoryPool, index, enemyInfo, this);
+				enemy.Move(norspawnpos, origPos, Quaternion.identity, memoryPool, index, enemyInfo, this);
 			} else {
-				enemy.Move(norspawnpos, Quaternion.identity, memeoryPool, index, enemyInfo, this);
+				enemy.Move(norspawnpos, Quaternion.identity, memoryPool, index, enemyInfo, this);
 			}
 		} else {
 			return -1;

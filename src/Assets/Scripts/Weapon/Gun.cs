@@ -140,8 +140,8 @@ public class Gun : MonoBehaviour
 			GameObject shell = mpManager.ShellPool.NewItem();
 			if (shell != null)
 			{
-				Shell scirpt = shell.GetComponent<Shell>();
-				scirpt.Move(shellEjection.position, shellEjection.rotation);
+				Shell shellScript = shell.GetComponent<Shell>();
+				shellScript.Move(shellEjection.position, shellEjection.rotation);
 			}
 			
 			muzzleflash.Activate();

@@ -10,7 +10,7 @@ public class EnemyMagician : Enemy
 	public Transform[] targetDirs;		// The direction the object will switch
 	Vector3 roomPos;
 
-	public float moveInternal = 2;			// Position change waiting time
+	public float moveInterval = 2;			// Position change waiting time
 
 	private void FixedUpdate()
 	{
@@ -120,7 +120,7 @@ public class EnemyMagician : Enemy
 		{
 			Shoot ();
 
-			float interval = Random.Range(moveInternal, moveInternal+1);
+			float interval = Random.Range(moveInterval, moveInterval+1);
 			yield return new WaitForSeconds(interval);
 
             int posIndex = Random.Range(0, 4);
