@@ -17,22 +17,22 @@ static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0 || w[0].StartsWith("#")) continue;
+			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
 			Console.WriteLine("> " + line.Trim());
-			int words = w[0] == "press" ? 4 : w[0] == "tap" || w[0] == "release" || w[0] == "wait" || w[0] == "where" ? 2 : 1;
-			if (w.Length < words) { Console.WriteLine(w[0] + " needs " + (words - 1) + (words == 2 ? " word" : " words")); continue; }
-			GameObject go = w.Length > 1 && w[0] != "wait" ? GameObject.Find(w[1]) : null;
-			switch (w[0])
+			int wordsNeeded = words[0] == "press" ? 4 : words[0] == "tap" || words[0] == "release" || words[0] == "wait" || words[0] == "where" ? 2 : 1;
+			if (words.Length < wordsNeeded) { Console.WriteLine(words[0] + " needs " + (wordsNeeded - 1) + (wordsNeeded == 2 ? " word" : " words")); continue; }
+			GameObject go = words.Length > 1 && words[0] != "wait" ? GameObject.Find(words[1]) : null;
+			switch (words[0])
 			{
-				case "tap": if (Found(go, w[1])) { UICamera.Tap(go); Engine.Step(); } break;
-				case "press": if (Found(go, w[1])) { UICamera.Press(go, new Vector2(Num(w[2]), Num(w[3]))); Engine.Step(); } break;
-				case "release": if (Found(go, w[1])) { UICamera.Release(go); Engine.Step(); } break;
-				case "wait": Engine.Run(Num(w[1])); break;
+				case "tap": if (Found(go, words[1])) { UICamera.Tap(go); Engine.Step(); } break;
+				case "press": if (Found(go, words[1])) { UICamera.Press(go, new Vector2(Num(words[2]), Num(words[3]))); Engine.Step(); } break;
+				case "release": if (Found(go, words[1])) { UICamera.Release(go); Engine.Step(); } break;
+				case "wait": Engine.Run(Num(words[1])); break;
 				case "show": Show(); break;
-				case "where": if (Found(go, w[1])) Console.WriteLine(w[1] + " at " + go.transform.position + (go.activeInHierarchy ? " active" : " inactive")); break;
+				case "where": if (Found(go, words[1])) Console.WriteLine(words[1] + " at " + go.transform.position + (go.activeInHierarchy ? " active" : " inactive")); break;
 				case "quit": Engine.Quit(); return;
-				default: Console.WriteLine("unknown command: " + w[0]); break;
+				default: Console.WriteLine("unknown command: " + words[0]); break;
 			}
 		}
 		Engine.Quit();

@@ -12,7 +12,7 @@ using UnityEngine;
 public static partial class MainScene {
 	static GameObject[] bossPrefabs;
 
-	static readonly string[] forest = { "Blue", "Red", "Green" }, gray3 = { "Gray", "Red", "Blue" }, robot = { "Orange", "Blue", "Gray" };
+	static readonly string[] blueRedGreen = { "Blue", "Red", "Green" }, grayRedBlue = { "Gray", "Red", "Blue" }, robot = { "Orange", "Blue", "Gray" };
 
 	static partial void Pools() {
 		pools = Scenes.Obj("MemoryPoolManager", null, "MemoryPoolManager").AddComponent<MemoryPoolManager>();
@@ -91,8 +91,8 @@ public static partial class MainScene {
 		Pool("robotCuberDummy", dummy, 6);
 
 		// 적 : 근접 공격은 애니메이션 이벤트 AttackTarget (Attack 이 켜져 있는 동안)
-		Enemies<Enemy>("Zombie", forest, 40, 1.5f, 8f, 30, (e, i) => Melee(e));
-		Enemies<Enemy>("Skeleton", gray3, 50, 2f, 10f, 35, (e, i) => Melee(e));
+		Enemies<Enemy>("Zombie", blueRedGreen, 40, 1.5f, 8f, 30, (e, i) => Melee(e));
+		Enemies<Enemy>("Skeleton", grayRedBlue, 50, 2f, 10f, 35, (e, i) => Melee(e));
 		Enemies<Enemy>("BigFoot", new[] { "Red", "Blue", "Green" }, 90, 1.2f, 15f, 50, (e, i) => Melee(e));
 		Enemies<EnemyMagician>("Magician", new[] { "Pupple", "Red", "Gray" }, 40, 0f, 10f, 40, (e, i) => {
 			e.magicianTeleport = true;
@@ -105,7 +105,7 @@ public static partial class MainScene {
 			e.repeatCount = 2 + i;
 			e.bulletSpeed = 6f;
 		});
-		Enemies<EnemyPriest>("Priest", gray3, 60, 2f, 8f, 45, (e, i) => {
+		Enemies<EnemyPriest>("Priest", grayRedBlue, 60, 2f, 8f, 45, (e, i) => {
 			e.muzzle = Ring(e.gameObject, "Muzzle", 4, 0.6f);
 			e.targetMuzzle = Ring(e.gameObject, "TargetMuzzle", 4, 1.6f);
 			e.bulletType = i % 2;
@@ -133,7 +133,7 @@ public static partial class MainScene {
 			e.attackCount = -1;		// 공격이 끝나면 WalkAgain
 			Events(e, "Attack", "AttackTarget", 0.4f, "WalkAgain", 0.8f);
 		});
-		Enemies<EnemyArcher>("Archer", gray3, 50, 2f, 10f, 45, (e, i) => {
+		Enemies<EnemyArcher>("Archer", grayRedBlue, 50, 2f, 10f, 45, (e, i) => {
 			e.muzzle = At("Muzzle", e.gameObject, 0f, 1f, 0.6f).gameObject;
 			e.attackableDist = 5f;
 			e.attackRate = 50;

@@ -65,7 +65,7 @@ public static partial class MainScene {
 		for (int i = 0; i < 3; i++) {
 			LvSelectPanelButton select = Scenes.Button<LvSelectPanelButton>(tabNames[i], menuButtons, b => b.ClickButton, "tab_" + i);
 			select.id = i;
-			select.subToggleObjs = tabGrids[i];
+			select.subToggleObj = tabGrids[i];
 			select.panelBg = bg;
 			select.color = new Color(0.2f + 0.2f * i, 0.2f, 0.3f, 1f);
 		}

@@ -300,11 +300,11 @@ public class Enemy : LivingEntity, IObjectControl
 
         if (distance < targetDistance)
         {
-            IDamagable damage = playerTransform.GetComponent<IDamagable>();
+            IDamagable target = playerTransform.GetComponent<IDamagable>();
 
-            if (damage != null)
+            if (target != null)
             {
-                damage.TakeHit(this.damage, Vector3.zero, Vector3.zero);
+                target.TakeHit(this.damage, Vector3.zero, Vector3.zero);
             }
         }
 

@@ -90,8 +90,8 @@ public class EnemyRobotCuber : Enemy
 
     void MoveToRandomPos()
     {
-        int index = Random.Range(0, 4);
-        myTransform.position = roomPos + targetArea[index].GetRandomPos(); 
+        int areaIndex = Random.Range(0, 4);
+        myTransform.position = roomPos + targetArea[areaIndex].GetRandomPos(); 
 
         if (newEnergyBar != null) energyBar.Move(myTransform.position);
     }

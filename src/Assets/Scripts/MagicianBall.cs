@@ -72,13 +72,13 @@ public class MagicianBall : MonoBehaviour, IObjectControl
     IEnumerator Attack()
     {
         float followSpeed = 1f / followTime;
-        float tempSpeed = startSpeed;
+        float currentSpeed = startSpeed;
         float percent = 0;
         while (true)
         {
             
-            tempSpeed += addSpeed;
-            float step = Time.deltaTime * tempSpeed;
+            currentSpeed += addSpeed;
+            float step = Time.deltaTime * currentSpeed;
             if (percent < 1f)
             {
                 percent += Time.deltaTime * followSpeed;

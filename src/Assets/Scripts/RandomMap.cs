@@ -300,11 +300,11 @@ public class RandomMap : MonoBehaviour {
 	// 맵 생성 알고리즘
 	private void MapGeneratorR()
 	{
-		int startWidth = 5;
-		int startHeight = 5;
-		roomArray[startWidth, startHeight] = 1;
+		int startX = 5;
+		int startY = 5;
+		roomArray[startX, startY] = 1;
 		currentMapCount++;
-		createRoom(startWidth, startHeight, CardinalPoints.ROOT);
+		createRoom(startX, startY, CardinalPoints.ROOT);
 		addRemainRoom();
 		if (currentMapCount < maxRoom)
 		{

@@ -5,7 +5,7 @@ public class TBInvisiblePause : MonoBehaviour {
 	private GameManager gameManager;
 	private Player player;
 
-	private bool toggle;
+	private bool isPaused;
 	
 	private void Awake(){
 		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
@@ -14,17 +14,17 @@ public class TBInvisiblePause : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		toggle = false;
+		isPaused = false;
 	}
 	
 	public void ClickButton(){
-		if( toggle ){
+		if( isPaused ){
 			gameManager.Resume();
 			player.PlayerNormalStatus();
 		}else{
 			gameManager.Pause();
 			player.Stop();
 		}
-		toggle = !toggle;
+		isPaused = !isPaused;
 	}
 }

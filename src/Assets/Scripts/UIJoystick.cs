@@ -80,22 +80,22 @@ public class UIJoystick : MonoBehaviour {
 		}
 	}
 
-	Vector3 GetLocalPosition(Vector3 pos)
+	Vector3 GetWorldPosition(Vector3 pos)
 	{
-		Vector3 joystickWorldPos = UICamera.currentCamera.WorldToScreenPoint (joyTransform.position);
+		Vector3 joystickScreenPos = UICamera.currentCamera.WorldToScreenPoint (joyTransform.position);
 
-		deltaPos = pos - joystickWorldPos;
+		deltaPos = pos - joystickScreenPos;
 		
 		if(deltaPos.magnitude > radius){
 			deltaPos = deltaPos.normalized * radius;
 		}
 
-		return UICamera.currentCamera.ScreenToWorldPoint (joystickWorldPos + deltaPos);
+		return UICamera.currentCamera.ScreenToWorldPoint (joystickScreenPos + deltaPos);
 	}
 
     public void UpdateMe() {
         if (isPressed) {
-            joystickTransform.position = GetLocalPosition(UICamera.GetTouch(touchId).pos);
+            joystickTransform.position = GetWorldPosition(UICamera.GetTouch(touchId).pos);
         }
 	}
 	

@@ -7,7 +7,7 @@ public class UIMiniMap : MonoBehaviour {
 
 	public GameObject miniPlayer;
 	public GameObject miniAnvil;
-	private GameObject player; 
+	private GameObject playerIcon; 
 
 	private Transform myTransform;
 
@@ -32,8 +32,8 @@ public class UIMiniMap : MonoBehaviour {
 
 		miniMapPanel.SetActive (false);
 		drawMap = false;
-		player = NGUITools.AddChild(miniMapPanel, miniPlayer);
-		player.SetActive (false);
+		playerIcon = NGUITools.AddChild(miniMapPanel, miniPlayer);
+		playerIcon.SetActive (false);
 		root = NGUITools.FindInParents<UIRoot>(gameObject);
 		originRotate = miniMapPanel.transform.localRotation;
 		spacing = Screen.height * 0.06f * root.pixelSizeAdjustment;
@@ -48,13 +48,13 @@ public class UIMiniMap : MonoBehaviour {
 	public void ToggleMap (){
 		if (!drawMap) {
 			miniMapPanel.SetActive(true);
-			player.SetActive (true);
+			playerIcon.SetActive (true);
 
 			drawMap = true;			
 		}
 		else {
 			miniMapPanel.SetActive(false);
-			player.SetActive (false);
+			playerIcon.SetActive (false);
 			drawMap = false;
 		}
 	}
@@ -67,10 +67,10 @@ public class UIMiniMap : MonoBehaviour {
 		miniMapPanel.transform.localRotation = originRotate;
 	}
 
-	public void SetPlayerPos(Vector2 room){
+	public void SetPlayerPos(Vector2 roomPos){
 		OriginMinimapPos ();
 
-		player.transform.localPosition = new Vector3(cx + (room.x * spacing), cy + (room.y * spacing), 0);
+		playerIcon.transform.localPosition = new Vector3(cx + (roomPos.x * spacing), cy + (roomPos.y * spacing), 0);
 
 		SetMinimapPos ();
 	}

@@ -8,10 +8,10 @@ public class UIScaler : MonoBehaviour {
 
 	void Awake(){
 		rawRect = GetComponent<RectTransform> ();	
-		SetPos ();
+		SetSize ();
 	}
 
-	public void SetPos(){
+	public void SetSize(){
 		float height = Screen.height * sizeRatio;
 		float scale = height / rawRect.rect.height;
 		float width = rawRect.rect.width * scale;

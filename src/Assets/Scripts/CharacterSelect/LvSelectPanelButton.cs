@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class LvSelectPanelButton : MonoBehaviour {
-	public UIToggleObject subToggleObjs;
+	public UIToggleObject subToggleObj;
 	private UIToggleObject[] toggleObjs;
 	public int id;
 	public UISprite panelBg;
@@ -28,15 +28,15 @@ public class LvSelectPanelButton : MonoBehaviour {
 		{
 			toggleObjs[i].SelectObj(id);
 		}
-		if (subToggleObjs != null)
+		if (subToggleObj != null)
 		{
 			if (id == 1)
 			{
-				subToggleObjs.SelectObj(gunNum);
+				subToggleObj.SelectObj(gunNum);
 			}
 			else
 			{
-				subToggleObjs.SelectObj(0);
+				subToggleObj.SelectObj(0);
 			}
 		}
 

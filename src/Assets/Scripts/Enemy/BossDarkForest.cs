@@ -95,8 +95,8 @@ public class BossDarkForest : Boss {
         float burstIntervalTime = 0.3f;
         int startIndex = 0;
         float rotateSpeed = 20f;
-        float phase2Interval = 5f;
-        float phase2AttackInterval = 0.3f;
+        float phase3Interval = 5f;
+        float phase3AttackInterval = 0.3f;
         
         yield return new WaitForSeconds(1f); // 시작할 때 대기
 
@@ -123,9 +123,9 @@ public class BossDarkForest : Boss {
             }
             
             float percent = 0;
-            float phaseSpeed = 1 / phase2Interval;
+            float phaseSpeed = 1 / phase3Interval;
             while (percent < 1) {
-                percent += phaseSpeed * phase2AttackInterval;
+                percent += phaseSpeed * phase3AttackInterval;
                 for (int i=0; i<muzzles.childCount; i+=2) {
                     GameObject circleBulletOrangeObj = mpManager.circleBulletOrangePool.NewItem ();
                     if (circleBulletOrangeObj != null) {
@@ -134,7 +134,7 @@ public class BossDarkForest : Boss {
                                                 Quaternion.identity, mpManager.circleBulletOrangePool);
                     }
                 }
-                yield return new WaitForSeconds(phase2AttackInterval);
+                yield return new WaitForSeconds(phase3AttackInterval);
             }
         }
     }

@@ -214,16 +214,16 @@ public class BossSpaceship : Boss {
             origRightRotation = rightMuzzleBody.rotation;
             int randomAngle = Random.Range(-30, 30);
             rightMuzzleBody.rotation *= Quaternion.Euler(0f, randomAngle, 0f);
-            GameObject circleBulletOrangeObj = mpManager.circleBulletBluePool.NewItem (); // 오른쪽
-            if (circleBulletOrangeObj != null) {
-                CircleBullet circleBulletOrange = circleBulletOrangeObj.GetComponent<CircleBullet>();
-                circleBulletOrange.Move(rightTargetMuzzle.position, rightMuzzle.position, 
-                                        Quaternion.identity, mpManager.circleBulletBluePool);
-                circleBulletOrange.Damage = BlueBulletDamage;
+            GameObject circleBulletBlueObj = mpManager.circleBulletBluePool.NewItem (); // 오른쪽
+            if (circleBulletBlueObj != null) {
+                CircleBullet circleBulletBlue = circleBulletBlueObj.GetComponent<CircleBullet>();
+                circleBulletBlue.Move(rightTargetMuzzle.position, rightMuzzle.position, 
+                                      Quaternion.identity, mpManager.circleBulletBluePool);
+                circleBulletBlue.Damage = BlueBulletDamage;
             }
             rightMuzzleBody.rotation = origRightRotation;
 
-            circleBulletOrangeObj = mpManager.circleBulletOrangePool.NewItem (); // 왼쪽
+            GameObject circleBulletOrangeObj = mpManager.circleBulletOrangePool.NewItem (); // 왼쪽
             if (circleBulletOrangeObj != null) {
                 CircleBullet circleBulletOrange = circleBulletOrangeObj.GetComponent<CircleBullet>();
                 circleBulletOrange.Move(leftTargetMuzzle.position, leftMuzzle.position, 

@@ -17,8 +17,8 @@ public class ResurrectionPanel : MonoBehaviour {
 	}
 
     public void ShowPanel(){
-		bool loaded = !AdmobManager.instance.CheckRewardLoaded();
-		if(!GlobalGameData.instance.FirstDead || GlobalGameData.instance.Stage == 0 || loaded){
+		bool rewardNotLoaded = !AdmobManager.instance.CheckRewardLoaded();
+		if(!GlobalGameData.instance.FirstDead || GlobalGameData.instance.Stage == 0 || rewardNotLoaded){
 			resurrectionPanel.gameObject.SetActive(false);
 			cantResurrectionPanel.gameObject.SetActive(true);
 		}else{

@@ -49,12 +49,12 @@ public class RocketLauncher : Gun
 				}
 			}
 			
-			GameObject shell = mpManager.ShellPool.NewItem();
+			GameObject shellObject = mpManager.ShellPool.NewItem();
 			
-			if (shell != null) 
+			if (shellObject != null) 
 			{
-				Shell shellObject = shell.GetComponent<Shell>();
-				shellObject.Move(shellEjection.position, shellEjection.rotation);
+				Shell shell = shellObject.GetComponent<Shell>();
+				shell.Move(shellEjection.position, shellEjection.rotation);
 			}
 			
 			muzzleflash.Activate();
@@ -66,13 +66,13 @@ public class RocketLauncher : Gun
 
 	private void RocketBackParticleEffect()
 	{
-		GameObject bulletEffect = mpManager.RocketBackParticlePool.NewItem();
+		GameObject backParticle = mpManager.RocketBackParticlePool.NewItem();
 		
-		if (bulletEffect == null)
+		if (backParticle == null)
 			return;
 		
-		ParticleSystem particle = bulletEffect.GetComponent<ParticleSystem>();
-		bulletEffect.transform.position = rocketBackSpawn.transform.position;
+		ParticleSystem particle = backParticle.GetComponent<ParticleSystem>();
+		backParticle.transform.position = rocketBackSpawn.transform.position;
 		
 		if (particle != null)
 		{

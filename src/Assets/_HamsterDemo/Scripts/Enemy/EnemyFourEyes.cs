@@ -98,12 +98,12 @@ public class EnemyFourEyes : Enemy
 	{
 		for(int i = 0; i < muzzle.Length; ++i)
 		{
-			GameObject newFireball = mpManager.circleBulletBluePool.NewItem();
+			GameObject newBullet = mpManager.circleBulletBluePool.NewItem();
 
-			if(newFireball != null)
+			if(newBullet != null)
 			{
-				newFireball.transform.parent = myTransform.parent;
-				CircleBullet circleBullet = newFireball.GetComponent<CircleBullet>();
+				newBullet.transform.parent = myTransform.parent;
+				CircleBullet circleBullet = newBullet.GetComponent<CircleBullet>();
 				circleBullet.Damage = damage;
 				circleBullet.speed = bulletSpeed;
 
