@@ -22,8 +22,7 @@ public class MissionManager : MonoBehaviour {
 	
     int FindPatternIndex(int roomNumber)
     {
-        float tmp = (float)roomNumber / (float)totalRoom * totalPatternList;
-        return (int)tmp;
+        return (int)((float)roomNumber / (float)totalRoom * totalPatternList);
     }
 
     int FindListIndex(int startPos)
@@ -68,14 +67,14 @@ public class MissionManager : MonoBehaviour {
         string patternfile;
         patternfile = "EnemyPattern/";
         patternfile += RandomEnemyPattern(stage, level, roomNumber);
-        TextAsset tout = null;
+        TextAsset textAsset = null;
         int totalEnemyNum;
         Dictionary<string, object> dict;
         string enemyName;
         int number;
         float duration;
-        tout = (Resources.Load(patternfile, typeof(TextAsset)) as TextAsset);
-        StringReader reader = new StringReader(tout.text);
+        textAsset = (Resources.Load(patternfile, typeof(TextAsset)) as TextAsset);
+        StringReader reader = new StringReader(textAsset.text);
         string s = reader.ReadLine();
         dict = Json.Read(s);
         totalEnemyNum = System.Int32.Parse((string)dict["totalNum"]);

@@ -179,7 +179,7 @@ public class DoorCtrl : MonoBehaviour {
             goMessage.SetActive(true);
             doorArrowScript.isBossDoor = isBossDoor;
 
-            Vector3 tempPos = roomManager.GetRoomPos(currRoom);
+            Vector3 roomPos = roomManager.GetRoomPos(currRoom);
 
             if (isBossDoor)
             {
@@ -187,7 +187,7 @@ public class DoorCtrl : MonoBehaviour {
             }
             else
             {
-                doorArrowTransform.position = doorArrowPos[type] + tempPos;
+                doorArrowTransform.position = doorArrowPos[type] + roomPos;
                 doorArrowTransform.rotation = Quaternion.AngleAxis(90 * type, Vector3.up);
             }
 

@@ -29,11 +29,11 @@ public class HCubeItem : MonoBehaviour, IObjectControl {
         {
             playerHealth.AddBonusHealth(value);
 
-            GameObject tempLabelObj = mpManager.EnemyDamageLabelPool.NewItem();
-            if (tempLabelObj)
+            GameObject labelObj = mpManager.EnemyDamageLabelPool.NewItem();
+            if (labelObj)
             {
-                EnemyDamageLabel realLabel = tempLabelObj.GetComponent<EnemyDamageLabel>();
-                realLabel.Move(myTransform.position, mpManager.EnemyDamageLabelPool, "+" + value, new Color32(255, 0, 0, 255));
+                EnemyDamageLabel label = labelObj.GetComponent<EnemyDamageLabel>();
+                label.Move(myTransform.position, mpManager.EnemyDamageLabelPool, "+" + value, new Color32(255, 0, 0, 255));
             }
 
             AudioManager.instance.PlayGetItem();

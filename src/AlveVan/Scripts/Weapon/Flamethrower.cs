@@ -8,12 +8,12 @@ public class Flamethrower : Gun
 	public GameObject flameBullet;
 	public GameObject flash;
 	
-	private flamebullet flameb;
+	private flamebullet flameBulletScript;
 	
 	void Awake()
 	{
 		flame.Stop();
-		flameb = flameBullet.GetComponent<flamebullet>();
+		flameBulletScript = flameBullet.GetComponent<flamebullet>();
 		flash.SetActive(false);
 	}
 	
@@ -52,12 +52,12 @@ public class Flamethrower : Gun
 	
 	public override void ApplyMainCustomPower()
 	{
-		flameb.SetDamage(mainWeaponPower, playerSkillPower);
+		flameBulletScript.SetDamage(mainWeaponPower, playerSkillPower);
 	}
 	
 	public override void ApplyMainCustomCritical()
 	{
-		flameb.CriticalRate = mainWeaponCritical + playerSkillCritical;
+		flameBulletScript.CriticalRate = mainWeaponCritical + playerSkillCritical;
 	}
 	
 }

@@ -26,15 +26,15 @@ public class LaserGun : Gun
 		points.Add(Vector2.zero);
 		points.Add(Vector2.zero);
 
-		var sPoints = new List<Vector2>();
-		sPoints.Add(Vector2.zero);
-		sPoints.Add(Vector2.zero);
+		var shadowPoints = new List<Vector2>();
+		shadowPoints.Add(Vector2.zero);
+		shadowPoints.Add(Vector2.zero);
 		
 		SetLineThickness();
 		laserLine = new VectorLine("test", points, laserThickness);
 		laserLine.color = Color.yellow;
 		
-		laserShadowLine = new VectorLine("line shadow", sPoints, shadowThickness);
+		laserShadowLine = new VectorLine("line shadow", shadowPoints, shadowThickness);
 		laserShadowLine.color = new Color(0f,0f,0f,0.2f);
 	}
 	

@@ -15,10 +15,10 @@ public class MachineGun : Gun
 			
 			for (int i=0; i<muzzle.Length; i++)
 			{
-				GameObject bobj = mpManager.MachineBulletPool.NewItem();
-				if (bobj != null)
+				GameObject bulletObject = mpManager.MachineBulletPool.NewItem();
+				if (bulletObject != null)
 				{
-					Projectile bullet = bobj.GetComponent<Projectile>();
+					Projectile bullet = bulletObject.GetComponent<Projectile>();
 					
 					//set bullet direction
 					originRotate = muzzle[i].rotation;
@@ -45,10 +45,10 @@ public class MachineGun : Gun
 				}
 			}		
 			
-			GameObject item = mpManager.ShellPool.NewItem();
-			if (item != null)
+			GameObject shellObject = mpManager.ShellPool.NewItem();
+			if (shellObject != null)
 			{
-				Shell shell = item.GetComponent<Shell>();
+				Shell shell = shellObject.GetComponent<Shell>();
 				shell.Move(shellEjection.position, shellEjection.rotation);	
 			}
 			

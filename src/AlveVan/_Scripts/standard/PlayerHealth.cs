@@ -154,10 +154,10 @@ public class PlayerHealth : LivingEntity
 			StartCoroutine("ShowBlood");
 			cameraCtrl.Vibrate(0.05f, 0.1f, 1);
 			
-			GameObject item = mpManager.EnemyDamageLabelPool.NewItem();
-			if (item != null)
+			GameObject damageLabel = mpManager.EnemyDamageLabelPool.NewItem();
+			if (damageLabel != null)
 			{
-				EnemyDamageLabel enemyDamageLabel = item.GetComponent<EnemyDamageLabel>();
+				EnemyDamageLabel enemyDamageLabel = damageLabel.GetComponent<EnemyDamageLabel>();
 				enemyDamageLabel.Move(myTransform.position, mpManager.EnemyDamageLabelPool, (int)damage, new Color (1.0f, 0.4f, 0.4f), false);
 			}
 			

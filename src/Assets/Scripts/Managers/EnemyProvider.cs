@@ -123,20 +123,20 @@ public class EnemyProvider : MonoBehaviour {
 	private int SpawnEnemy(string name, int index) {
 		float x = Random.Range(-4.0f, 4.0f);
 		float z = Random.Range(-4.0f, 4.0f);
-		Vector3 norspawnpos = new Vector3(origPos.x + x + 8, 0.0f, origPos.z + z - 8);
+		Vector3 spawnPos = new Vector3(origPos.x + x + 8, 0.0f, origPos.z + z - 8);
 		MemoryPool memoryPool = mpManager.GetEnemyMemoryPool(name);
-		GameObject gObject = memoryPool.NewItem();
+		GameObject enemyObject = memoryPool.NewItem();
 
-		if (gObject != null) {
-			Enemy enemy = gObject.GetComponent<Enemy>();
-			gObject.transform.parent = roomTransform;
+		if (enemyObject != null) {
+			Enemy enemy = enemyObject.GetComponent<Enemy>();
+			enemyObject.transform.parent = roomTransform;
 
 			if (enemy.magicianTeleport) {
 				enemy.Move(origPos, Quaternion.identity, memoryPool, index, enemyInfo, this);
 			} else if(enemy.robotTeleport) {
-				enemy.Move(norspawnpos, origPos, Quaternion.identity, memoryPool, index, enemyInfo, this);
+				enemy.Move(spawnPos, origPos, Quaternion.identity, memoryPool, index, enemyInfo, this);
 			} else {
-				enemy.Move(norspawnpos, Quaternion.identity, memoryPool, index, enemyInfo, this);
+				enemy.Move(spawnPos, Quaternion.identity, memoryPool, index, enemyInfo, this);
 			}
 		} else {
 			return -1;
@@ -240,8 +240,8 @@ public class EnemyProvider : MonoBehaviour {
 		Init(CreateTotalEnemyNum(patternLevel));
 
 		for (int i = 0; i < totalNum; i++) {
-			int temp = roomObject.GetEnemy(patternLevel, randomRange);
-			enemyData[i].name = roomObject.enemy[temp].name;
+			int enemyIndex = roomObject.GetEnemy(patternLevel, randomRange);
+			enemyData[i].name = roomObject.enemy[enemyIndex].name;
 			enemyData[i].duration = Random.Range(minDuration, maxDuration);
 			enemyData[i].number = Random.Range(1, maxEnemyNumber);
 			enemyData[i].nextEnemyTime = Random.Range(0.0f, 2.0f);
