@@ -89,8 +89,7 @@ public static partial class MainScene {
 		GameObject tutorialObject = Scenes.Obj("TutorialPanel", uiRoot);
 		tutorial.tutorialPanel = tutorialObject.AddComponent<TutorialPanel>();
 		Scenes.Label("Label", tutorialObject, "tutorial");
-		GameObject enable = Scenes.Button<TutorialEnableButton>("EnableButton", tutorialObject, b => tutorial.ToggleTutorial, "tutorial_off").gameObject;
-		Scenes.Sprite("EnableMark", enable);
+		Scenes.Sprite("EnableMark", Scenes.Button<TutorialEnableButton>("EnableButton", tutorialObject, b => tutorial.ToggleTutorial, "tutorial_off").gameObject);
 	}
 
 	static StagePortal Portal(string name, int targetStage) {

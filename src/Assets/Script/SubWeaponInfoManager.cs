@@ -118,7 +118,7 @@ public class SubWeaponInfoManager : MonoBehaviour
 				break;
 			}
 
-			Dictionary<string, object> rFile = (Dictionary<string, object>)Json.Read(line);
+			Dictionary<string, object> rFile = Json.Read(line);
 			int type = (int)rFile["type"];
 			if (rFile.ContainsKey("power"))
 			{

@@ -366,8 +366,7 @@ public class RandomMap : MonoBehaviour {
 		if (roomArray[x, y] == 1)
 			return 1;
 
-		int pickUp = randomPick();
-		if (pickUp == 1)
+		if (randomPick() == 1)
 		{
 			roomArray[x, y] = 1;
 			currentMapCount++;

@@ -71,9 +71,7 @@ public class PlayerStat : MonoBehaviour
 		TextAsset asset = Resources.Load("player-levelup-exp", typeof(TextAsset)) as TextAsset;
 		var reader = new System.IO.StringReader(asset.text);
 		
-		var dict = new System.Collections.Generic.Dictionary<string, object>();//container for named values
-        var line = reader.ReadLine();//only read the one line
-        dict = Json.Read(line);//convert the line into a dictionary
+		var dict = Json.Read(reader.ReadLine());//convert the only line into a dictionary
 		
 		nextLevelExp = (int[])dict["playerExp"];		
 	}

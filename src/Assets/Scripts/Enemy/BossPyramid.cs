@@ -153,7 +153,7 @@ public class BossPyramid : Boss {
             enemyObj = pool.NewItem ();
             if (enemyObj != null) {
                 Enemy enemy = enemyObj.GetComponent<Enemy>();
-                enemy.Move (targetPos, Quaternion.identity, pool, -1, (EnemyRoomInfo[])null, (EnemyProvider)null);
+                enemy.Move (targetPos, Quaternion.identity, pool, -1, null, null);
             }
         }
         SelectAttack();

@@ -386,9 +386,6 @@ public class MemoryPoolManager : MonoBehaviour
     public int hCubeItemCount;
     public MemoryPool hCubeItemPool = new MemoryPool();
 
-    static Dictionary<string, int> tc;
-    static Dictionary<string, int> td;
-
     public MemoryPool FireballPool
     {
         get { return fireballPool;}

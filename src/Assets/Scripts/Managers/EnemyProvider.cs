@@ -193,9 +193,7 @@ public class EnemyProvider : MonoBehaviour {
 
 		int minNum = (int)(3.0f * ((float)patternLevel / 20.0f)) + 2;
 		int maxNum = (int)(8.0f * ((float)patternLevel / 20.0f)) + 2;
-		int Result = Random.Range(minNum, maxNum);
-
-		return Result;
+		return Random.Range(minNum, maxNum);
 	}
 
 	#region Rampage

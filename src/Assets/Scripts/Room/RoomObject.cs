@@ -150,9 +150,7 @@ public class RoomObject : MonoBehaviour
 		if (max > UpperBoundRoomLevel)
 			max = UpperBoundRoomLevel;
 		
-		int selected = UnityEngine.Random.Range(min, max + 1);
-		
-		return selected;
+		return UnityEngine.Random.Range(min, max + 1);
 	}
 	
 	public int GetEnemy(int patternLevel, int randomRange)
@@ -170,9 +168,7 @@ public class RoomObject : MonoBehaviour
 		
 		max = min + enemyLevelCount[normalizedLevel - 1] - 1;
 		
-		int result = UnityEngine.Random.Range(min, max + 1);
-		
-		return result;
+		return UnityEngine.Random.Range(min, max + 1);
 	}
 	
 	public int[] GetAdjRooms()

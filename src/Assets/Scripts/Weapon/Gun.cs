@@ -156,9 +156,7 @@ public class Gun : MonoBehaviour
 	public void ApplyPlayerSkillPower()
 	{
 		int level = playerSkillLevel.GetLevel("power");
-		int data = playerSkillData.GetValue("power",level);
-
-		playerSkillPower = (float)data / 10.0f;
+		playerSkillPower = (float)playerSkillData.GetValue("power",level) / 10.0f;
 	}
 	
 	public void ApplyPlayerSkillCritical()
