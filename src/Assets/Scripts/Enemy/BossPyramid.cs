@@ -69,9 +69,8 @@ public class BossPyramid : Boss {
     }
 
     IEnumerator MuzzleRotation() {
-        float rotateSpeed = 20f;
         while (true) {
-            muzzleBody.Rotate (Vector3.up, rotateSpeed * Time.deltaTime);
+            muzzleBody.Rotate (Vector3.up, muzzleRotateSpeed * Time.deltaTime);
             yield return new WaitForFixedUpdate ();
         }
     }
@@ -83,7 +82,7 @@ public class BossPyramid : Boss {
             nextPos.y = myTransform.position.y;
             myRigidbody.MovePosition(nextPos);
             float distance = Vector3.Distance(myTransform.position, targetPos); // 목표 위치에 닿으면 종료
-            if (distance < 0f+1f) {
+            if (distance < 1f) {
                 animator.SetBool("dash", false);
                 animator.SetBool("attack", true);
                 yield break;

@@ -73,7 +73,7 @@ public class BossSpaceship : Boss {
             nextPos.y = myTransform.position.y;
             myRigidbody.MovePosition(nextPos);
             float distance = Vector3.Distance(myTransform.position, targetPos); // 목표 위치에 닿으면 종료
-            if (distance < 0.0f+0.5f) {
+            if (distance < 0.5f) {
                 SelectAttack();
                 yield break;
             }
@@ -243,7 +243,7 @@ public class BossSpaceship : Boss {
             nextPos.y = myTransform.position.y;
             myRigidbody.MovePosition(nextPos);
             float distance = Vector3.Distance(myTransform.position, roomCenterPos); // 목표 위치에 닿으면 종료
-            if (distance < 0.0f+0.5f) {
+            if (distance < 0.5f) {
                 StartCoroutine("BAttack");
                 break;
             }
