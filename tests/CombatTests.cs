@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Combat in scene main: the guns hit enemies, every enemy kind fights, kills and their drops, pick-ups (jobs 11, 19, 20, 22).
+// Combat in scene main: the guns hit enemies, every enemy kind fights, kills and their drops, pick-ups.
 [Collection("Engine")]
 public class CombatTests
 {
@@ -185,13 +185,13 @@ public class CombatTests
 		});
 		Play.Press("UIJoystick", 0f, 0f);
 		Provide("PriestGray", "ArcherGray", "PriestGray", "ArcherGray", "PriestGray", "ArcherGray");
-		Vector3 room = Play.Rooms.GetRoomPos(0);
+		Vector3 roomPos = Play.Rooms.GetRoomPos(0);
 		for (int i = 0; i < 5; i++)
 		{
 			Play.Wait(2f);
 			foreach (Enemy e in Active<Enemy>())
 			{
-				Vector3 p = e.transform.position - room;
+				Vector3 p = e.transform.position - roomPos;
 				Assert.True(p.x > -0.7f && p.x < 16.7f && p.z < 0.7f && p.z > -16.7f, e.name + " at " + p);
 			}
 		}

@@ -198,8 +198,8 @@ public class ShopTests
 		Play.Tap("TBGoBoss");
 		Engine.Run(3f);
 		RoomManager rooms = Play.Rooms;
-		Vector3 boss = rooms.GetRoomPos(rooms.BossRoomIndex), at = GameObject.FindWithTag("Player").transform.position;
-		Assert.True(Mathf.Abs(at.x - boss.x) < 20f && Mathf.Abs(at.z - boss.z) < 20f);
+		Vector3 bossRoomPos = rooms.GetRoomPos(rooms.BossRoomIndex), at = GameObject.FindWithTag("Player").transform.position;
+		Assert.True(Mathf.Abs(at.x - bossRoomPos.x) < 20f && Mathf.Abs(at.z - bossRoomPos.z) < 20f);
 
 		Play.Tap("TBInvisiblePause");
 		Assert.Equal(0f, Time.timeScale);

@@ -3,8 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The stage's panels in scene main: death and resurrection, stage clear, bosses, rampage, portals, tutorial
-// (jobs 24-29, 36).
+// The stage's panels in scene main: death and resurrection, stage clear, bosses, rampage, portals, tutorial.
 [Collection("Engine")]
 public class StageFlowTests
 {

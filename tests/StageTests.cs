@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The stage world of scene main: map, moving, doors, level up, traps, minimap (jobs 9, 10, 18, 21, 23, 35).
+// The stage world of scene main: map, moving, doors, level up, traps, minimap.
 [Collection("Engine")]
 public class StageTests
 {

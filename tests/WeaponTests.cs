@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Scene main's weapons: gun switch, dash and the sub-weapons (jobs 12-17).
+// Scene main's weapons: gun switch, dash and the sub-weapons.
 [Collection("Engine")]
 public class WeaponTests
 {
